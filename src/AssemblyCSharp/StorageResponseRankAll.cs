@@ -1,0 +1,74 @@
+using UnityEngine;
+using System;
+using com.shephertz.app42.paas.sdk.csharp;
+using com.shephertz.app42.paas.sdk.csharp.storage;
+using System.Collections.Generic;
+
+namespace AssemblyCSharp
+{
+		/// <summary>
+		/// Fills the worldwide ranking rows from each returned document. appErrorCode stays
+		/// STATUS_WATEING until a reply arrives.
+		/// </summary>
+		public class StorageResponseRankAll : App42CallBack
+		{
+				private int httpErrorCode;
+				private string result = string.Empty;
+				private int appErrorCode = Constant.STATUS_WATEING;
+		
+				public StorageResponseRankAll ()
+				{
+			
+				}
+		
+				public void OnSuccess (object obj)
+				{
+						result = obj.ToString ();
+						if (obj is Storage) {
+								Storage storage = (Storage)obj;
+								IList<Storage.JSONDocument> jsonDocArrayList = storage.GetJsonDocList (); 
+								for (int i = 0; i < storage.GetJsonDocList ().Count; i++) {
+										JSONObject jsonObj = new JSONObject (jsonDocArrayList [i].GetJsonDoc());
+										//countを取得
+										int count = int.Parse (jsonObj.GetField ("CNT").str); 
+										// Each entry N, from 0 to CNT-1, reads nickN, LanN and
+										// scoreN. Row j shows rank j+1, so CNT must not exceed the
+										// number of rankOnClick rows.
+										for (int j = 0; j < count; j++) {									
+												string n = jsonObj.GetField("nick"+j).str;
+												string l = jsonObj.GetField("Lan"+j).str;
+												double s =double.Parse(jsonObj.GetField ("score" + j).str);
+												
+												TagMgr.RankingCtl.rankOnClick[j].SetText(j+1,s ,n ,l);
+										}	
+								}
+
+						}
+						// Success is set even for a non-Storage or empty reply.
+						appErrorCode = Constant.STATUS_SUCCESS;
+				}
+		
+				public void OnException (Exception e)
+				{
+						result = e.ToString ();
+						App42Exception ex = (App42Exception)e;
+						httpErrorCode = ex.GetHttpErrorCode ();
+						appErrorCode = ex.GetAppErrorCode ();
+				}
+		
+				public string getResult ()
+				{
+						return result;
+				}
+		
+				public int getHttpErrorCode ()
+				{
+						return httpErrorCode;
+				}
+		
+				public int getAttErrorCode ()
+				{
+						return appErrorCode;
+				}
+		}
+}

@@ -1,0 +1,41 @@
+using UnityEngine;
+
+/// <summary>
+/// Prefab table for terrain objects; the object survives scene loads.
+/// </summary>
+public class TerrainMgr : MonoBehaviour
+{
+	public GameObject[] Objects;
+	
+	void Start ()
+	{
+		DontDestroyOnLoad(gameObject);
+	}
+	
+	public GameObject Create (int objectIdx,Vector3 pos, Quaternion rot)
+	{
+		// Accepts only indices from 0 to Length-1 whose slot is filled; otherwise it logs and
+		// returns null.
+		if(objectIdx < Objects.Length && objectIdx > -1 && Objects[objectIdx] != null)
+		{
+			GameObject go = Instantiate (Objects[objectIdx],pos,rot) as GameObject;
+			return go;
+		}
+		
+		Debug.Log("TerrainMgr Create Idx Error!:: "+objectIdx);
+		return null;
+	}
+	
+	public GameObject Create (int objectIdx)
+	{
+		// This overload does not check for an empty slot, so a null entry reaches Instantiate.
+		if(objectIdx < Objects.Length && objectIdx > -1)
+		{
+			GameObject go = Instantiate (Objects[objectIdx]);
+			return go;
+		}
+		
+		Debug.Log("TerrainMgr Create Idx Error!:: "+objectIdx);
+		return null;
+	}
+}
