@@ -2,6 +2,7 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using GooglePlayGames;
+using GooglePlayGames.BasicApi;
 using GooglePlayGames.BasicApi.SavedGame;
 using UnityEngine.SocialPlatforms;
 using AssemblyCSharp;
@@ -135,7 +136,7 @@ public class Profile : MonoBehaviour {
 			// Each response object stays non-null until it leaves the waiting status; clearing it
 			// afterwards makes the result handled only once.
 			if(Constant.STATUS_SUCCESS == callBackInsert.getAttErrorCode()) {
-				GameObject pop = TagMgr.MainUIMgr.waitPopup.Pop();
+				GameObject pop = (GameObject)TagMgr.MainUIMgr.waitPopup.Pop();
 				DestroyObject(pop);
 				callBackInsert = null;
 				
@@ -147,7 +148,7 @@ public class Profile : MonoBehaviour {
 				}
                 WaitPopup.state = WaitPopup.STATE.None;
             } else if(Constant.STATUS_WATEING != callBackInsert.getAttErrorCode()) {
-				GameObject pop = TagMgr.MainUIMgr.waitPopup.Pop();
+				GameObject pop = (GameObject)TagMgr.MainUIMgr.waitPopup.Pop();
 				DestroyObject(pop);
 				callBackInsert = null;
 			}
@@ -178,7 +179,7 @@ public class Profile : MonoBehaviour {
 				// The uploaded save can be large, so a collection is forced once the upload is no
 				// longer referenced.
 				System.GC.Collect();
-				GameObject pop = TagMgr.MainUIMgr.waitPopup.Pop();
+				GameObject pop = (GameObject)TagMgr.MainUIMgr.waitPopup.Pop();
 				DestroyObject(pop);
             	switch (WaitPopup.state) {
 				case WaitPopup.STATE.GoogleCloudUpload:
@@ -194,7 +195,7 @@ public class Profile : MonoBehaviour {
 				System.GC.Collect();
 				// On failure the cached save bytes are dropped so a stale buffer is not reused.
 				TableMgr.saveData = null;
-				GameObject pop = TagMgr.MainUIMgr.waitPopup.Pop();
+				GameObject pop = (GameObject)TagMgr.MainUIMgr.waitPopup.Pop();
 				DestroyObject(pop);
 				WaitPopup.state = WaitPopup.STATE.None;
 			}
@@ -212,7 +213,7 @@ public class Profile : MonoBehaviour {
 			} else if(Constant.STATUS_WATEING != callBackGetfile.getAttErrorCode()) {
 				uploadServic = null;
 				callBackGetfile = null;
-				GameObject pop = TagMgr.MainUIMgr.waitPopup.Pop();
+				GameObject pop = (GameObject)TagMgr.MainUIMgr.waitPopup.Pop();
 				DestroyObject(pop);
             	switch (WaitPopup.state) {
 				case WaitPopup.STATE.GoogleCloudDownload:
@@ -229,7 +230,7 @@ public class Profile : MonoBehaviour {
 			GoogleCloudDownloadTime -= Time.deltaTime;
 			if(0 > GoogleCloudDownloadTime) {
 				GoogleCloudDownloadTime = 15.0f;
-				GameObject pop = TagMgr.MainUIMgr.waitPopup.Pop();
+				GameObject pop = (GameObject)TagMgr.MainUIMgr.waitPopup.Pop();
 				DestroyObject(pop);
                 TagMgr.MainUIMgr.CreatePopup(14);
 				WaitPopup.state = WaitPopup.STATE.None;
@@ -250,7 +251,7 @@ public class Profile : MonoBehaviour {
 		// so the backup replaces local progress.
 		TableMgr.LoadForDecrypt(true);
 		TableMgr.SaveForEncrypt(true);
-        GameObject pop = TagMgr.MainUIMgr.waitPopup.Pop();
+        GameObject pop = (GameObject)TagMgr.MainUIMgr.waitPopup.Pop();
         DestroyObject(pop);
         switch (WaitPopup.state) {
         case WaitPopup.STATE.GoogleCloudDownload:
@@ -414,7 +415,7 @@ public class Profile : MonoBehaviour {
             // before then.
             savedGameClient.CommitUpdate(game, update, TableMgr.saveData, OnSavedGameWritten);
         } else {
-			GameObject pop = TagMgr.MainUIMgr.waitPopup.Pop();
+			GameObject pop = (GameObject)TagMgr.MainUIMgr.waitPopup.Pop();
 			DestroyObject(pop);
 			WaitPopup.state = WaitPopup.STATE.None;
 		}
@@ -423,7 +424,7 @@ public class Profile : MonoBehaviour {
     /// <summary>Called when the game status has been written.</summary>
     public void OnSavedGameWritten(SavedGameRequestStatus status, ISavedGameMetadata game) {
 		if (status == SavedGameRequestStatus.Success) {
-			GameObject pop = TagMgr.MainUIMgr.waitPopup.Pop();
+			GameObject pop = (GameObject)TagMgr.MainUIMgr.waitPopup.Pop();
 			DestroyObject(pop);
             switch (WaitPopup.state) {
 			case WaitPopup.STATE.GoogleCloudUpload:
@@ -434,7 +435,7 @@ public class Profile : MonoBehaviour {
             WaitPopup.state = WaitPopup.STATE.None;
 		} else {
 			TableMgr.saveData = null;
-			GameObject pop = TagMgr.MainUIMgr.waitPopup.Pop();
+			GameObject pop = (GameObject)TagMgr.MainUIMgr.waitPopup.Pop();
 			DestroyObject(pop);
 			WaitPopup.state = WaitPopup.STATE.None;
 		}
@@ -467,7 +468,7 @@ public class Profile : MonoBehaviour {
 			TableMgr.saveData = data;
 			TableMgr.LoadForDecrypt(true);
 			TableMgr.SaveForEncrypt(true);
-			GameObject pop = TagMgr.MainUIMgr.waitPopup.Pop();
+			GameObject pop = (GameObject)TagMgr.MainUIMgr.waitPopup.Pop();
 			DestroyObject(pop);
 	        switch (WaitPopup.state) {
 	        case WaitPopup.STATE.GoogleCloudDownload:
@@ -477,7 +478,7 @@ public class Profile : MonoBehaviour {
 	        WaitPopup.state = WaitPopup.STATE.None;
         }
 		else {
-			GameObject pop = TagMgr.MainUIMgr.waitPopup.Pop();
+			GameObject pop = (GameObject)TagMgr.MainUIMgr.waitPopup.Pop();
 			DestroyObject(pop);
 	        switch (WaitPopup.state) {
 	        case WaitPopup.STATE.GoogleCloudDownload:

@@ -78,6 +78,17 @@ public class TableMgr {
     public static string PATH_SHOP_FIGHTER   			= "11_table/Shop_Fighter_Info";
     public static string PATH_SHOP_BATTLEZONE			= "11_table/Shop_BattleZone";
 //==============================================================================
+//	Item_Consumable.ItemType
+//==============================================================================
+    public const short ITEMTYPE_MISSILE_RESUPPLIES	= 1;
+    public const short ITEMTYPE_REPAIR_SERVISE		= 2;
+    public const short ITEMTYPE_HP					= 3;
+    public const short ITEMTYPE_UNIVERSAL_SHIELD	= 4;
+    public const short ITEMTYPE_FRESH				= 5;
+    public const short ITEMTYPE_TIME_TESTING		= 6;
+    public const short ITEMTYPE_AMMO				= 7;
+    public const short ITEMTYPE_BOMB				= 8;
+//==============================================================================
 	//Load from DataSheet and Write .bytes  함수는 수시로 변경됨
 //==============================================================================
 	/// <summary>
@@ -2028,6 +2039,9 @@ public class TableMgr {
 			ShortAtOffset(ref offset);itemDropBox[i] = new ItemDropBox();
 			itemDropBox[i].Index = IntAtOffset(ref offset);
 			itemDropBox[i]._ItemDropRate_Index = StringAtOffset(ref offset);
+			string[] rateIdx = itemDropBox[i]._ItemDropRate_Index.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
+			for (int j = 0; j < itemDropBox[i].ItemDropRate_Index.Length; j++)
+				itemDropBox[i].ItemDropRate_Index[j] = j < rateIdx.Length ? int.Parse(rateIdx[j]) : -1;
             if (Debug.isDebugBuild) Debug.Log(itemDropBox[i]._ItemDropRate_Index);
         }
         currentByteArr = null;

@@ -1,0 +1,103 @@
+// Stand-in for the Google Play Games plugin's saved games (GooglePlayGames.BasicApi.SavedGame): blobs kept in memory for the run.
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace GooglePlayGames.BasicApi.SavedGame
+{
+    public enum SavedGameRequestStatus
+    {
+        Success = 1,
+        AuthenticationError = -3
+    }
+
+    public enum ConflictResolutionStrategy
+    {
+        UseLongestPlaytime,
+        UseOriginal,
+        UseUnmerged
+    }
+
+    public interface ISavedGameMetadata
+    {
+        bool IsOpen { get; }
+        string Filename { get; }
+        string Description { get; }
+    }
+
+    public struct SavedGameMetadataUpdate
+    {
+        internal string description;
+        internal byte[] pngCoverImage;
+
+        public string UpdatedDescription { get { return description; } }
+
+        public struct Builder
+        {
+            string description;
+            byte[] pngCoverImage;
+
+            public Builder WithUpdatedDescription(string description) { this.description = description; return this; }
+            public Builder WithUpdatedPngCoverImage(byte[] newPngCoverImage) { pngCoverImage = newPngCoverImage; return this; }
+            public SavedGameMetadataUpdate Build()
+            {
+                return new SavedGameMetadataUpdate { description = description, pngCoverImage = pngCoverImage };
+            }
+        }
+    }
+
+    public interface ISavedGameClient
+    {
+        void OpenWithAutomaticConflictResolution(string filename, DataSource source, ConflictResolutionStrategy resolutionStrategy,
+            Action<SavedGameRequestStatus, ISavedGameMetadata> callback);
+        void CommitUpdate(ISavedGameMetadata metadata, SavedGameMetadataUpdate updateForMetadata, byte[] updatedBinaryData,
+            Action<SavedGameRequestStatus, ISavedGameMetadata> callback);
+        void ReadBinaryData(ISavedGameMetadata metadata, Action<SavedGameRequestStatus, byte[]> completedCallback);
+    }
+
+    class SavedGameMetadata : ISavedGameMetadata
+    {
+        public bool IsOpen { get; set; }
+        public string Filename { get; set; }
+        public string Description { get; set; }
+    }
+
+    /// <summary>The cloud: each named blob is kept in PlayGamesPlatform.SavedGames; answers come on the next frame.</summary>
+    class SavedGameClient : ISavedGameClient
+    {
+        readonly PlayGamesPlatform platform;
+
+        internal SavedGameClient(PlayGamesPlatform platform) { this.platform = platform; }
+
+        public void OpenWithAutomaticConflictResolution(string filename, DataSource source, ConflictResolutionStrategy resolutionStrategy,
+            Action<SavedGameRequestStatus, ISavedGameMetadata> callback)
+        {
+            bool ok = platform.IsAuthenticated();
+            string description;
+            PlayGamesPlatform.SavedGameDescriptions.TryGetValue(filename, out description);
+            ISavedGameMetadata meta = ok ? new SavedGameMetadata { IsOpen = true, Filename = filename, Description = description } : null;
+            DeviceCallbacks.Later(() => callback(ok ? SavedGameRequestStatus.Success : SavedGameRequestStatus.AuthenticationError, meta));
+        }
+
+        public void CommitUpdate(ISavedGameMetadata metadata, SavedGameMetadataUpdate updateForMetadata, byte[] updatedBinaryData,
+            Action<SavedGameRequestStatus, ISavedGameMetadata> callback)
+        {
+            string name = metadata.Filename;
+            PlayGamesPlatform.SavedGames[name] = updatedBinaryData == null ? new byte[0] : (byte[])updatedBinaryData.Clone();
+            if (updateForMetadata.description != null) PlayGamesPlatform.SavedGameDescriptions[name] = updateForMetadata.description;
+            string description;
+            PlayGamesPlatform.SavedGameDescriptions.TryGetValue(name, out description);
+            Debug.Log("GPGS: saved game " + name + " committed (" + PlayGamesPlatform.SavedGames[name].Length + " bytes)");
+            ISavedGameMetadata closed = new SavedGameMetadata { IsOpen = false, Filename = name, Description = description };
+            DeviceCallbacks.Later(() => callback(SavedGameRequestStatus.Success, closed));
+        }
+
+        public void ReadBinaryData(ISavedGameMetadata metadata, Action<SavedGameRequestStatus, byte[]> completedCallback)
+        {
+            // A file never written reads as empty, as a freshly opened snapshot does.
+            byte[] blob;
+            byte[] data = PlayGamesPlatform.SavedGames.TryGetValue(metadata.Filename, out blob) ? (byte[])blob.Clone() : new byte[0];
+            DeviceCallbacks.Later(() => completedCallback(SavedGameRequestStatus.Success, data));
+        }
+    }
+}

@@ -1,0 +1,293 @@
+// Stand-in for UnityEngine's rendering, animation, audio and camera types: plain objects that keep state.
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public class Camera : Behaviour
+    {
+        public float depth { get; set; }
+        public bool orthographic { get; set; }
+        public float orthographicSize { get; set; } = 5f;
+        public float fieldOfView { get; set; } = 60f;
+        float aspectSet = -1f;
+
+        // The screen's width over height unless set.
+        public float aspect
+        {
+            get => aspectSet > 0 ? aspectSet : (float)Screen.width / Screen.height;
+            set => aspectSet = value;
+        }
+
+        // The enabled camera tagged MainCamera, else the first enabled camera.
+        public static Camera main
+        {
+            get
+            {
+                Camera first = null;
+                foreach (GameObject go in Engine.AllGameObjects)
+                {
+                    if (go == null || !go.activeInHierarchy) continue;
+                    Camera c = go.GetComponent<Camera>();
+                    if (c == null || !c.enabled) continue;
+                    if (go.tag == "MainCamera") return c;
+                    if (first == null) first = c;
+                }
+                return first;
+            }
+        }
+
+        // Half the view size (width, height) at distance z in front of the camera.
+        Vector2 HalfSize(float z)
+        {
+            float h = orthographic ? orthographicSize : Mathf.Abs(z) * (float)System.Math.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad);
+            return new Vector2(h * aspect, h);
+        }
+
+        // Viewport x, y in 0..1 across the view; z is the distance along the camera's forward axis.
+        public Vector3 WorldToViewportPoint(Vector3 position)
+        {
+            Vector3 local = Quaternion.Inverse(transform.rotation) * (position - transform.position);
+            Vector2 half = HalfSize(local.z);
+            float vx = half.x == 0 ? 0.5f : local.x / (2 * half.x) + 0.5f;
+            float vy = half.y == 0 ? 0.5f : local.y / (2 * half.y) + 0.5f;
+            return new Vector3(vx, vy, local.z);
+        }
+
+        public Vector3 ViewportToWorldPoint(Vector3 position)
+        {
+            Vector2 half = HalfSize(position.z);
+            var local = new Vector3((position.x - 0.5f) * 2 * half.x, (position.y - 0.5f) * 2 * half.y, position.z);
+            return transform.position + transform.rotation * local;
+        }
+    }
+
+    public class Renderer : Component
+    {
+        Material mat;
+
+        public bool enabled { get; set; } = true;
+
+        // As in Unity, reading material gives this renderer its own copy (made on first use).
+        public Material material
+        {
+            get
+            {
+                if (mat == null || !ReferenceEquals(mat.owner, this))
+                {
+                    mat = mat == null ? new Material() : new Material(mat);
+                    mat.owner = this;
+                }
+                return mat;
+            }
+            set { mat = value; }
+        }
+    }
+
+    public class Material : Object
+    {
+        readonly Dictionary<string, Color> colors = new Dictionary<string, Color>();
+        readonly Dictionary<string, float> floats = new Dictionary<string, float>();
+
+        internal Renderer owner;
+
+        public Material() { }
+        public Material(Material source)
+        {
+            name = source.name;
+            colors = new Dictionary<string, Color>(source.colors);
+            floats = new Dictionary<string, float>(source.floats);
+        }
+
+        public Color color { get => GetColor("_Color"); set => SetColor("_Color", value); }
+
+        public void SetColor(string propertyName, Color color) { colors[propertyName] = color; }
+        public Color GetColor(string propertyName) => colors.TryGetValue(propertyName, out var c) ? c : Color.white;
+        public void SetFloat(string propertyName, float value) { floats[propertyName] = value; }
+        public float GetFloat(string propertyName) => floats.TryGetValue(propertyName, out var f) ? f : 0f;
+    }
+
+    public class Texture : Object
+    {
+        public virtual int width { get; set; }
+        public virtual int height { get; set; }
+    }
+
+    public class Texture2D : Texture
+    {
+        public Texture2D() { }
+        public Texture2D(int width, int height) { this.width = width; this.height = height; }
+    }
+
+    public enum PlayMode { StopSameLayer = 0, StopAll = 4 }
+    public enum QueueMode { CompleteOthers = 0, PlayNow = 2 }
+    public enum WrapMode { Default = 0, Once = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
+
+    // A clip's settings: every clip lasts 1 s unless set; looping clips play until replaced or stopped.
+    public class AnimationState
+    {
+        internal AnimationState(string name) { this.name = name; }
+        public string name { get; }
+        public float length { get; set; } = 1f;
+        public WrapMode wrapMode { get; set; } = WrapMode.Default;
+        internal bool Ends => wrapMode == WrapMode.Default || wrapMode == WrapMode.Once;
+    }
+
+    // One clip plays at a time (by Time.time); queued clips follow it in order.
+    public class Animation : Behaviour
+    {
+        readonly Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
+        readonly List<string> queue = new List<string>();
+        string current;
+        float currentStart;
+
+        public AnimationState this[string name]
+        {
+            get
+            {
+                if (!states.TryGetValue(name, out var s)) states[name] = s = new AnimationState(name);
+                return s;
+            }
+        }
+
+        // Ends the current clip when its length is over and starts the queued one.
+        void Advance()
+        {
+            while (current != null && this[current].Ends && Time.time >= currentStart + this[current].length)
+            {
+                float end = currentStart + this[current].length;
+                current = null;
+                if (queue.Count > 0)
+                {
+                    current = queue[0];
+                    queue.RemoveAt(0);
+                    currentStart = end;
+                }
+            }
+        }
+
+        public bool isPlaying { get { Advance(); return current != null; } }
+
+        public bool IsPlaying(string name) { Advance(); return current == name; }
+
+        // A clip already playing is not rewound.
+        public bool Play(string animation)
+        {
+            Advance();
+            queue.Clear();
+            if (current != animation)
+            {
+                current = animation;
+                currentStart = Time.time;
+            }
+            return true;
+        }
+
+        public void CrossFade(string animation) { Play(animation); }
+        public void CrossFade(string animation, float fadeLength) { Play(animation); }
+
+        public AnimationState CrossFadeQueued(string animation, float fadeLength, QueueMode queue, PlayMode mode)
+        {
+            Advance();
+            if (queue == QueueMode.PlayNow || current == null)
+            {
+                this.queue.Clear();
+                current = animation;
+                currentStart = Time.time;
+            }
+            else
+                this.queue.Add(animation);
+            return this[animation];
+        }
+
+        public void Stop()
+        {
+            current = null;
+            queue.Clear();
+        }
+    }
+
+    public struct AnimatorStateInfo
+    {
+        readonly string state;
+        readonly float time;
+
+        internal AnimatorStateInfo(string state, float time) { this.state = state; this.time = time; }
+
+        public float normalizedTime => time;
+
+        // Matches the full path ("Base Layer.X") or the short name ("X").
+        public bool IsName(string name) => state != null && Short(state) == Short(name);
+
+        static string Short(string n) => n != null && n.StartsWith("Base Layer.") ? n.Substring("Base Layer.".Length) : n;
+    }
+
+    // Each layer is in one state; its normalizedTime grows by 1 per second (Time.time) since it began.
+    public class Animator : Behaviour
+    {
+        readonly Dictionary<int, (string state, float start)> layers = new Dictionary<int, (string, float)>();
+
+        public bool applyRootMotion { get; set; }
+        public bool isHuman => false;
+        public float speed { get; set; } = 1f;
+
+        public void Play(string stateName) { Play(stateName, 0); }
+
+        // The state already current keeps its time.
+        public void Play(string stateName, int layer)
+        {
+            if (layer < 0) layer = 0;
+            if (layers.TryGetValue(layer, out var l) && l.state == stateName) return;
+            layers[layer] = (stateName, Time.time);
+        }
+
+        public void Play(string stateName, int layer, float normalizedTime)
+        {
+            if (layer < 0) layer = 0;
+            layers[layer] = (stateName, Time.time - normalizedTime / (speed == 0 ? 1 : speed));
+        }
+
+        public void CrossFade(string stateName, float transitionDuration, int layer) { Play(stateName, layer); }
+
+        public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
+        {
+            if (!layers.TryGetValue(layerIndex, out var l)) return new AnimatorStateInfo(null, 0f);
+            return new AnimatorStateInfo(l.state, (Time.time - l.start) * speed);
+        }
+    }
+
+    public class AudioClip : Object
+    {
+        public float length { get; set; } = 1f;
+    }
+
+    // Plays from Play until Stop; a non-looping clip ends after its length (unscaled time).
+    public class AudioSource : Behaviour
+    {
+        bool playing;
+        float started;
+
+        public AudioClip clip { get; set; }
+        public bool loop { get; set; }
+        public float volume { get; set; } = 1f;
+        public bool mute { get; set; }
+
+        public bool isPlaying
+        {
+            get
+            {
+                if (playing && !loop && clip != null && Time.realtimeSinceStartup >= started + clip.length)
+                    playing = false;
+                return playing;
+            }
+        }
+
+        public void Play() { playing = true; started = Time.realtimeSinceStartup; }
+        public void Stop() { playing = false; }
+    }
+
+    public class GUIText : Behaviour
+    {
+        public string text { get; set; }
+        public Color color { get; set; } = Color.white;
+    }
+}
