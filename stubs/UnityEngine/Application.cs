@@ -24,7 +24,6 @@ namespace UnityEngine
         public static AsyncOperation LoadLevelAdditiveAsync(string levelName) => Engine.QueueLoad(levelName, true);
 
         public static void Quit() { Engine.Log?.Invoke("Application.Quit"); }
-        public static void OpenURL(string url) { Engine.Log?.Invoke("Application.OpenURL " + url); }
     }
 
     public class YieldInstruction { }
@@ -33,7 +32,6 @@ namespace UnityEngine
     {
         internal bool done;
         public bool isDone => done;
-        public float progress => done ? 1f : 0f;
     }
 
     public sealed class WaitForSeconds : YieldInstruction
@@ -56,16 +54,12 @@ namespace UnityEngine
         internal Coroutine() { }
     }
 
-    // No network: a request completes at once with an error and no bytes.
-    public class WWW : IDisposable
+    // No network: a request completes at once with no bytes.
+    public class WWW
     {
-        public WWW(string url) { this.url = url; }
-        public string url { get; }
+        public WWW(string url) { }
         public bool isDone => true;
         public byte[] bytes => new byte[0];
-        public string text => "";
-        public string error => "no network";
-        public void Dispose() { }
     }
 
     public enum SystemLanguage

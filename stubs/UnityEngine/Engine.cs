@@ -72,7 +72,7 @@ namespace UnityEngine
                 g.destroyed = true;
                 foreach (Component c in g.components) c.destroyed = true;
             }
-            objects.Clear(); coroutines.Clear(); invokes.Clear(); destroys.Clear(); loads.Clear();
+            objects.Clear(); unstarted.Clear(); coroutines.Clear(); invokes.Clear(); destroys.Clear(); loads.Clear();
             Time.scaledTotal = 0; Time.realTotal = 0; Time.frameCount = 0; Time.timeScale = 1f;
             Time.scaledDelta = 0; Time.fixedStep = 0.02f; Time.inFixedStep = false; fixedAccumulator = 0;
             Input.Clear(); Acceleration = Vector3.zero; MousePosition = Vector3.zero;
@@ -106,18 +106,18 @@ namespace UnityEngine
             {
                 fixedAccumulator -= Time.fixedStep;
                 Time.inFixedStep = true;
-                Broadcast("FixedUpdate");
+                Broadcast(FixedUpdateMsg);
                 try { Physics.Step(); } catch (Exception e) { LogException(e); }
                 Time.inFixedStep = false;
             }
             RunStarts();
-            Broadcast("Update");
+            Broadcast(UpdateMsg);
             StepCoroutines(false);
             RunInvokes();
-            Broadcast("LateUpdate");
+            Broadcast(LateUpdateMsg);
 
             GuiText.Clear();
-            Broadcast("OnGUI");
+            Broadcast(OnGUIMsg);
             GUI.pendingClick = null;
 
             StepCoroutines(true);
@@ -159,8 +159,20 @@ namespace UnityEngine
             Log?.Invoke("Exception: " + e.GetType().Name + ": " + e.Message + (first.Length > 0 ? " (" + first + ")" : ""));
         }
 
-        // The behaviours of active objects whose class has the message, in object order.
-        static List<(Behaviour, MethodInfo)> Receivers(string message)
+        // The per-frame messages, looked up once per class.
+        static readonly string[] frameMessages = { "FixedUpdate", "Update", "LateUpdate", "OnGUI" };
+        const int FixedUpdateMsg = 0, UpdateMsg = 1, LateUpdateMsg = 2, OnGUIMsg = 3;
+        static readonly Dictionary<Type, MethodInfo[]> frameMethods = new Dictionary<Type, MethodInfo[]>();
+
+        static MethodInfo FrameMethod(Type t, int msg)
+        {
+            if (!frameMethods.TryGetValue(t, out MethodInfo[] ms))
+                frameMethods[t] = ms = Array.ConvertAll(frameMessages, n => Method(t, n, 0));
+            return ms[msg];
+        }
+
+        // Sends a frame message to started, enabled behaviours of active objects, in object order.
+        static void Broadcast(int msg)
         {
             var list = new List<(Behaviour, MethodInfo)>();
             foreach (GameObject g in objects.ToArray())
@@ -168,32 +180,30 @@ namespace UnityEngine
                 if (!g.activeInHierarchy) continue;
                 foreach (Component c in g.components)
                 {
-                    if (!(c is Behaviour b)) continue;
-                    MethodInfo m = Method(c.GetType(), message, 0);
+                    if (!(c is Behaviour b) || !b.started) continue;
+                    MethodInfo m = FrameMethod(c.GetType(), msg);
                     if (m != null) list.Add((b, m));
                 }
             }
-            return list;
+            foreach (var (b, m) in list)
+                if (!b.destroyed && b.isActiveAndEnabled) Invoke(b, m, null);
         }
 
-        // Sends a frame message to started, enabled behaviours of active objects.
-        static void Broadcast(string message)
-        {
-            foreach (var (b, m) in Receivers(message))
-                if (b.started && !b.destroyed && b.isActiveAndEnabled) Invoke(b, m, null);
-        }
+        // Behaviours awake but not started yet.
+        static readonly List<Behaviour> unstarted = new List<Behaviour>();
 
         // Start once for awake, enabled behaviours of active objects (before their first Update).
         static void RunStarts()
         {
-            foreach (GameObject g in objects.ToArray())
-                foreach (Component c in g.components.ToArray())
-                {
-                    if (!(c is Behaviour b) || b.started || !b.awoken || b.destroyed || !b.isActiveAndEnabled) continue;
-                    b.started = true;
-                    MethodInfo m = Method(c.GetType(), "Start", 0);
-                    if (m != null && Invoke(b, m, null) is IEnumerator e && b is MonoBehaviour mb) StartCoroutine(mb, e);
-                }
+            if (unstarted.Count == 0) return;
+            foreach (Behaviour b in unstarted.ToArray())
+            {
+                if (b.started || b.destroyed || !b.isActiveAndEnabled) continue;
+                b.started = true;
+                MethodInfo m = Method(b.GetType(), "Start", 0);
+                if (m != null && Invoke(b, m, null) is IEnumerator e && b is MonoBehaviour mb) StartCoroutine(mb, e);
+            }
+            unstarted.RemoveAll(b => b.started || b.destroyed);
         }
 
         // Awake (and OnEnable) once, when the component's object is active.
@@ -201,6 +211,7 @@ namespace UnityEngine
         {
             if (c.awoken || c.destroyed || c.go == null || !c.go.activeInHierarchy) return;
             c.awoken = true;
+            if (c is Behaviour nb) unstarted.Add(nb);
             Call(c, "Awake");
             if (c is Behaviour b && b.isEnabled && !b.destroyed && b.go.activeInHierarchy) Call(c, "OnEnable");
         }

@@ -66,7 +66,6 @@ namespace UnityEngine
         public string tag { get; set; } = "Untagged";
         public int layer { get; set; }
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name)
         {
             this.name = name;
@@ -91,7 +90,7 @@ namespace UnityEngine
 
         public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
 
-        public Component AddComponent(Type type)
+        internal Component AddComponent(Type type)
         {
             var c = (Component)Activator.CreateInstance(type, true);
             Attach(c);
@@ -120,20 +119,18 @@ namespace UnityEngine
             return all.Length > 0 ? all[0] : default(T);
         }
 
-        public T[] GetComponentsInChildren<T>() => GetComponentsInChildren<T>(false);
-
-        public T[] GetComponentsInChildren<T>(bool includeInactive)
+        public T[] GetComponentsInChildren<T>()
         {
             var list = new List<T>();
-            Collect(this, includeInactive, list);
+            Collect(this, list);
             return list.ToArray();
         }
 
-        static void Collect<T>(GameObject g, bool includeInactive, List<T> list)
+        static void Collect<T>(GameObject g, List<T> list)
         {
-            if (!includeInactive && !g.activeInHierarchy) return;
+            if (!g.activeInHierarchy) return;
             foreach (Component c in g.components) if (c is T t) list.Add(t);
-            foreach (Transform child in g.tr.children) Collect(child.gameObject, includeInactive, list);
+            foreach (Transform child in g.tr.children) Collect(child.gameObject, list);
         }
 
         // Calls the named method (any visibility) on every script of an active object; no receiver is fine.
@@ -159,12 +156,8 @@ namespace UnityEngine
         public string tag { get => go.tag; set => go.tag = value; }
 
         public T GetComponent<T>() => go.GetComponent<T>();
-        public T[] GetComponents<T>() => go.GetComponents<T>();
         public T GetComponentInChildren<T>() => go.GetComponentInChildren<T>();
         public T[] GetComponentsInChildren<T>() => go.GetComponentsInChildren<T>();
-        public T[] GetComponentsInChildren<T>(bool includeInactive) => go.GetComponentsInChildren<T>(includeInactive);
-        public void SendMessage(string methodName) { go.SendMessage(methodName); }
-        public void SendMessage(string methodName, object value) { go.SendMessage(methodName, value); }
     }
 
     public class Behaviour : Component
@@ -183,7 +176,7 @@ namespace UnityEngine
             }
         }
 
-        public bool isActiveAndEnabled => isEnabled && go != null && go.activeInHierarchy;
+        internal bool isActiveAndEnabled => isEnabled && go != null && go.activeInHierarchy;
     }
 
     public class MonoBehaviour : Behaviour
@@ -193,7 +186,6 @@ namespace UnityEngine
         // Runs the routine at once up to its first yield; null when the object is inactive, as in Unity.
         public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartCoroutine(this, routine);
 
-        public void Invoke(string methodName, float time) { Engine.AddInvoke(this, methodName, time, -1f); }
         public void InvokeRepeating(string methodName, float time, float repeatRate) { Engine.AddInvoke(this, methodName, time, repeatRate); }
     }
 

@@ -12,7 +12,6 @@ namespace UnityEngine
         internal static float scaledDelta, fixedStep = 0.02f;
         internal static bool inFixedStep;
         public static float deltaTime => inFixedStep ? fixedStep : scaledDelta;
-        public static float unscaledDeltaTime => Engine.FrameSeconds;
         internal static double scaledTotal, realTotal; // summed in double so long runs do not drift
         public static float time => (float)scaledTotal;
         public static float realtimeSinceStartup => (float)realTotal;
@@ -23,9 +22,8 @@ namespace UnityEngine
 
     public enum KeyCode
     {
-        None = 0, Backspace = 8, Tab = 9, Return = 13, Escape = 27, Space = 32,
+        None = 0, Escape = 27,
         Alpha0 = 48, Alpha1 = 49, Alpha2 = 50, Alpha3 = 51, Alpha4 = 52, Alpha5 = 53, Alpha6 = 54, Alpha7 = 55, Alpha8 = 56, Alpha9 = 57,
-        A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
         UpArrow = 273, DownArrow = 274, RightArrow = 275, LeftArrow = 276,
     }
 
@@ -55,6 +53,7 @@ namespace UnityEngine
         public static bool GetKeyUp(KeyCode key) => taps.Contains(key);
         public static bool GetKey(KeyCode key) => taps.Contains(key);
 
+        // Unity's key names for the arrow keys (the only ones called).
         public static bool GetKey(string name)
         {
             switch (name)
@@ -64,11 +63,7 @@ namespace UnityEngine
                 case "up": return GetKey(KeyCode.UpArrow);
                 case "down": return GetKey(KeyCode.DownArrow);
                 case "escape": return GetKey(KeyCode.Escape);
-                case "space": return GetKey(KeyCode.Space);
-                case "return": return GetKey(KeyCode.Return);
             }
-            if (name.Length == 1 && name[0] >= '0' && name[0] <= '9') return GetKey(KeyCode.Alpha0 + (name[0] - '0'));
-            if (name.Length == 1 && name[0] >= 'a' && name[0] <= 'z') return GetKey((KeyCode)name[0]);
             return false;
         }
 

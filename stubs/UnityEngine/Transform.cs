@@ -1,12 +1,9 @@
 // Stand-in for UnityEngine's Transform: the parent/child tree with local and world position, rotation and scale.
-using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum Space { World = 0, Self = 1 }
-
-    public class Transform : Component, IEnumerable
+    public class Transform : Component
     {
         Transform parentTr;
         internal readonly List<Transform> children = new List<Transform>();
@@ -21,12 +18,10 @@ namespace UnityEngine
         public Transform parent
         {
             get => parentTr;
-            set { SetParent(value, true); }
+            set { Reparent(value); }
         }
 
-        public void SetParent(Transform p) { SetParent(p, true); }
-
-        public void SetParent(Transform p, bool worldPositionStays)
+        void Reparent(Transform p)
         {
             if (ReferenceEquals(p, parentTr)) return;
             for (Transform t = p; t != null; t = t.parentTr)
@@ -34,7 +29,6 @@ namespace UnityEngine
             Vector3 pos = position, scale = lossyScale;
             Quaternion rot = rotation;
             Engine.ChangeHierarchy(gameObject, () => SetParentRaw(p));
-            if (!worldPositionStays) return;
             position = pos;
             rotation = rot;
             Vector3 ps = p == null ? Vector3.one : p.lossyScale;
@@ -47,11 +41,6 @@ namespace UnityEngine
             parentTr = p;
             p?.children.Add(this);
         }
-
-        public Transform root { get { Transform t = this; while (t.parentTr != null) t = t.parentTr; return t; } }
-        public int childCount => children.Count;
-        public Transform GetChild(int index) => children[index];
-        public IEnumerator GetEnumerator() => new List<Transform>(children).GetEnumerator();
 
         public Vector3 position
         {
@@ -98,27 +87,18 @@ namespace UnityEngine
         }
 
         public Vector3 TransformDirection(Vector3 d) => rotation * d;
-        public Vector3 InverseTransformDirection(Vector3 d) => Quaternion.Inverse(rotation) * d;
 
         static float Div(float a, float b) => b == 0f ? 0f : a / b;
 
-        // Self space moves along the object's own axes (rotation only, no scale).
-        public void Translate(Vector3 translation) { Translate(translation, Space.Self); }
-        public void Translate(Vector3 translation, Space relativeTo)
+        // Along the object's own axes (Space.Self: rotation only, no scale).
+        public void Translate(Vector3 translation) { position += TransformDirection(translation); }
+
+        // Euler angles in self space.
+        public void Rotate(float xAngle, float yAngle, float zAngle)
         {
-            position += relativeTo == Space.Self ? TransformDirection(translation) : translation;
+            localRotation = localRotation * Quaternion.Euler(xAngle, yAngle, zAngle);
         }
 
-        public void Rotate(float xAngle, float yAngle, float zAngle) { Rotate(new Vector3(xAngle, yAngle, zAngle), Space.Self); }
-        public void Rotate(Vector3 eulers) { Rotate(eulers, Space.Self); }
-        public void Rotate(Vector3 eulers, Space relativeTo)
-        {
-            Quaternion q = Quaternion.Euler(eulers);
-            if (relativeTo == Space.Self) localRotation = localRotation * q;
-            else rotation = q * rotation;
-        }
-
-        public void LookAt(Transform target) { LookAt(target.position); }
         public void LookAt(Vector3 worldPosition)
         {
             Vector3 d = worldPosition - position;
