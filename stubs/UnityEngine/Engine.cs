@@ -62,6 +62,18 @@ namespace UnityEngine
 
         public static void RegisterScene(string name, Action build) { scenes[name] = build; }
 
+        // An inactive object tree becomes a prefab: out of the scene (no messages, no lookups, kept
+        // across loads), and its clones start active, as Unity's prefab assets do.
+        public static GameObject MakePrefab(GameObject g)
+        {
+            var tree = new List<GameObject>();
+            Walk(g, tree);
+            foreach (GameObject t in tree) objects.Remove(t);
+            g.active = false;
+            g.prefab = true;
+            return g;
+        }
+
         internal static void Register(GameObject g) { objects.Add(g); }
 
         // Everything gone (no messages), time and input back to the start, PlayerPrefs read again.
@@ -446,6 +458,7 @@ namespace UnityEngine
             var pairs = new List<(Component, Component)>();
             GameObject root = CopyTree(src, null, map, pairs);
             root.name = src.name + "(Clone)";
+            if (src.prefab) root.active = true;
             root.transform.localPosition = position ?? src.transform.position;
             root.transform.localRotation = rotation ?? src.transform.rotation;
             root.transform.localScale = src.transform.localScale;

@@ -48,7 +48,6 @@ namespace UnityEngine
         }
 
         // Deep copies (see Engine.Clone).
-        public static Object Instantiate(Object original) => Engine.Clone(original, null, null);
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) =>
             Engine.Clone(original, position, rotation);
         public static T Instantiate<T>(T original) where T : Object => (T)Engine.Clone(original, null, null);
@@ -61,6 +60,7 @@ namespace UnityEngine
         internal readonly List<Component> components = new List<Component>();
         internal bool active = true;
         internal bool dontDestroy;
+        internal bool prefab;
         readonly Transform tr;
 
         public string tag { get; set; } = "Untagged";
@@ -119,18 +119,20 @@ namespace UnityEngine
             return all.Length > 0 ? all[0] : default(T);
         }
 
-        public T[] GetComponentsInChildren<T>()
+        public T[] GetComponentsInChildren<T>() => GetComponentsInChildren<T>(false);
+
+        public T[] GetComponentsInChildren<T>(bool includeInactive)
         {
             var list = new List<T>();
-            Collect(this, list);
+            Collect(this, list, includeInactive);
             return list.ToArray();
         }
 
-        static void Collect<T>(GameObject g, List<T> list)
+        static void Collect<T>(GameObject g, List<T> list, bool includeInactive)
         {
-            if (!g.activeInHierarchy) return;
+            if (!includeInactive && !g.activeInHierarchy) return;
             foreach (Component c in g.components) if (c is T t) list.Add(t);
-            foreach (Transform child in g.tr.children) Collect(child.gameObject, list);
+            foreach (Transform child in g.tr.children) Collect(child.gameObject, list, includeInactive);
         }
 
         // Calls the named method (any visibility) on every script of an active object; no receiver is fine.
