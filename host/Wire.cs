@@ -11,6 +11,15 @@ using UnityEngine;
 /// </summary>
 public static class Wire
 {
+	static readonly HashSet<string> runtime = new HashSet<string>();
+
+	/// <summary>Fields of type t that the code itself sets while it runs (null means "not yet"): Fill leaves them null.</summary>
+	public static void Runtime(Type t, params string[] fields)
+	{
+		foreach (string f in fields)
+			runtime.Add(t.Name + "." + f);
+	}
+
 	/// <summary>A new inactive object, under parent when one is given.</summary>
 	public static GameObject Obj(string name, Transform parent = null, string tag = null)
 	{
@@ -29,14 +38,24 @@ public static class Wire
 		return Obj(name, parent, tag).AddComponent<T>();
 	}
 
-	/// <summary>Fills the placeholders of the object's tree and activates it.</summary>
-	public static GameObject Show(GameObject root)
+	/// <summary>
+	/// Fills the placeholders of the object's tree and activates it, but for the objects the scene
+	/// keeps inactive until the code shows them (their scripts wake then).
+	/// </summary>
+	public static GameObject Show(GameObject root, params GameObject[] inactive)
 	{
 		Fill(root);
+		Activate(root, inactive);
 		root.SetActive(true);
-		foreach (Transform t in root.GetComponentsInChildren<Transform>(true))
-			t.gameObject.SetActive(true);
 		return root;
+	}
+
+	/// <summary>Activates the objects under an inactive root, but for the ones listed.</summary>
+	static void Activate(GameObject root, GameObject[] inactive)
+	{
+		foreach (Transform t in root.GetComponentsInChildren<Transform>(true))
+			if (t.gameObject != root && Array.IndexOf(inactive, t.gameObject) < 0)
+				t.gameObject.SetActive(true);
 	}
 
 	/// <summary>An inactive template the code instantiates: scripts added, placeholders filled.</summary>
@@ -45,7 +64,8 @@ public static class Wire
 		GameObject go = Obj(name);
 		foreach (Type t in scripts)
 			go.AddComponent(t);
-		return Engine.MakePrefab(Fill(go));
+		Activate(Fill(go), new GameObject[0]);
+		return Engine.MakePrefab(go);
 	}
 
 	public static Component AddComponent(this GameObject go, Type t)
@@ -66,7 +86,7 @@ public static class Wire
 	{
 		for (Type t = script.GetType(); t != typeof(MonoBehaviour); t = t.BaseType)
 			foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)) {
-				if (f.IsInitOnly || f.IsNotSerialized || !(f.IsPublic || f.IsDefined(typeof(SerializeField), false)))
+				if (f.IsInitOnly || f.IsNotSerialized || !(f.IsPublic || f.IsDefined(typeof(SerializeField), false)) || runtime.Contains(t.Name + "." + f.Name))
 					continue;
 				if (typeof(UnityEngine.Object).IsAssignableFrom(f.FieldType)) {
 					if (f.GetValue(script) as UnityEngine.Object == null)

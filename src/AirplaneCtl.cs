@@ -197,7 +197,7 @@ public class AirplaneCtl : MonoBehaviour {
 		AvoidabilityTime = 0.0f;
 
 		// 건 발사 텀 1을 나누어서 해주는 이유는 초당 발사가 몇개인지 보려고
-		gunDelayTimeCur = gunDelayTime = 1 / TableMgr.fighter[TagMgr.AirplaneCtl.tableIndex].RateOfFire;
+		gunDelayTimeCur = gunDelayTime = 1f / TableMgr.fighter[TagMgr.AirplaneCtl.tableIndex].RateOfFire;
 		gunCntMax = TableMgr.fighter[TagMgr.AirplaneCtl.tableIndex].BulletLoad;	// 건 수치 표시를 위해
 		gunCntCur = gunCntMax;	// 건 수치 표시를 위해
 		missileCnt = TableMgr.fighter[TagMgr.AirplaneCtl.tableIndex].RocketLoad;
@@ -667,7 +667,7 @@ public class AirplaneCtl : MonoBehaviour {
 
 		if (TagMgr.isBullet(name) &&
 			false == isAvoidabilityTime &&
-			bulletName != gameObject.name)
+			bulletName != o.name)
 		{
 			// 한번에 때렸냐, 연달아서 때렸냐 확인하기 위해 함
 			// 이 값과 아래 값으로 차이를 알 수 있음

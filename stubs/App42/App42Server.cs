@@ -1,5 +1,6 @@
 // Stand-in for the App42 cloud itself: the in-process server's state, its JSON data file, delayed answers, and the game's custom code.
 using System;
+using System.Runtime.CompilerServices;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
@@ -116,14 +117,18 @@ namespace com.shephertz.app42.paas.sdk.csharp
 		static readonly List<Pending> pending = new List<Pending>();
 		static int tick;
 
-		/// <summary>Runs the request now (work returns the answer or throws App42Exception) and queues the answer for the next frame.</summary>
-		internal static void Call(App42CallBack callBack, Func<object> work)
+		/// <summary>
+		/// Runs the request now (work returns the answer or throws App42Exception), logs it as the
+		/// server's request log, and queues the answer for the next frame.
+		/// </summary>
+		internal static void Call(App42CallBack callBack, Func<object> work, [CallerMemberName] string request = null)
 		{
 			Ensure();
 			object result = null;
 			Exception error = null;
 			try { result = work(); }
 			catch (App42Exception e) { error = e; }
+			Engine.Log("App42 " + request + (error == null ? ": ok" : ": error " + ((App42Exception)error).GetAppErrorCode()));
 			Save();
 			if (callBack == null) return;
 			pending.Add(new Pending { Tick = tick, CallBack = callBack, Result = result, Error = error });

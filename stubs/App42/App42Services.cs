@@ -125,7 +125,7 @@ namespace com.shephertz.app42.paas.sdk.csharp.customcode
 			{
 				App42Server.Need(name);
 				return App42Server.RunCustomCode(name, jsonBody);
-			});
+			}, "RunJavaCode " + name);
 		}
 	}
 }

@@ -192,7 +192,7 @@ namespace UnityEngine
                 if (!g.activeInHierarchy) continue;
                 foreach (Component c in g.components)
                 {
-                    if (!(c is Behaviour b) || !b.started) continue;
+                    if (!(c is Behaviour b) || !b.started || b.dying || g.dying) continue;
                     MethodInfo m = FrameMethod(c.GetType(), msg);
                     if (m != null) list.Add((b, m));
                 }
@@ -210,7 +210,7 @@ namespace UnityEngine
             if (unstarted.Count == 0) return;
             foreach (Behaviour b in unstarted.ToArray())
             {
-                if (b.started || b.destroyed || !b.isActiveAndEnabled) continue;
+                if (b.started || b.destroyed || b.dying || b.go.dying || !b.isActiveAndEnabled) continue;
                 b.started = true;
                 MethodInfo m = Method(b.GetType(), "Start", 0);
                 if (m != null && Invoke(b, m, null) is IEnumerator e && b is MonoBehaviour mb) StartCoroutine(mb, e);
@@ -364,7 +364,7 @@ namespace UnityEngine
         }
 
         // ---- destroy ----
-        internal static void QueueDestroy(Object o, float t) { destroys.Add((o, Time.time + t)); }
+        internal static void QueueDestroy(Object o, float t) { destroys.Add((o, Time.time + t)); if (t <= 0) o.dying = true; }
 
         static void RunDestroys()
         {
@@ -440,6 +440,7 @@ namespace UnityEngine
                         if (!g.destroyed && g.transform.parent == null && !g.dontDestroy) DestroyTree(g, true);
                     Application.loadedLevelName = name;
                 }
+                Log?.Invoke("Scene " + name + (additive ? " (additive)" : ""));
                 try { build(); } catch (Exception e) { LogException(e); }
                 op.done = true;
             }

@@ -9,6 +9,7 @@ namespace UnityEngine
     {
         string objName = "";
         internal bool destroyed;
+        internal bool dying;   // Destroy without delay asked this frame: no more Start or frame messages
 
         public Object() { }
 

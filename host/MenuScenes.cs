@@ -1,0 +1,117 @@
+using System;
+using UnityEngine;
+
+public static partial class Scenes
+{
+	static void RegisterMenu()
+	{
+		Engine.RegisterScene("LoginUIScene", LoginUIScene);
+		Engine.RegisterScene("LoadingUIScene", LoadingUIScene);
+		Engine.RegisterScene("MainUIScene", MainUIScene);
+	}
+
+	/// <summary>The popup templates every menu manager instantiates.</summary>
+	static GameObject PopupPrefab()
+	{
+		return Wire.Prefab("Popup", typeof(UIPanel), typeof(Popup));
+	}
+
+	static GameObject WaitPopupPrefab()
+	{
+		return Wire.Prefab("WaitPopup", typeof(WaitPopup));
+	}
+
+	/// <summary>The first scene: the logo, sign-in and the analytics tracker.</summary>
+	static void LoginUIScene()
+	{
+		Wire.Show(Wire.Obj("GAv3")).AddComponent<GoogleAnalyticsV3>();
+		LogoUIMgr logo = Wire.Script<LogoUIMgr>("LogoUIMgr");
+		logo._Popup = PopupPrefab();
+		logo._WaitPopup = WaitPopupPrefab();
+		Wire.Show(logo.gameObject);
+	}
+
+	static void LoadingUIScene()
+	{
+		Wire.Show(Wire.Script<LoadingMgr>("LoadingMgr").gameObject);
+		Wire.Show(Wire.Script<LoadingBar>("LoadingBar").gameObject);
+	}
+
+	/// <summary>A panel object under parent carrying the given scripts.</summary>
+	static GameObject Panel(string name, Transform parent, params Type[] scripts)
+	{
+		GameObject go = Wire.Obj(name, parent);
+		foreach (Type t in scripts)
+			go.AddComponent(t);
+		return go;
+	}
+
+	/// <summary>The lobby: MainUIMgr with its panels and the scripts on them.</summary>
+	static void MainUIScene()
+	{
+		TableMgr.LoadAll();
+		MainUIMgr mgr = Wire.Script<MainUIMgr>("MainUIMgr");
+		Transform root = mgr.transform;
+		mgr._Popup = PopupPrefab();
+		mgr._WaitPopup = WaitPopupPrefab();
+		mgr.GoogleIABEventListener = Wire.Prefab("GoogleIABEventListener", typeof(MyGoogleIABEventListener));
+
+		mgr.PleaseUpdateNewVersion = Panel("PleaseUpdateNewVersion", root);
+		mgr.main = Panel("main", root, typeof(Main), typeof(plane_popup), typeof(GooglePlayCtl));
+		mgr.SMGO = Panel("SMGO", root, typeof(SMGO));
+		Panel("MSCloud", root, typeof(MSCloudCtl));
+		mgr.mainpivot = Panel("mainpivot", root, typeof(MainPivot));
+		mgr.mainpivot.GetComponent<MainPivot>().pivot = Wire.Prefab("pivot", typeof(AirtPlanePivot));
+
+		mgr.mission = Panel("mission", root);
+		mgr.mission_ep = Panel("mission_ep", mgr.mission.transform, typeof(Episode));
+		for (int i = 0; i < 4; i++)
+			Panel("episode" + i, mgr.mission_ep.transform, typeof(UISprite), typeof(EpisodeOnClick)).GetComponent<EpisodeOnClick>().epIndex = i;
+		mgr.mission_info = Panel("mission_info", mgr.mission.transform, typeof(MissionInfoCtl));
+		for (int i = 0; i < 3; i++)
+			Panel("difficulty" + i, mgr.mission_info.transform, typeof(UISprite), typeof(TweenColor), typeof(DifficultyBtn)).GetComponent<DifficultyBtn>().modeIdx = i;
+		mgr.custom_mission = Panel("custom_mission", root, typeof(CustomCtl), typeof(CustomMission), typeof(EpisodeCustomMissions));
+		CustomCtl custom = mgr.custom_mission.GetComponent<CustomCtl>();
+		custom.mission_01 = Wire.Prefab("mission_01", typeof(CustomOnClick));
+		custom.mission_02 = Wire.Prefab("mission_02", typeof(CustomOnClick));
+
+		mgr.store_01 = Panel("store_01", root, typeof(Store), typeof(StoreCtl));
+		StoreCtl storeCtl = mgr.store_01.GetComponent<StoreCtl>();
+		storeCtl.objects = new GameObject[TableMgr.shop_fighter.Length];
+		for (int i = 0; i < storeCtl.objects.Length; i++) {
+			storeCtl.objects[i] = Panel("storeSlot" + i, mgr.store_01.transform, typeof(UISprite), typeof(TweenColor), typeof(StoreOnClick));
+			storeCtl.objects[i].GetComponent<StoreOnClick>().idx = i;
+		}
+		Store store = mgr.store_01.GetComponent<Store>();
+		store.planes = new Texture[TableMgr.shop_fighter.Length];
+		for (int i = 0; i < store.planes.Length; i++)
+			store.planes[i] = new Texture2D(1, 1) { name = TableMgr.shop_fighter[i].Icon };
+		Panel("store_info_popup", mgr.store_01.transform, typeof(storeinfo_popup)).GetComponent<storeinfo_popup>().p_Grande = new UISprite[5];
+		mgr.storepivot = Panel("storepivot", root, typeof(StorePivot));
+		mgr.store_02 = Panel("store_02", root, typeof(Store02));
+		mgr.UIGrid_G = Panel("UIGrid_G", mgr.store_02.transform);
+		mgr.UIGrid_M = Panel("UIGrid_M", mgr.store_02.transform);
+		for (int i = 0; i < 6; i++)
+			Panel("gold" + i, mgr.UIGrid_G.transform, typeof(GoldOnClick)).GetComponent<GoldOnClick>().idx = i;
+
+		mgr.option = Panel("option", root, typeof(Option));
+		foreach (System.Reflection.FieldInfo f in typeof(Option).GetFields())
+			if (f.FieldType == typeof(UISprite) && f.Name.EndsWith("Spr"))
+				f.SetValue(mgr.option.GetComponent<Option>(), Panel(f.Name, mgr.option.transform, typeof(UISprite), typeof(UIButton)).GetComponent<UISprite>());
+		mgr.Profile = Panel("Profile", root, typeof(Profile));
+		Panel("nickInput", mgr.Profile.transform, typeof(UILabel), typeof(UIInput));
+
+		mgr.Rank = Panel("Rank", root, typeof(Rank));
+		mgr.allRank = Panel("allRank", mgr.Rank.transform, typeof(RankingCtl));
+		mgr.allRank.GetComponent<RankingCtl>().rank_slot = Wire.Prefab("rank_slot", typeof(RankOnClick));
+		mgr.nationRank = Panel("nationRank", mgr.Rank.transform, typeof(RankingNationCtl));
+		mgr.nationRank.GetComponent<RankingNationCtl>().rank_slot = Wire.Prefab("rank_slot", typeof(RankNationOnClick));
+		mgr.nationMyRank = Panel("nationMyRank", mgr.Rank.transform, typeof(RankingNationMyCtl));
+		mgr.nationMyRank.GetComponent<RankingNationMyCtl>().rank_slot = Wire.Prefab("rank_slot", typeof(RankOnClick));
+
+		mgr.campChoice = Panel("campChoice", root, typeof(CampChoice));
+		mgr.choice_camp_pop = Panel("choice_camp_pop", root, typeof(choice_camp_pop));
+		Wire.Show(mgr.gameObject, mgr.mission, mgr.custom_mission, mgr.store_01, mgr.storepivot, mgr.store_02, mgr.option, mgr.Profile, mgr.Rank,
+			mgr.campChoice, mgr.choice_camp_pop, mgr.PleaseUpdateNewVersion);
+	}
+}

@@ -1,0 +1,103 @@
+using System.IO;
+using System.Reflection;
+using AssemblyCSharp;
+using com.shephertz.app42.paas.sdk.csharp.storage;
+using UnityEngine;
+using Xunit;
+
+public class TestScreenTests : GameTest
+{
+	static void Load(string scene)
+	{
+		Scenes.RegisterAll();
+		Application.LoadLevel(scene);
+		Engine.Frame();
+	}
+
+	/// <summary>Clicks each OnGUI button by caption (the answer comes a frame later), then what the screen shows.</summary>
+	static string Click(params string[] captions)
+	{
+		foreach (string caption in captions) {
+			Program.Run("gui " + caption, TextWriter.Null);
+			Program.Run("wait 0.1", TextWriter.Null);
+		}
+		StringWriter screen = new StringWriter();
+		Program.Run("screen", screen);
+		return screen.ToString();
+	}
+
+	[Fact]
+	public void GiftScreenShowsSentRequestsAndCounts()
+	{
+		Load("GiftTest");
+		string shown = Click("Create Gift", "Distribute Gifts", "Send Gift", "Get Gift Request");
+		Assert.Contains("\"sender\":\"Nick\",\"recipient\":\"Air Battle\",\"message\":\"Keep going\"", shown);
+		Assert.Contains("\"userName\":\"John\",\"count\":2", Click("Get Gift Count"));
+		Assert.Contains("\"appErrorCode\":4800", Click("Exception Handling"));
+	}
+
+	[Fact]
+	public void FacebookScreenAnswersFromTheRecordedLink()
+	{
+		Load("FacebookTest");
+		Assert.Contains("\"appErrorCode\":3700", Click("Update Facebook Status"));
+		Assert.Contains("\"posted\":\"facebook status: FacebookStatus Update\"", Click("Link User Facebook Account", "Update Facebook Status"));
+		Assert.Contains("\"profile\":{\"id\":\"Air Battle\"", Click("Get Facebook Profile"));
+	}
+
+	[Fact]
+	public void QueueScreenSendsReceivesAndEmpties()
+	{
+		Load("MessageQueueTest");
+		Assert.Contains("\"payLoad\":\"Its a Real Message. 한글은 될까?\"", Click("Create Message Queue", "Send Message", "Pending Messages"));
+		Assert.Contains("\"appErrorCode\":2402", Click("Receive Message", "Receive Message"));
+	}
+
+	static T Private<T>(object o, string field)
+	{
+		return (T)o.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
+	}
+
+	[Fact]
+	public void HeartTimersAreStartedAskedAndHeartAddSavesThePlayerDocument()
+	{
+		Constant c = Constant.Instance;
+		HeartTimerMgr hearts = Wire.Script<HeartTimerMgr>("HeartTimerMgr");
+		Wire.Show(hearts.gameObject);
+		hearts.HeartTimerStart1();
+		Engine.Run(1f);
+		TimerResponseTimer1 timer1 = Private<TimerResponseTimer1>(hearts, "callBack1");
+		string started = timer1.getResult();
+
+		hearts.CheckHeart(4);
+		Engine.Run(0.1f);
+		Assert.True(hearts.timeCheck1 > System.DateTime.Now.AddSeconds(10));
+		Assert.NotEqual(started, timer1.getResult());
+		Assert.Contains("\"isTimerActive\":true", timer1.getResult());
+		Engine.Run(120f);
+		hearts.HeartTimerIsActive1();
+		Engine.Run(0.1f);
+		Assert.Contains("\"isTimerActive\":false", timer1.getResult());
+
+		new StorageService().InsertJSONDocument(c.dbName, c.USER_COLLECTION, c.GetUserStr(), new StorageResponseInsert());
+		Engine.Run(0.1f);
+		c.userGold = 77;
+		hearts.HeartTimerAdd();
+		Engine.Run(0.1f);
+		c.userGold = 0;
+		new StorageService().FindDocumentById(c.dbName, c.USER_COLLECTION, c.docId, new StorageResponseFindDocumentById());
+		Engine.Run(0.1f);
+		Assert.Equal(77, c.userGold);
+	}
+
+	[Fact]
+	public void FpsLabelShowsTheFrameRate()
+	{
+		GameObject go = Wire.Obj("FPS");
+		GUIText label = go.AddComponent<GUIText>();
+		go.AddComponent<FPS>();
+		Wire.Show(go);
+		Engine.Run(2f);
+		Assert.StartsWith("FPS: 60.00", label.text);
+	}
+}
