@@ -12,6 +12,7 @@ public static class Program
 {
 	public static void Main(string[] args)
 	{
+		Settings();
 		Scenes.RegisterAll();
 		Application.LoadLevel(args.Length > 0 ? args[0] : "LoginUIScene");
 		Engine.Frame();
@@ -26,6 +27,30 @@ public static class Program
 			if (!Run(line, Console.Out))
 				break;
 		}
+	}
+
+	/// <summary>
+	/// The device and server settings a run may change from the environment: PLAYER_DATA (the data
+	/// folder), DEVICE_ID, DEVICE_MCC, DEVICE_COUNTRY, DEVICE_ACCOUNT, DEVICE_ONLINE (yes/no) and
+	/// SERVER_APP_VERSION (the version the App42 version check answers).
+	/// </summary>
+	static void Settings()
+	{
+		string v;
+		if ((v = Environment.GetEnvironmentVariable("PLAYER_DATA")) != null)
+			Engine.PersistentDataPath = Path.GetFullPath(v);
+		if ((v = Environment.GetEnvironmentVariable("DEVICE_ID")) != null)
+			Engine.DeviceUniqueIdentifier = v;
+		if ((v = Environment.GetEnvironmentVariable("DEVICE_MCC")) != null)
+			AndroidDevice.MobileCountryCode = v;
+		if ((v = Environment.GetEnvironmentVariable("DEVICE_COUNTRY")) != null)
+			AndroidDevice.Country = v;
+		if ((v = Environment.GetEnvironmentVariable("DEVICE_ACCOUNT")) != null)
+			AndroidDevice.Account = v;
+		if ((v = Environment.GetEnvironmentVariable("DEVICE_ONLINE")) != null)
+			AndroidDevice.Online = v != "no";
+		if ((v = Environment.GetEnvironmentVariable("SERVER_APP_VERSION")) != null)
+			com.shephertz.app42.paas.sdk.csharp.App42Server.AppVersion = int.Parse(v);
 	}
 
 	/// <summary>Runs one typed command; false for quit.</summary>

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
 using UnityEngine;
@@ -18,12 +19,39 @@ public abstract class GameTest : IDisposable
 	{
 		Engine.PersistentDataPath = dataPath;
 		Engine.Reset();
-		// A new player profile, as at a fresh start of the app.
+		// A new player profile on a device with the stand-ins' defaults, as at a fresh start of the app.
 		typeof(AssemblyCSharp.Constant).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+		AndroidDevice.MobileCountryCode = "310";
+		AndroidDevice.Online = true;
+		com.shephertz.app42.paas.sdk.csharp.App42Server.AppVersion = 10;
+		WaitPopup.state = WaitPopup.STATE.None;
+		MainUIMgr.state = MainUIMgr.STATE.Main;
+		Engine.Log = log.Add;
+	}
+
+	/// <summary>Debug.Log lines and the stand-ins' logs of this test.</summary>
+	protected readonly List<string> log = new List<string>();
+
+	/// <summary>Starts the game from its first scene, as the host does, and runs it for a while.</summary>
+	protected void StartGame(float seconds = 4)
+	{
+		Scenes.RegisterAll();
+		Application.LoadLevel("LoginUIScene");
+		Engine.Run(seconds);
+	}
+
+	/// <summary>Runs typed host commands; returns what they printed (screen).</summary>
+	protected string Type(params string[] commands)
+	{
+		StringWriter output = new StringWriter();
+		foreach (string c in commands)
+			Program.Run(c, output);
+		return output.ToString();
 	}
 
 	public void Dispose()
 	{
+		Engine.Log = Console.WriteLine;
 		Engine.Reset();
 		if (Directory.Exists(dataPath))
 			Directory.Delete(dataPath, true);
