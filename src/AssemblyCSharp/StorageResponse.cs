@@ -4,7 +4,7 @@ using com.shephertz.app42.paas.sdk.csharp;
 namespace AssemblyCSharp
 {
 		/// <summary>
-		/// Answer to a storage update whose reply nobody reads (HeartTimerMgr.HeartTimerAdd).
+		/// Answer that only reports its status: a storage update whose reply nobody reads (HeartTimerMgr.HeartTimerAdd), and the base of the other status-only answers.
 		/// </summary>
 		public class StorageResponse : App42CallBack
 		{

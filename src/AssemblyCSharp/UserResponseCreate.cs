@@ -1,48 +1,9 @@
-using System;
-using com.shephertz.app42.paas.sdk.csharp;
-
 namespace AssemblyCSharp
 {
 		/// <summary>
 		/// Answer to UserService.CreateUser; the caller polls getAttErrorCode until it leaves STATUS_WATEING.
 		/// </summary>
-		public class UserResponseCreate : App42CallBack
+		public class UserResponseCreate : StorageResponse
 		{
-				private int httpErrorCode;
-				private string result = string.Empty;
-				private int appErrorCode = Constant.STATUS_WATEING;
-
-				public UserResponseCreate ()
-				{
-				}
-
-				public void OnSuccess (object obj)
-				{
-						result = obj.ToString ();
-						appErrorCode = Constant.STATUS_SUCCESS;
-				}
-
-				public void OnException (Exception e)
-				{
-						result = e.ToString ();
-						App42Exception ex = (App42Exception)e;
-						httpErrorCode = ex.GetHttpErrorCode ();
-						appErrorCode = ex.GetAppErrorCode ();
-				}
-
-				public string getResult ()
-				{
-						return result;
-				}
-
-				public int getHttpErrorCode ()
-				{
-						return httpErrorCode;
-				}
-
-				public int getAttErrorCode ()
-				{
-						return appErrorCode;
-				}
 		}
 }

@@ -180,11 +180,12 @@ namespace com.shephertz.app42.paas.sdk.csharp.gift
 			});
 		}
 
-		static IList<Gift> List(IEnumerable<App42Server.GiftRec> gifts)
+		// The list answers as the game's GiftResponse reads them: one Gift (the first) naming them all.
+		static Gift List(IEnumerable<App42Server.GiftRec> gifts)
 		{
-			List<Gift> list = gifts.Select(g => new Gift(g, null)).ToList();
+			List<App42Server.GiftRec> list = gifts.ToList();
 			if (list.Count == 0) throw App42Server.Fail(404, 4801, "No gift found.");
-			return list;
+			return new Gift(list[0], new JsonObject { ["gifts"] = new JsonArray(list.Select(g => (JsonNode)g.Name).ToArray()) });
 		}
 
 		static JsonObject Requests(IEnumerable<App42Server.GiftReq> qs, string status = "pending")
