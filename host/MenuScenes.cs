@@ -68,6 +68,7 @@ public static partial class Scenes
 		for (int i = 0; i < 4; i++)
 			Panel("episode" + i, mgr.mission_ep.transform, typeof(UISprite), typeof(EpisodeOnClick)).GetComponent<EpisodeOnClick>().epIndex = i;
 		mgr.mission_info = Panel("mission_info", mgr.mission.transform, typeof(MissionInfoCtl));
+		MissionSlots(mgr.mission_info.GetComponent<MissionInfoCtl>());
 		for (int i = 0; i < 3; i++)
 			Panel("difficulty" + i, mgr.mission_info.transform, typeof(UISprite), typeof(TweenColor), typeof(DifficultyBtn)).GetComponent<DifficultyBtn>().modeIdx = i;
 		mgr.custom_mission = Panel("custom_mission", root, typeof(CustomCtl), typeof(CustomMission), typeof(EpisodeCustomMissions));
@@ -81,12 +82,16 @@ public static partial class Scenes
 		for (int i = 0; i < storeCtl.objects.Length; i++) {
 			storeCtl.objects[i] = Panel("storeSlot" + i, mgr.store_01.transform, typeof(UISprite), typeof(TweenColor), typeof(StoreOnClick));
 			storeCtl.objects[i].GetComponent<StoreOnClick>().idx = i;
+			GameObject purch = Panel("purch" + i, storeCtl.objects[i].transform, typeof(UILabel));
+			purch.GetComponent<UILabel>().text = "Purchased";
+			storeCtl.objects[i].GetComponent<StoreOnClick>().purch = purch;
 		}
 		Store store = mgr.store_01.GetComponent<Store>();
 		store.planes = new Texture[TableMgr.shop_fighter.Length];
 		for (int i = 0; i < store.planes.Length; i++)
 			store.planes[i] = new Texture2D(1, 1) { name = TableMgr.shop_fighter[i].Icon };
-		Panel("store_info_popup", mgr.store_01.transform, typeof(storeinfo_popup)).GetComponent<storeinfo_popup>().p_Grande = new UISprite[5];
+		store.store_info_popup = Panel("store_info_popup", mgr.store_01.transform, typeof(storeinfo_popup));
+		store.store_info_popup.GetComponent<storeinfo_popup>().p_Grande = new UISprite[5];
 		mgr.storepivot = Panel("storepivot", root, typeof(StorePivot));
 		mgr.store_02 = Panel("store_02", root, typeof(Store02));
 		mgr.UIGrid_G = Panel("UIGrid_G", mgr.store_02.transform);
@@ -98,8 +103,15 @@ public static partial class Scenes
 		foreach (System.Reflection.FieldInfo f in typeof(Option).GetFields())
 			if (f.FieldType == typeof(UISprite) && f.Name.EndsWith("Spr"))
 				f.SetValue(mgr.option.GetComponent<Option>(), Panel(f.Name, mgr.option.transform, typeof(UISprite), typeof(UIButton)).GetComponent<UISprite>());
+		// The sign-in and sign-out buttons carry their captions, so the screen tells which one shows.
+		Option option = mgr.option.GetComponent<Option>();
+		(option.signIn = Panel("signIn", mgr.option.transform, typeof(UILabel))).GetComponent<UILabel>().text = "Sign in";
+		(option.signOut = Panel("signOut", mgr.option.transform, typeof(UILabel))).GetComponent<UILabel>().text = "Sign out";
 		mgr.Profile = Panel("Profile", root, typeof(Profile));
-		Panel("nickInput", mgr.Profile.transform, typeof(UILabel), typeof(UIInput));
+		// The nickname box: its input shows the typed text on its own label.
+		Profile profile = mgr.Profile.GetComponent<Profile>();
+		UIInput nickInput = Panel("nickInput", (profile.InputNickName = Panel("InputNickName", mgr.Profile.transform)).transform, typeof(UILabel), typeof(UIInput)).GetComponent<UIInput>();
+		nickInput.label = nickInput.GetComponent<UILabel>();
 
 		mgr.Rank = Panel("Rank", root, typeof(Rank));
 		mgr.allRank = Panel("allRank", mgr.Rank.transform, typeof(RankingCtl));
@@ -111,7 +123,7 @@ public static partial class Scenes
 
 		mgr.campChoice = Panel("campChoice", root, typeof(CampChoice));
 		mgr.choice_camp_pop = Panel("choice_camp_pop", root, typeof(choice_camp_pop));
-		Wire.Show(mgr.gameObject, mgr.mission, mgr.custom_mission, mgr.store_01, mgr.storepivot, mgr.store_02, mgr.option, mgr.Profile, mgr.Rank,
+		Wire.Show(mgr.gameObject, mgr.mission, mgr.mission_info, mgr.custom_mission, mgr.store_01, store.store_info_popup, mgr.storepivot, mgr.store_02, mgr.option, mgr.Profile, mgr.Rank,
 			mgr.campChoice, mgr.choice_camp_pop, mgr.PleaseUpdateNewVersion);
 	}
 }

@@ -151,6 +151,8 @@ public class MainUIMgr : MonoBehaviour {
             int iGold = 1;                     //상품 갯수 조절
             int iMoney = 0;                     //상품 갯수 조절
 
+            CreateWaitPopup();
+            WaitPopup.state = WaitPopup.STATE.AddFreeGold;
             Constant.Instance.UpdateUser(Constant.Instance.userBP, Constant.Instance.userM + iMoney, Constant.Instance.userGold + iGold);
 
             // 골드 Update 후 서버 전송
@@ -426,6 +428,7 @@ public class MainUIMgr : MonoBehaviour {
 				CreatePopup(5);
 				break;
 			case WaitPopup.STATE.AddFreeGold:
+				WaitPopup.state = WaitPopup.STATE.None;
 				break;
 			case WaitPopup.STATE.None:
 				break;
@@ -793,7 +796,7 @@ public class MainUIMgr : MonoBehaviour {
 	}
 	
 	public void Share() {
-		if(WaitPopup.state != WaitPopup.STATE.Share) {
+		if(WaitPopup.state == WaitPopup.STATE.Share) {
 			string text = "Air Battle: World War\n" + Constant.Instance.playGoogleURL;
 
 			AndroidJavaClass intentClass = new AndroidJavaClass ("android.content.Intent");    

@@ -343,10 +343,7 @@ public class TableMgr {
     }
 	public static byte[] saveData = null;
 	public static void SaveForEncrypt(bool isfree) {
-        if (saveData == null)
-        {
-            saveData = new byte[FILE_LEN];
-        }
+        saveData = new byte[FILE_LEN];
 		int offset = 0;
 		for( offset = 0 ; offset < 1024 ; ++offset )
 		{

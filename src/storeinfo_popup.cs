@@ -71,8 +71,7 @@ public class storeinfo_popup : MonoBehaviour
 		Rocket_model_name.text		= TableMgr.fighter[idx].RocketModel;
 		r_Accuracy.text				= TableMgr.fighter[idx].RocketAccuracy.ToString("#,###");
 		r_Bullet.text				= TableMgr.fighter[idx].RocketLoad.ToString("#,###");
-		// The rocket's radius label shows RocketRange.
-		r_BreachingRadius.text		= TableMgr.fighter[idx].RocketRange.ToString("#,###");
+		r_BreachingRadius.text		= TableMgr.fighter[idx].RocketDRadius.ToString("#,###");
 		r_Power.text				= TableMgr.fighter[idx].RocketDPower.ToString("#,###");
 	}
 

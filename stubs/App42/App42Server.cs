@@ -14,7 +14,7 @@ using UnityEngine;
 namespace com.shephertz.app42.paas.sdk.csharp
 {
 	/// <summary>
-	/// The server. Every call is done at once; its answer reaches the callback at the start of the next frame
+	/// The server. Every call is done at once; its answer reaches the callback at the start of the frame after next
 	/// (UnityEngine.Engine.FrameStart). Users, documents, scores, device tokens, uploads, gifts and social links
 	/// are kept in DataFile (loaded lazily, reloaded when the path changes or the engine was reset);
 	/// timers and message queues live for the run only.
@@ -119,7 +119,8 @@ namespace com.shephertz.app42.paas.sdk.csharp
 
 		/// <summary>
 		/// Runs the request now (work returns the answer or throws App42Exception), logs it as the
-		/// server's request log, and queues the answer for the next frame.
+		/// server's request log, and queues the answer for the frame after next (as over a network: what
+		/// the tap that made the call opened has started by then).
 		/// </summary>
 		internal static void Call(App42CallBack callBack, Func<object> work, [CallerMemberName] string request = null)
 		{
@@ -131,7 +132,7 @@ namespace com.shephertz.app42.paas.sdk.csharp
 			Engine.Log("App42 " + request + (error == null ? ": ok" : ": error " + ((App42Exception)error).GetAppErrorCode()));
 			Save();
 			if (callBack == null) return;
-			pending.Add(new Pending { Tick = tick, CallBack = callBack, Result = result, Error = error });
+			pending.Add(new Pending { Tick = tick + 1, CallBack = callBack, Result = result, Error = error });
 			Engine.FrameStart -= Deliver;
 			Engine.FrameStart += Deliver;
 		}

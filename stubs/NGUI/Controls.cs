@@ -67,4 +67,10 @@ public class UIInput : MonoBehaviour
             if (label != null) label.text = mValue;
         }
     }
+
+    /// <summary>Keys typed while the input is selected (the host sends them as NGUI 2's UICamera did).</summary>
+    void OnInput(string text)
+    {
+        if (mSelected && enabled) value += text;
+    }
 }

@@ -1,0 +1,169 @@
+using System.IO;
+using System.Linq;
+using AssemblyCSharp;
+using com.shephertz.app42.paas.sdk.csharp;
+using UnityEngine;
+using Xunit;
+
+/// <summary>The battle: mission choice, load, flight, weapons, NPCs, HUD, the end and its rewards.</summary>
+public class BattleTests : GameTest
+{
+	/// <summary>Episode 1, easy, first mission, chosen in the menu and started; then the countdown.</summary>
+	void StartMission()
+	{
+		StartGame();
+		Type("send MainUIMgr Main_GoMissionEp", "click episode0", "send difficulty0 Select", "send MainUIMgr MissionInfo_StartMission", "wait 3",
+			"send TouchScreen TouchScreen_CountStart", "wait 4.2");
+	}
+
+	/// <summary>Mission row loaded straight into GameScene, as the host's GameScene start does; then the countdown.</summary>
+	void Battle(int row)
+	{
+		MainUIMgr.isTutorial = false;
+		MissionInfoCtl.mSelectIdx = DifficultyBtn.DifficultyLevel = MainPivot.selectIdx = 0;
+		EpisodeCtl.missionIdx[0] = row;
+		Random.InitState(1);
+		Scenes.RegisterAll();
+		Application.LoadLevel("GameScene");
+		Type("wait 1", "send TouchScreen TouchScreen_CountStart", "wait 4.2");
+	}
+
+	static NPCMgr Npcs => TagMgr.NPCMgr;
+	static AirplaneCtl Plane => TagMgr.AirplaneCtl;
+
+	[Fact]
+	public void MissionListShowsLocksByDifficultyAndStartsThePickedMission()
+	{
+		StartGame();
+		string easy = Type("send MainUIMgr Main_GoMissionEp", "click episode0", "screen");
+		string hard = Type("send difficulty1 Select", "screen");
+		Assert.Contains("mission0: Ground Attack", easy);
+		Assert.DoesNotContain("locked0", easy);
+		Assert.Contains("locked1: Locked", easy);
+		Assert.Contains("locked0: Locked", hard);
+
+		Type("send difficulty0 Select", "send MainUIMgr MissionInfo_StartMission", "wait 3");
+		Assert.Equal("GameScene", Application.loadedLevelName);
+		Assert.Equal(0, EpisodeCtl.CurrentMissionIdx());
+	}
+
+	[Fact]
+	public void BattleLoadsTheMissionsUnitsObjectivesAndItems()
+	{
+		Battle(0);
+		Assert.Equal(11, Npcs.npc2.Count);
+		Assert.Equal(new[] { 20, -1 }, Npcs.Kill_TgGroup2);
+		Assert.True(Npcs.npc2.All(n => n.icon != null && n.mark != null));
+		Assert.Equal(new[] { 0, 0 }, Npcs.npc2.Where(n => n.item_ConsumableIdx > -1).Select(n => n.item_ConsumableIdx).OrderBy(i => i));
+		Assert.Equal(2, TagMgr.DropItemMgr.dropItem.Count);
+		Assert.NotNull(TagMgr.TerrainCtl);
+		Assert.Equal(new Vector2(1000, 60), new Vector2(Plane.transform.position.x, Plane.transform.position.y));
+	}
+
+	[Fact]
+	public void CountdownCalibratesTheTiltWhichSteersWithinTheAltitudeBandAndTheFenceShowsItsWall()
+	{
+		Engine.Acceleration = new Vector3(0, 0.3f, -1);
+		Battle(0);
+		Assert.False(TagMgr.GameMgr.isPause);
+		Type("wait 1");
+		Assert.Equal(0f, Plane.m_vRot.x, 1);
+
+		Type("tilt 0.2 0.7 -1", "wait 3");
+		Assert.True(Plane.m_vRot.y > 20);
+		Assert.InRange(Plane.transform.position.y, 10f, 30f); // nose down, held near ground + 20
+
+		Plane.transform.position = new Vector3(-10, 60, 500);
+		Type("wait 0.1");
+		Assert.True(Plane.hideWall.activeSelf);
+	}
+
+	[Fact]
+	public void WeaponsSpendTheirAmmoWithCoolDownsAndHitsKillNPCs()
+	{
+		Battle(0);
+		Type("send GameUIMgr InGame_GunPress", "wait 1", "send GameUIMgr InGame_GunRelease");
+		Assert.InRange(Plane.gunCntCur, 190, 193); // 8 rounds a second, not one a frame
+
+		Type("send GameUIMgr InGame_MissilePress", "send GameUIMgr InGame_MissileRelease");
+		Assert.Equal(5, Plane.missileCnt);
+		Assert.False(TagMgr.BtnMissile.isReay());
+		Type("send GameUIMgr InGame_BoosterUpPress");
+		Assert.Equal(38f, Plane.speed);
+		Type("send GameUIMgr InGame_BoosterUpRelease", "send GameUIMgr InGame_DummyRelease");
+		Assert.Equal(1, Plane.dummyCnt);
+		Assert.True(Plane.isAvoidabilityTime);
+
+		NPCCtl truck = Npcs.npc2.First(n => n.tableIndex == 20);
+		Type("wait 4.9", "send GameUIMgr InGame_BombPress", "send GameUIMgr InGame_BombRelease", "wait 2");
+		Assert.Equal(3, Plane.bombCnt);
+		Assert.True(truck.IsState(NPCCtl.STATE.DIE));
+		Assert.Equal(4, Npcs.Kill_SucCondition1Cur);
+	}
+
+	[Fact]
+	public void OwnBulletsDoNotHurtThePlayerButEnemyBulletsDo()
+	{
+		Battle(0);
+		int hp = Plane.hp;
+		TagMgr.BulletMgr.Create(0, Plane.transform.position, Quaternion.identity).name = "A";
+		Type("wait 0.05");
+		Assert.Equal(hp, Plane.hp);
+
+		GameObject enemy = TagMgr.BulletMgr.Create(1, Plane.transform.position, Quaternion.identity);
+		enemy.GetComponent<BulletCtl>().subHp = 30;
+		Type("wait 0.05");
+		Assert.Equal(hp - 30, Plane.hp);
+		Assert.Equal((hp - 30) / (float)hp, TagMgr.AirPlaneHP.fBar.fillAmount, 3);
+	}
+
+	[Fact]
+	public void EscortedTrucksDriveTheirPathAndTheEnemyTargetsAndHitsThem()
+	{
+		Battle(6);
+		NPCCtl[] trucks = Npcs.npc1.Where(n => n.tableIndex == 3).ToArray();
+		Type("wait 30");
+		Assert.True(trucks.All(t => t == null || t.transform.position.z > 190));
+		Assert.Contains(Npcs.npc2, n => n.npcTarget != null || n.airplaneTarget != null);
+		Assert.Contains(trucks, t => t.hp < TableMgr.npc[3].HP);
+	}
+
+	[Fact]
+	public void HudShowsTimerObjectivesMapMarksAndTheTouchPrompt()
+	{
+		Battle(0);
+		Type("wait 6", "send GameUIMgr InGame_BombPress", "send GameUIMgr InGame_BombRelease", "wait 2");
+		string hud = Type("screen");
+		Assert.Contains("Timer: 04 : 51", hud);
+		Assert.Contains("clear1: Infantry destroyed 4/6", hud);
+		Assert.Contains("clear2: Trucks destroyed 1/2", hud);
+		Assert.Contains(Npcs.npc2, n => n != null && n.mark != null && n.mark.activeSelf);
+
+		Type("wait 9", "send GameUIMgr InGame_BombPress", "send GameUIMgr InGame_BombRelease", "wait 2");
+		Assert.Contains("label: Mission complete! Touch the screen to land.", Type("screen"));
+	}
+
+	[Fact]
+	public void ClearingStoresRewardsOpensTheNextMissionAndRanksTheScore()
+	{
+		StartMission();
+		Type("wait 6.1", "send GameUIMgr InGame_BombPress", "send GameUIMgr InGame_BombRelease", "wait 11",
+			"send GameUIMgr InGame_BombPress", "send GameUIMgr InGame_BombRelease", "wait 2", "send GameUIMgr InGame_TouchMe", "wait 1");
+		Constant c = Constant.Instance;
+		Assert.Equal(2, c.saveData1[20]);
+		Assert.Equal(1, c.saveData1[21]);
+		Assert.Equal(1, c.saveData1[32]);
+		Assert.True(c.userBP >= 10);
+		string server = File.ReadAllText(App42Server.DataFile);
+		Assert.Contains("ww1-global-all", server);
+		Assert.Contains(c.userBP.ToString(), server);
+		Assert.True(TagMgr.Landing.lobby.activeSelf);
+
+		Type("send GameUIMgr Landing_ReStart", "wait 3", "send TouchScreen TouchScreen_CountStart", "wait 4.2");
+		int bp = c.userBP;
+		Plane.hp = 0;
+		Type("wait 4");
+		Assert.Equal(bp - 3, c.userBP);
+		Assert.False(Landing.isComplete);
+	}
+}
