@@ -386,6 +386,9 @@ public class AirplaneCtl : MonoBehaviour {
 			SetRotX(TurnRate);
 		}
 
+		// 펜스 앞에서는 펜스 방향으로 기수를 돌린다.
+		isFrward();
+
 		gunDelayTimeCur -= Time.deltaTime;
 
 

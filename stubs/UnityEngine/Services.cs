@@ -25,6 +25,7 @@ namespace UnityEngine
         None = 0, Escape = 27,
         Alpha0 = 48, Alpha1 = 49, Alpha2 = 50, Alpha3 = 51, Alpha4 = 52, Alpha5 = 53, Alpha6 = 54, Alpha7 = 55, Alpha8 = 56, Alpha9 = 57,
         UpArrow = 273, DownArrow = 274, RightArrow = 275, LeftArrow = 276,
+        Mouse0 = 323, Mouse1 = 324, Mouse2 = 325,
     }
 
     // Values set by the host through Engine (PressKey, SetMouseButton, MousePosition, Acceleration).
@@ -67,10 +68,12 @@ namespace UnityEngine
             return false;
         }
 
+        // A tap of KeyCode.Mouse0..2 is that button's click within one frame (a touch on the screen).
         static bool Valid(int b) => b >= 0 && b < 3;
-        public static bool GetMouseButton(int button) => Valid(button) && mouseNow[button];
-        public static bool GetMouseButtonDown(int button) => Valid(button) && mouseNow[button] && !mouseBefore[button];
-        public static bool GetMouseButtonUp(int button) => Valid(button) && !mouseNow[button] && mouseBefore[button];
+        static bool Tapped(int b) => Valid(b) && taps.Contains(KeyCode.Mouse0 + b);
+        public static bool GetMouseButton(int button) => Tapped(button) || Valid(button) && mouseNow[button];
+        public static bool GetMouseButtonDown(int button) => Tapped(button) || Valid(button) && mouseNow[button] && !mouseBefore[button];
+        public static bool GetMouseButtonUp(int button) => Tapped(button) || Valid(button) && !mouseNow[button] && mouseBefore[button];
         public static Vector3 mousePosition => Engine.MousePosition;
         public static Vector3 acceleration => Engine.Acceleration;
     }
