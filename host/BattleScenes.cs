@@ -108,7 +108,43 @@ public static partial class Scenes
 		map.point3 = Wire.Prefab("point3");
 		map.mark = Wire.Prefab("mark");
 		map.missionTarget = Wire.Prefab("missionTarget");
-		Wire.Show(ui.gameObject);
+		BattleShop(ui);
+		Wire.Show(ui.gameObject, ui.store_02);
+	}
+
+	/// <summary>
+	/// The pause panel's battle-zone item buttons (items 3-7) with their prices, the BP / M / gold bar,
+	/// the popups and the in-battle gold and M store (hidden until Pause_GoCash or Pause_GoCoin).
+	/// </summary>
+	static void BattleShop(GameUIMgr ui)
+	{
+		for (int i = 3; i <= 7; i++) {
+			BattleZoneOnClick zone = Panel("zone" + i, ui.pause.transform, typeof(UISprite), typeof(TweenColor), typeof(BattleZoneOnClick)).GetComponent<BattleZoneOnClick>();
+			zone.idx = i;
+			zone.gmValue = Label("zone" + i + "Price", zone.transform);
+		}
+		ui.S_M_G = Panel("S_M_G", ui.transform, typeof(SMGO));
+		ui._Popup = PopupPrefab();
+		ui._WaitPopup = WaitPopupPrefab();
+		GameObject popup = Wire.Obj("PopupIngame");
+		PopupIngame ingame = popup.AddComponent<PopupIngame>();
+		ingame.icons = new GameObject[4];
+		Template(Wire.Fill(popup));
+		foreach (GameObject icon in ingame.icons)
+			icon.SetActive(false);
+		ui._PopupIngame = popup;
+		ui.store_02 = GoldStore(ui.transform, out ui.UIGrid_G, out ui.UIGrid_M);
+	}
+
+	/// <summary>The gold and M store (store_02): gold packs 0-5 in UIGrid_G, and UIGrid_M for the M packs.</summary>
+	static GameObject GoldStore(Transform parent, out GameObject grid_G, out GameObject grid_M)
+	{
+		GameObject store = Panel("store_02", parent, typeof(Store02));
+		grid_G = Panel("UIGrid_G", store.transform);
+		grid_M = Panel("UIGrid_M", store.transform);
+		for (int i = 0; i < 6; i++)
+			Panel("gold" + i, grid_G.transform, typeof(GoldOnClick)).GetComponent<GoldOnClick>().idx = i;
+		return store;
 	}
 
 	/// <summary>The mission list's three slots: a title each, with its "Locked" and "Cleared" marks.</summary>

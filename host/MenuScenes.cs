@@ -73,8 +73,17 @@ public static partial class Scenes
 			Panel("difficulty" + i, mgr.mission_info.transform, typeof(UISprite), typeof(TweenColor), typeof(DifficultyBtn)).GetComponent<DifficultyBtn>().modeIdx = i;
 		mgr.custom_mission = Panel("custom_mission", root, typeof(CustomCtl), typeof(CustomMission), typeof(EpisodeCustomMissions));
 		CustomCtl custom = mgr.custom_mission.GetComponent<CustomCtl>();
-		custom.mission_01 = Wire.Prefab("mission_01", typeof(CustomOnClick));
-		custom.mission_02 = Wire.Prefab("mission_02", typeof(CustomOnClick));
+		// The list's two button templates, with their three difficulty stars; a serialized list starts empty.
+		Func<string, GameObject> customButton = n => {
+			CustomOnClick b = Wire.Script<CustomOnClick>(n);
+			b.stars = new UISprite[3];
+			foreach (Transform t in Wire.Fill(b.gameObject).GetComponentsInChildren<Transform>(true))
+				t.gameObject.SetActive(t != b.transform);
+			return Engine.MakePrefab(b.gameObject);
+		};
+		custom.mission_01 = customButton("mission_01");
+		custom.mission_02 = customButton("mission_02");
+		custom.idxs = new System.Collections.Generic.List<int>();
 
 		mgr.store_01 = Panel("store_01", root, typeof(Store), typeof(StoreCtl));
 		StoreCtl storeCtl = mgr.store_01.GetComponent<StoreCtl>();
@@ -93,11 +102,7 @@ public static partial class Scenes
 		store.store_info_popup = Panel("store_info_popup", mgr.store_01.transform, typeof(storeinfo_popup));
 		store.store_info_popup.GetComponent<storeinfo_popup>().p_Grande = new UISprite[5];
 		mgr.storepivot = Panel("storepivot", root, typeof(StorePivot));
-		mgr.store_02 = Panel("store_02", root, typeof(Store02));
-		mgr.UIGrid_G = Panel("UIGrid_G", mgr.store_02.transform);
-		mgr.UIGrid_M = Panel("UIGrid_M", mgr.store_02.transform);
-		for (int i = 0; i < 6; i++)
-			Panel("gold" + i, mgr.UIGrid_G.transform, typeof(GoldOnClick)).GetComponent<GoldOnClick>().idx = i;
+		mgr.store_02 = GoldStore(root, out mgr.UIGrid_G, out mgr.UIGrid_M);
 
 		mgr.option = Panel("option", root, typeof(Option));
 		foreach (System.Reflection.FieldInfo f in typeof(Option).GetFields())

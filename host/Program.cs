@@ -67,7 +67,7 @@ public static class Program
 			Engine.Run(float.Parse(rest, CultureInfo.InvariantCulture));
 			break;
 		case "send":
-			Send(a[0], a[1], a.Length > 2 ? string.Join(" ", a.Skip(2)) : null, output);
+			Send(a[0], a[1], a.Length > 2 ? Arg(string.Join(" ", a.Skip(2))) : null, output);
 			break;
 		case "click":
 			Send(a[0], "OnClick", null, output);
@@ -98,6 +98,13 @@ public static class Program
 			break;
 		}
 		return true;
+	}
+
+	/// <summary>A typed argument: true or false is a bool (OnApplicationFocus, OnApplicationPause), anything else text.</summary>
+	static object Arg(string s)
+	{
+		bool b;
+		return bool.TryParse(s, out b) ? (object)b : s;
 	}
 
 	static float F(string s)

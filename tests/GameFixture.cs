@@ -40,6 +40,26 @@ public abstract class GameTest : IDisposable
 		Engine.Run(seconds);
 	}
 
+	/// <summary>Episode 1, easy, first mission, chosen in the menu and started; then the countdown.</summary>
+	protected void StartMission()
+	{
+		StartGame();
+		Type("send MainUIMgr Main_GoMissionEp", "click episode0", "send difficulty0 Select", "send MainUIMgr MissionInfo_StartMission", "wait 3",
+			"send TouchScreen TouchScreen_CountStart", "wait 4.2");
+	}
+
+	/// <summary>Mission row loaded straight into GameScene, as the host's GameScene start does; then the countdown.</summary>
+	protected void Battle(int row)
+	{
+		MainUIMgr.isTutorial = false;
+		MissionInfoCtl.mSelectIdx = DifficultyBtn.DifficultyLevel = MainPivot.selectIdx = 0;
+		EpisodeCtl.missionIdx[0] = row;
+		UnityEngine.Random.InitState(1);
+		Scenes.RegisterAll();
+		Application.LoadLevel("GameScene");
+		Type("wait 1", "send TouchScreen TouchScreen_CountStart", "wait 4.2");
+	}
+
 	/// <summary>Runs typed host commands; returns what they printed (screen).</summary>
 	protected string Type(params string[] commands)
 	{
