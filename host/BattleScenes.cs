@@ -78,7 +78,7 @@ public static partial class Scenes
 		ui.inGame = Wire.Obj("inGame", t);
 		ui.landing = Wire.Script<Landing>("Landing", t).gameObject;
 		ui.touchScreen = Wire.Script<TouchScreen>("TouchScreen", t).gameObject;
-		ui.tutorial = Wire.Script<Tutorial>("Tutorial", t).gameObject;
+		ui.tutorial = TutorialTips(t);
 		ui.inGame_touchMe = Wire.Script<TouchMe>("TouchMe", t).gameObject;
 		ui.gyroSetting = Wire.Script<Gyrosetting>("Gyrosetting", t).gameObject;
 		ui.pause = Wire.Script<Pause>("Pause", t).gameObject;
@@ -145,6 +145,20 @@ public static partial class Scenes
 		for (int i = 0; i < 6; i++)
 			Panel("gold" + i, grid_G.transform, typeof(GoldOnClick)).GetComponent<GoldOnClick>().idx = i;
 		return store;
+	}
+
+	/// <summary>The tutorial panel: its four tips, each with its texts, so the screen shows the tip that is up.</summary>
+	static GameObject TutorialTips(Transform parent)
+	{
+		Tutorial tutorial = Wire.Script<Tutorial>("Tutorial", parent);
+		Transform tip = (tutorial.tutorial_tip01 = Wire.Obj("tip01", tutorial.transform)).transform;
+		tutorial.textIdx98 = Label("textIdx98", tip);
+		tutorial.textIdx99 = Label("textIdx99", tip);
+		tutorial.textIdx83 = Label("textIdx83", tip);
+		tutorial.textIdx101 = Label("textIdx101", (tutorial.tutorial_tip02 = Wire.Obj("tip02", tutorial.transform)).transform);
+		tutorial.textIdx117 = Label("textIdx117", (tutorial.tutorial_tip03 = Wire.Obj("tip03", tutorial.transform)).transform);
+		tutorial.textIdx118 = Label("textIdx118", (tutorial.tutorial_tip04 = Wire.Obj("tip04", tutorial.transform)).transform);
+		return tutorial.gameObject;
 	}
 
 	/// <summary>The mission list's three slots: a title each, with its "Locked" and "Cleared" marks.</summary>
@@ -221,27 +235,30 @@ public static partial class Scenes
 	/// <summary>
 	/// NPC spots (row, x, y, z) of spot sets 0-5 (the enemy is side 2) and of the tutorial (6): each
 	/// mission's targets on the flight line ahead of the player, grouped so a bomb takes a cluster.
-	/// Kill, move and kill, escort, score, air kill, ground targets, tutorial checkpoints (row 34).
+	/// Kill, move and kill, escort, score, air kill, ground targets, tutorial checkpoints (row 34: shot
+	/// down, they count for the move objective; seven, so the tutorial's tips at 1 and 5 come mid-flight).
 	/// </summary>
 	static readonly int[][][] Units = {
 		new[] { new[] { 17, 990, 0, 250 }, new[] { 17, 1010, 0, 250 }, new[] { 17, 1000, 0, 240 }, new[] { 17, 1000, 0, 260 }, new[] { 20, 1000, 0, 250 },
 			new[] { 18, 990, 0, 450 }, new[] { 18, 1010, 0, 450 }, new[] { 18, 1000, 0, 440 }, new[] { 18, 1000, 0, 460 }, new[] { 20, 995, 0, 450 }, new[] { 20, 1005, 0, 450 } },
 		new[] { new[] { 34, 1000, 60, 200 }, new[] { 34, 1000, 60, 250 }, new[] { 34, 1000, 60, 350 }, new[] { 34, 1000, 60, 400 }, new[] { 34, 1000, 60, 450 },
 			new[] { 23, 990, 0, 650 }, new[] { 23, 1010, 0, 650 }, new[] { 24, 1000, 0, 640 }, new[] { 24, 1000, 0, 660 } },
-		new[] { new[] { 17, 1040, 0, 400 }, new[] { 17, 1050, 0, 410 }, new[] { 17, 1040, 0, 420 }, new[] { 17, 1050, 0, 430 } },
+		new[] { new[] { 17, 1020, 0, 400 }, new[] { 17, 1030, 0, 410 }, new[] { 17, 1020, 0, 420 }, new[] { 17, 1030, 0, 430 } },
 		new[] { new[] { 17, 990, 0, 250 }, new[] { 17, 1010, 0, 250 }, new[] { 17, 1000, 0, 240 }, new[] { 17, 1000, 0, 260 }, new[] { 20, 995, 0, 250 }, new[] { 20, 1005, 0, 250 },
 			new[] { 17, 990, 0, 450 }, new[] { 17, 1010, 0, 450 }, new[] { 17, 1000, 0, 440 }, new[] { 17, 1000, 0, 460 }, new[] { 20, 995, 0, 450 }, new[] { 20, 1005, 0, 450 },
 			new[] { 22, 990, 0, 650 }, new[] { 22, 1010, 0, 650 }, new[] { 22, 1000, 0, 640 }, new[] { 22, 1000, 0, 660 }, new[] { 22, 1000, 0, 650 } },
 		new[] { new[] { 27, 960, 60, 500 }, new[] { 27, 1040, 60, 500 }, new[] { 27, 980, 60, 600 }, new[] { 27, 1020, 60, 600 }, new[] { 28, 1000, 60, 700 }, new[] { 28, 1000, 60, 800 } },
 		new[] { new[] { 25, 990, 0, 300 }, new[] { 25, 1010, 0, 300 }, new[] { 26, 1000, 0, 290 }, new[] { 26, 1000, 0, 310 },
 			new[] { 31, 990, 0, 500 }, new[] { 31, 1010, 0, 500 }, new[] { 32, 1000, 0, 510 }, new[] { 33, 990, 0, 700 }, new[] { 33, 1010, 0, 700 } },
-		new[] { new[] { 34, 1000, 60, 200 }, new[] { 34, 1000, 60, 250 }, new[] { 34, 1000, 60, 350 }, new[] { 34, 1000, 60, 400 }, new[] { 34, 1000, 60, 450 } },
+		new[] { new[] { 34, 1000, 60, 200 }, new[] { 34, 1000, 60, 250 }, new[] { 34, 1000, 60, 350 }, new[] { 34, 1000, 60, 400 }, new[] { 34, 1000, 60, 450 },
+			new[] { 34, 1000, 60, 550 }, new[] { 34, 1000, 60, 600 } },
 	};
 
 	/// <summary>
 	/// Spot set i (a Mission_Spot): the player start at (1000, 60, 100) heading +z, two BP pickups
 	/// on the line, the units of Units. Sets 6-11 are 0-5 with the sides swapped; 12 and 13 are the
-	/// tutorials. In set 2 (8) three friendly trucks drive up the line to be escorted.
+	/// tutorials. In set 2 (8) three friendly trucks drive up the line to be escorted, past the enemy
+	/// infantry beside it (in a bomb's reach), to the end of their path at (1000, 0, 500).
 	/// </summary>
 	static GameObject SpotSet(int i)
 	{
@@ -255,7 +272,7 @@ public static partial class Scenes
 		foreach (int[] u in Units[k])
 			Place(set, 1, side(u[0]), new Vector3(u[1], u[2], u[3]));
 		for (int n = 0; k == 2 && n < 3; n++)
-			Place(set, 1, side(3), new Vector3(990 + 10 * n, 0, 150), new Vector3(1000, 0, 400), new Vector3(1000, 0, 700));
+			Place(set, 1, side(3), new Vector3(990 + 10 * n, 0, 200), new Vector3(1000, 0, 400), new Vector3(1000, 0, 500));
 		return set;
 	}
 

@@ -71,6 +71,9 @@ public class CampChoice : MonoBehaviour
 			}
 			else
 			{
+				// The fighter list follows the new camp first, so the tutorial flies its fighter and row.
+				TagMgr.MainPivot.InitCursor();
+				TagMgr.MainPivot.ReSet();
 				TagMgr.MainUIMgr.Statr_GameScene_Tutorial();
 			}
 		}

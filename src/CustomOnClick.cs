@@ -124,9 +124,6 @@ public class CustomOnClick : MonoBehaviour {
   }
 
   void LateUpdate(){
-    if (WaitPopup.state != WaitPopup.STATE.CustomMissionStart) {
-      isCustomMission = false;
-    }
     // Refreshes the button every third frame so texts follow language changes.
     if (Time.frameCount % 3 == 0) { 
       SetCustom (missionIdx);

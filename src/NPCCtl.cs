@@ -1748,7 +1748,8 @@ public class NPCCtl : MonoBehaviour
 
 				W1CoolTime = 0f;
 
-				SetState (STATE.IDLE);
+				// A unit on a route drives on once its target is gone, as SetStatePre resumes MOVE.
+				SetState (null != nextMovePos ? STATE.MOVE : STATE.IDLE);
 			}
 			break;
 

@@ -41,7 +41,7 @@ public class BattleTests : GameTest
 	}
 
 	[Fact]
-	public void CountdownCalibratesTheTiltWhichSteersWithinTheAltitudeBandAndTheFenceShowsItsWall()
+	public void CountdownCalibratesTheTiltWhichSteersWithinTheAltitudeBandAndTheFenceShowsItsWallAndTurnsThePlaneBack()
 	{
 		Engine.Acceleration = new Vector3(0, 0.3f, -1);
 		Battle(0);
@@ -53,9 +53,13 @@ public class BattleTests : GameTest
 		Assert.True(Plane.m_vRot.y > 20);
 		Assert.InRange(Plane.transform.position.y, 10f, 30f); // nose down, held near ground + 20
 
-		Plane.transform.position = new Vector3(-10, 60, 500);
-		Type("wait 0.1");
+		Type("tilt 0 0.3 -1"); // level again, flying west at the fence (x = 0)
+		Plane.transform.position = new Vector3(30, 60, 500);
+		Plane.m_vRot = new Vector3(0, 270, 0);
+		Type("wait 3");
 		Assert.True(Plane.hideWall.activeSelf);
+		Assert.InRange(Plane.transform.position.x, -2f, 1f); // held at the fence, 24 m past it without
+		Assert.True(Plane.transform.forward.x > -0.1f); // turned from west to along it and back in
 	}
 
 	[Fact]
