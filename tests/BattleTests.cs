@@ -130,6 +130,7 @@ public class BattleTests : GameTest
 	[Fact]
 	public void ClearingStoresRewardsOpensTheNextMissionAndRanksTheScore()
 	{
+		PlayerPrefs.SetInt("authenticated", 1);
 		StartMission();
 		Type("wait 6.1", "send GameUIMgr InGame_BombPress", "send GameUIMgr InGame_BombRelease", "wait 11",
 			"send GameUIMgr InGame_BombPress", "send GameUIMgr InGame_BombRelease", "wait 2", "send GameUIMgr InGame_TouchMe", "wait 1");
@@ -142,6 +143,7 @@ public class BattleTests : GameTest
 		Assert.Contains("ww1-global-all", server);
 		Assert.Contains(c.userBP.ToString(), server);
 		Assert.True(TagMgr.Landing.lobby.activeSelf);
+		Assert.Contains(GooglePlayGames.PlayGamesPlatform.Scores, s => s.score == c.userBP);
 
 		Type("send GameUIMgr Landing_ReStart", "wait 3", "send TouchScreen TouchScreen_CountStart", "wait 4.2");
 		int bp = c.userBP;

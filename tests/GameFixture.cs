@@ -24,6 +24,9 @@ public abstract class GameTest : IDisposable
 		AndroidDevice.MobileCountryCode = "310";
 		AndroidDevice.Online = true;
 		com.shephertz.app42.paas.sdk.csharp.App42Server.AppVersion = 10;
+		GooglePlayGames.PlayGamesPlatform.Instance.SignOut();
+		GooglePlayGames.PlayGamesPlatform.Scores.Clear();
+		GooglePlayGames.PlayGamesPlatform.Achievements.Clear();
 		WaitPopup.state = WaitPopup.STATE.None;
 		MainUIMgr.state = MainUIMgr.STATE.Main;
 		Engine.Log = log.Add;
