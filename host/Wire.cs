@@ -68,11 +68,6 @@ public static class Wire
 		return Engine.MakePrefab(go);
 	}
 
-	public static Component AddComponent(this GameObject go, Type t)
-	{
-		return (Component)typeof(GameObject).GetMethod("AddComponent", Type.EmptyTypes).MakeGenericMethod(t).Invoke(go, null);
-	}
-
 	/// <summary>Every null Unity-object field of the game's scripts in the tree gets a blank placeholder.</summary>
 	public static GameObject Fill(GameObject root)
 	{

@@ -10,9 +10,9 @@ public class AdColony
     public static VideoFinishedDelegate OnVideoFinished;
     public static V4VCResultDelegate OnV4VCResult;
 
-    // The reward a finished video reports (tests may change these).
-    public static string RewardName = "gold";
-    public static int RewardAmount = 1;
+    // The reward a finished video reports.
+    const string RewardName = "gold";
+    const int RewardAmount = 1;
     /// <summary>Zone ids of the rewarded videos shown, in order.</summary>
     public static readonly List<string> Shown = new List<string>();
 

@@ -55,7 +55,7 @@ namespace com.shephertz.app42.paas.sdk.csharp
 		public override string ToString() { return json; }
 	}
 
-	/// <summary>Answer part carrying JSON documents (a score's attached documents).</summary>
+	/// <summary>Answer carrying JSON documents (stored documents with their ids, a score's attached documents).</summary>
 	public class MetaResponse : App42Response
 	{
 		internal readonly List<JSONDocument> jsonDocList = new List<JSONDocument>();
@@ -63,7 +63,9 @@ namespace com.shephertz.app42.paas.sdk.csharp
 
 		public class JSONDocument
 		{
+			internal string docId;
 			internal string jsonDoc;
+			public string GetDocId() { return docId; }
 			public string GetJsonDoc() { return jsonDoc; }
 		}
 	}

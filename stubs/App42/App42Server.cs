@@ -24,14 +24,14 @@ namespace com.shephertz.app42.paas.sdk.csharp
 		// ---- settings and hooks for the host and tests ----
 		/// <summary>Latest version AppVersionCheck reports (the game's own is 10, so no update by default).</summary>
 		public static int AppVersion = 10;
-		public static string StoreUrl = "https://play.google.com/store/apps/details?id=com.velrovo.fenvalin";
-		public static string GoogleAdId = "<ad-unit-id-ad>";
-		public static string GoogleAdResultId = "<ad-unit-id-result>";
-		public static string UnityAdId = "<unity-ads-game-id>";
+		const string StoreUrl = "https://play.google.com/store/apps/details?id=com.velrovo.fenvalin";
+		const string GoogleAdId = "<ad-unit-id-ad>";
+		const string GoogleAdResultId = "<ad-unit-id-result>";
+		const string UnityAdId = "<unity-ads-game-id>";
 		/// <summary>Set by the billing stand-in: is this purchase token/order paid? InAppCheckGoogle asks it.</summary>
 		public static Func<string, bool> IsPurchasePaid = token => false;
 		/// <summary>Length of a timer the game starts without defining it first.</summary>
-		public static float TimerSeconds = 120f;
+		internal const float TimerSeconds = 120f;
 		public static string DataFile { get { return Path.Combine(Engine.PersistentDataPath, "app42.json"); } }
 
 		/// <summary>Forget the in-memory data; the next call reads DataFile again.</summary>
@@ -179,7 +179,10 @@ namespace com.shephertz.app42.paas.sdk.csharp
 				if (string.IsNullOrEmpty(v)) throw Fail(400, 1400, "A required parameter is null or blank.");
 		}
 
-		internal static DateTime Now { get { return new DateTime(2016, 1, 1, 0, 0, 0, DateTimeKind.Utc).AddSeconds(Time.realtimeSinceStartup); } }
+		/// <summary>The server's clock: t seconds of simulated time after 2016-01-01 UTC.</summary>
+		internal static DateTime At(float t) { return new DateTime(2016, 1, 1, 0, 0, 0, DateTimeKind.Utc).AddSeconds(t); }
+
+		internal static DateTime Now { get { return At(Time.realtimeSinceStartup); } }
 
 		internal static string NewId()
 		{
@@ -276,10 +279,7 @@ namespace com.shephertz.app42.paas.sdk.csharp
 					answer = RankUpdate(req);
 					break;
 				case "InAppCheckGoogle":
-					string token = null;
-					foreach (string k in new[] { "purchaseToken", "token", "orderId", "receipt", "purchase" })
-						if (token == null && req.ContainsKey(k)) token = Text(req[k]);
-					bool paid = IsPurchasePaid != null && IsPurchasePaid(token ?? Js(req));
+					bool paid = IsPurchasePaid != null && IsPurchasePaid(Text(req["purchaseToken"]));
 					answer = new JsonObject { ["resultCode"] = paid ? "1" : "0" };
 					break;
 				default:

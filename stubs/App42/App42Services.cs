@@ -77,15 +77,10 @@ namespace com.shephertz.app42.paas.sdk.csharp.storage
 	}
 
 	/// <summary>Storage answer: the documents concerned, each with its id.</summary>
-	public class Storage : App42Response
+	public class Storage : MetaResponse
 	{
-		readonly string dbName, collectionName;
-		readonly List<JSONDocument> jsonDocList = new List<JSONDocument>();
-
 		internal Storage(string dbName, string collectionName, IEnumerable<App42Server.DocRec> docs)
 		{
-			this.dbName = dbName;
-			this.collectionName = collectionName;
 			var list = new JsonArray();
 			foreach (App42Server.DocRec d in docs)
 			{
@@ -98,18 +93,6 @@ namespace com.shephertz.app42.paas.sdk.csharp.storage
 			{
 				["storage"] = new JsonObject { ["dbName"] = dbName, ["collectionName"] = collectionName, ["jsonDoc"] = list }
 			});
-		}
-
-		public string GetDbName() { return dbName; }
-		public string GetCollectionName() { return collectionName; }
-		public IList<JSONDocument> GetJsonDocList() { return jsonDocList; }
-
-		public class JSONDocument
-		{
-			internal string docId;
-			internal string jsonDoc;
-			public string GetDocId() { return docId; }
-			public string GetJsonDoc() { return jsonDoc; }
 		}
 	}
 }
@@ -227,19 +210,15 @@ namespace com.shephertz.app42.paas.sdk.csharp.user
 
 	public class User : App42Response
 	{
-		readonly string userName, email, sessionId;
+		readonly string userName;
 
 		internal User(string userName, string email, string sessionId)
 		{
 			this.userName = userName;
-			this.email = email;
-			this.sessionId = sessionId;
 			json = App42Server.Js(new JsonObject { ["user"] = new JsonObject { ["userName"] = userName, ["email"] = email, ["sessionId"] = sessionId } });
 		}
 
 		public string GetUserName() { return userName; }
-		public string GetEmail() { return email; }
-		public string GetSessionId() { return sessionId; }
 	}
 }
 
@@ -321,35 +300,18 @@ namespace com.shephertz.app42.paas.sdk.csharp.timer
 
 	public class Timer : App42Response
 	{
-		readonly string name, userName;
-		readonly float start, end, now;
-
 		internal Timer(string name, string userName, float start, float end, float now)
 		{
-			this.name = name;
-			this.userName = userName;
-			this.start = start;
-			this.end = end;
-			this.now = now;
 			json = App42Server.Js(new JsonObject
 			{
 				["timer"] = new JsonObject
 				{
-					["name"] = name, ["userName"] = userName, ["timeInSeconds"] = GetTimeInSeconds(), ["isTimerActive"] = IsTimerActive(),
-					["startTime"] = GetStartTime().ToString("o"), ["endTime"] = GetEndTime().ToString("o"), ["currentTime"] = GetCurrentTime().ToString("o"),
+					["name"] = name, ["userName"] = userName, ["timeInSeconds"] = (long)Math.Round(end - start), ["isTimerActive"] = now < end,
+					["startTime"] = App42Server.At(start).ToString("o"), ["endTime"] = App42Server.At(end).ToString("o"),
+					["currentTime"] = App42Server.At(now).ToString("o"),
 				}
 			});
 		}
-
-		static DateTime At(float t) { return new DateTime(2016, 1, 1, 0, 0, 0, DateTimeKind.Utc).AddSeconds(t); }
-
-		public string GetName() { return name; }
-		public string GetUserName() { return userName; }
-		public long GetTimeInSeconds() { return (long)Math.Round(end - start); }
-		public DateTime GetStartTime() { return At(start); }
-		public DateTime GetEndTime() { return At(end); }
-		public DateTime GetCurrentTime() { return At(now); }
-		public bool IsTimerActive() { return now < end; }
 	}
 }
 

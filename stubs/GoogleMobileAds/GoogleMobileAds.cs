@@ -27,23 +27,13 @@ namespace GoogleMobileAds.Api
 
     public class BannerView
     {
-        public string AdUnitId { get; private set; }
-        public AdPosition Position { get; private set; }
-        public bool Loaded { get; private set; }
-        public bool Visible { get; private set; }
-        public bool Destroyed { get; private set; }
+        // Nothing is drawn, so nothing is kept.
+        public BannerView(string adUnitId, AdSize adSize, AdPosition position) { }
 
-        public BannerView(string adUnitId, AdSize adSize, AdPosition position)
-        {
-            AdUnitId = adUnitId;
-            Position = position;
-        }
-
-        // A loaded banner shows itself, as the plugin's does.
-        public void LoadAd(AdRequest request) { Loaded = true; Visible = true; }
-        public void Show() { Visible = true; }
-        public void Hide() { Visible = false; }
-        public void Destroy() { Visible = false; Destroyed = true; }
+        public void LoadAd(AdRequest request) { }
+        public void Show() { }
+        public void Hide() { }
+        public void Destroy() { }
     }
 
     public class InterstitialAd

@@ -30,8 +30,6 @@ namespace GooglePlayGames.BasicApi.SavedGame
         internal string description;
         internal byte[] pngCoverImage;
 
-        public string UpdatedDescription { get { return description; } }
-
         public struct Builder
         {
             string description;

@@ -91,6 +91,7 @@ namespace UnityEngine
             GuiText.Clear(); GUI.pendingClick = null;
             Application.loadedLevelName = "";
             PlayerPrefs.Reload();
+            Random.InitState(12345);
         }
 
         public static void Run(float seconds)

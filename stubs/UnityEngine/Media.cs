@@ -6,17 +6,8 @@ namespace UnityEngine
     public class Camera : Behaviour
     {
         public float depth { get; set; }
-        public bool orthographic { get; set; }
-        public float orthographicSize { get; set; } = 5f;
-        public float fieldOfView { get; set; } = 60f;
-        float aspectSet = -1f;
-
-        // The screen's width over height unless set.
-        public float aspect
-        {
-            get => aspectSet > 0 ? aspectSet : (float)Screen.width / Screen.height;
-            set => aspectSet = value;
-        }
+        // Set by the game (ScreenSizeCtl) but never read: the view stays a perspective one.
+        public float orthographicSize { get; set; }
 
         // The enabled camera tagged MainCamera, else the first enabled camera.
         public static Camera main
@@ -36,11 +27,11 @@ namespace UnityEngine
             }
         }
 
-        // Half the view size (width, height) at distance z in front of the camera.
+        // Half the view size (width, height) at distance z in front of the camera: a 60-degree field of view, the screen's aspect.
         Vector2 HalfSize(float z)
         {
-            float h = orthographic ? orthographicSize : Mathf.Abs(z) * (float)System.Math.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad);
-            return new Vector2(h * aspect, h);
+            float h = Mathf.Abs(z) * (float)System.Math.Tan(30f * Mathf.Deg2Rad);
+            return new Vector2(h * ((float)Screen.width / Screen.height), h);
         }
 
         // Viewport x, y in 0..1 across the view; z is the distance along the camera's forward axis.
@@ -86,7 +77,6 @@ namespace UnityEngine
     public class Material : Object
     {
         readonly Dictionary<string, Color> colors = new Dictionary<string, Color>();
-        readonly Dictionary<string, float> floats = new Dictionary<string, float>();
 
         internal Renderer owner;
 
@@ -95,15 +85,14 @@ namespace UnityEngine
         {
             name = source.name;
             colors = new Dictionary<string, Color>(source.colors);
-            floats = new Dictionary<string, float>(source.floats);
         }
 
         public Color color { get => GetColor("_Color"); set => SetColor("_Color", value); }
 
         public void SetColor(string propertyName, Color color) { colors[propertyName] = color; }
         public Color GetColor(string propertyName) => colors.TryGetValue(propertyName, out var c) ? c : Color.white;
-        public void SetFloat(string propertyName, float value) { floats[propertyName] = value; }
-        public float GetFloat(string propertyName) => floats.TryGetValue(propertyName, out var f) ? f : 0f;
+        // Float properties are never read back, so they are not kept.
+        public void SetFloat(string propertyName, float value) { }
     }
 
     public class Texture : Object
@@ -269,7 +258,6 @@ namespace UnityEngine
         public AudioClip clip { get; set; }
         public bool loop { get; set; }
         public float volume { get; set; } = 1f;
-        public bool mute { get; set; }
 
         public bool isPlaying
         {

@@ -48,10 +48,9 @@ namespace UnityEngine
         public Vector3 velocity { get; set; }
         public bool useGravity { get; set; } = true;
         public bool isKinematic { get; set; }
-        public float mass { get; set; } = 1f;
 
-        // A continuous force over one fixed step changes the kept velocity.
-        public void AddForce(Vector3 force) { velocity += force * (Time.fixedDeltaTime / mass); }
+        // A continuous force over one fixed step changes the kept velocity (mass 1).
+        public void AddForce(Vector3 force) { velocity += force * Time.fixedDeltaTime; }
     }
 
     // What a body touched: the other collider and its object.
@@ -76,8 +75,6 @@ namespace UnityEngine
         static readonly string[] names = { "Default", null, null, null, null, null, null, null, "AIRPLANE", "GROUP_1", "GROUP_2" };
 
         public static int NameToLayer(string layerName) => System.Array.IndexOf(names, layerName);
-
-        public static string LayerToName(int layer) => layer >= 0 && layer < names.Length ? names[layer] ?? "" : "";
     }
 
     public static class Physics

@@ -23,9 +23,9 @@ namespace UnityEngine
     public enum KeyCode
     {
         None = 0, Escape = 27,
-        Alpha0 = 48, Alpha1 = 49, Alpha2 = 50, Alpha3 = 51, Alpha4 = 52, Alpha5 = 53, Alpha6 = 54, Alpha7 = 55, Alpha8 = 56, Alpha9 = 57,
+        Alpha1 = 49, Alpha2 = 50, Alpha3 = 51, Alpha4 = 52,
         UpArrow = 273, DownArrow = 274, RightArrow = 275, LeftArrow = 276,
-        Mouse0 = 323, Mouse1 = 324, Mouse2 = 325,
+        Mouse0 = 323,
     }
 
     // Values set by the host through Engine (PressKey, SetMouseButton, MousePosition, Acceleration).
@@ -63,14 +63,13 @@ namespace UnityEngine
                 case "right": return GetKey(KeyCode.RightArrow);
                 case "up": return GetKey(KeyCode.UpArrow);
                 case "down": return GetKey(KeyCode.DownArrow);
-                case "escape": return GetKey(KeyCode.Escape);
             }
             return false;
         }
 
-        // A tap of KeyCode.Mouse0..2 is that button's click within one frame (a touch on the screen).
+        // A tap of KeyCode.Mouse0 is button 0's click within one frame (a touch on the screen).
         static bool Valid(int b) => b >= 0 && b < 3;
-        static bool Tapped(int b) => Valid(b) && taps.Contains(KeyCode.Mouse0 + b);
+        static bool Tapped(int b) => b == 0 && taps.Contains(KeyCode.Mouse0);
         public static bool GetMouseButton(int button) => Tapped(button) || Valid(button) && mouseNow[button];
         public static bool GetMouseButtonDown(int button) => Tapped(button) || Valid(button) && mouseNow[button] && !mouseBefore[button];
         public static bool GetMouseButtonUp(int button) => Tapped(button) || Valid(button) && !mouseNow[button] && mouseBefore[button];
@@ -158,8 +157,6 @@ namespace UnityEngine
         // The host is a release player.
         public static bool isDebugBuild => false;
         public static void Log(object message) { Engine.Log?.Invoke(message == null ? "Null" : message.ToString()); }
-        public static void LogWarning(object message) { Log(message); }
-        public static void LogError(object message) { Log(message); }
     }
 
     public static class SystemInfo
