@@ -526,6 +526,7 @@ public class MainUIMgr : MonoBehaviour {
 			}
 			else
 			{
+				callBackCustomCodeResponseUpdateDocumentByKeyValue = null;
 				BuyResult();
 			}
 		}
