@@ -102,17 +102,6 @@ public class BattleTests : GameTest
 	}
 
 	[Fact]
-	public void EscortedTrucksDriveTheirPathAndTheEnemyTargetsAndHitsThem()
-	{
-		Battle(6);
-		NPCCtl[] trucks = Npcs.npc1.Where(n => n.tableIndex == 3).ToArray();
-		Type("wait 30");
-		Assert.True(trucks.All(t => t == null || t.transform.position.z > 190));
-		Assert.Contains(Npcs.npc2, n => n.npcTarget != null || n.airplaneTarget != null);
-		Assert.Contains(trucks, t => t.hp < TableMgr.npc[3].HP);
-	}
-
-	[Fact]
 	public void HudShowsTimerObjectivesMapMarksAndTheTouchPrompt()
 	{
 		Battle(0);

@@ -72,7 +72,11 @@ public class BattleTutorialTests : GameTest
 	public void EscortedTrucksDriveOnOnceTheEnemyIsBombedAndTheirArrivalClearsTheMission()
 	{
 		Battle(6);
-		Type("wait 15.3", "send GameUIMgr InGame_BombPress", "send GameUIMgr InGame_BombRelease", "wait 2");
+		NPCCtl[] trucks = Npcs.npc1.Where(n => n.tableIndex == 3).ToArray();
+		Type("wait 15.3");
+		Assert.Contains(Npcs.npc2, n => n.npcTarget != null || n.airplaneTarget != null);
+		Assert.Contains(trucks, t => t.hp < TableMgr.npc[3].HP);
+		Type("send GameUIMgr InGame_BombPress", "send GameUIMgr InGame_BombRelease", "wait 2");
 		Assert.All(Npcs.npc2, n => Assert.True(n == null || n.hp <= 0));
 		Type("wait 52");
 		Assert.All(Npcs.npc1, t => Assert.True(t.IsState(NPCCtl.STATE.MOVE_OK)));

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
@@ -18,28 +19,57 @@ public abstract class GameTest : IDisposable
 	protected GameTest()
 	{
 		Engine.PersistentDataPath = dataPath;
-		Engine.Reset();
-		// A new player profile on a device with the stand-ins' defaults, as at a fresh start of the app.
-		typeof(AssemblyCSharp.Constant).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+		Restart();
+		// A device with the stand-ins' defaults, as at a fresh start of the app.
 		AndroidDevice.MobileCountryCode = "310";
 		AndroidDevice.Online = true;
+		AndroidDevice.Opened.Clear();
 		com.shephertz.app42.paas.sdk.csharp.App42Server.AppVersion = 10;
 		GooglePlayGames.PlayGamesPlatform.Instance.SignOut();
 		GooglePlayGames.PlayGamesPlatform.Scores.Clear();
 		GooglePlayGames.PlayGamesPlatform.Achievements.Clear();
+		GooglePlayGames.PlayGamesPlatform.UIShown.Clear();
+		GooglePlayGames.PlayGamesPlatform.SavedGames.Clear();
+		GooglePlayCtl.isOnOff = false;
+		// The game's own statics, as a new start of the app has them.
+		foreach (FieldInfo f in typeof(TagMgr).GetFields(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static))
+			if (typeof(UnityEngine.Object).IsAssignableFrom(f.FieldType))
+				f.SetValue(null, null);
 		WaitPopup.state = WaitPopup.STATE.None;
 		MainUIMgr.state = MainUIMgr.STATE.Main;
+		MainUIMgr.isTutorial = CustomOnClick.isCustomMission = false;
+		Landing.isComplete = true;
+		LoadingMgr.sceneName = LoadingMgr.SCENE_GAME;
+		EpisodeCtl.selectIdx = MissionInfoCtl.mSelectIdx = DifficultyBtn.DifficultyLevel = MainPivot.selectIdx = StoreCtl.selectidx = 0;
+		System.Array.Clear(EpisodeCtl.missionIdx);
+		NPCMgr.InfantryKilled = NPCMgr.AircraftsDestroyed = NPCMgr.VehiclesDestroyed = NPCMgr.BuildingsDestroyed = 0;
+		TableMgr.saveData = null;
+		TableMgr.language = TableMgr.Language.Korean;
+		TableMgr.vivration = TableMgr.bgm = TableMgr.soundEffect = TableMgr.graphicsSetUp = 1;
 		Engine.Log = log.Add;
+	}
+
+	/// <summary>The ids of the popups on screen.</summary>
+	protected static int[] Popups()
+	{
+		return Engine.AllGameObjects.Select(g => g.GetComponent<Popup>()).Where(p => p != null).Select(p => p.idx).ToArray();
 	}
 
 	/// <summary>Debug.Log lines and the stand-ins' logs of this test.</summary>
 	protected readonly List<string> log = new List<string>();
 
-	/// <summary>Starts the game from its first scene, as the host does, and runs it for a while.</summary>
-	protected void StartGame(float seconds = 4)
+	/// <summary>The app ends: the engine is cleared and the next start builds a new profile from the saved data.</summary>
+	protected static void Restart()
+	{
+		Engine.Reset();
+		typeof(AssemblyCSharp.Constant).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+	}
+
+	/// <summary>Starts the game from its first scene (or the one named, as the host's argument does) and runs it for a while.</summary>
+	protected void StartGame(float seconds = 4, string scene = "LoginUIScene")
 	{
 		Scenes.RegisterAll();
-		Application.LoadLevel("LoginUIScene");
+		Application.LoadLevel(scene);
 		Engine.Run(seconds);
 	}
 
@@ -51,9 +81,10 @@ public abstract class GameTest : IDisposable
 			"send TouchScreen TouchScreen_CountStart", "wait 4.2");
 	}
 
-	/// <summary>Mission row loaded straight into GameScene, as the host's GameScene start does; then the countdown.</summary>
+	/// <summary>From the menu, mission row loaded straight into GameScene; then the countdown.</summary>
 	protected void Battle(int row)
 	{
+		StartGame();
 		MainUIMgr.isTutorial = false;
 		MissionInfoCtl.mSelectIdx = DifficultyBtn.DifficultyLevel = MainPivot.selectIdx = 0;
 		EpisodeCtl.missionIdx[0] = row;

@@ -12,22 +12,6 @@ using Xunit;
 /// <summary>The lobby's options, profile, cloud backup, ranking, Google Play, links and push, from the start.</summary>
 public class MenuProfileTests : GameTest
 {
-	public MenuProfileTests()
-	{
-		// The sign-in and the device and Google Play records outlive Engine.Reset.
-		AndroidDevice.Opened.Clear();
-		PlayGamesPlatform.Instance.SignOut();
-		PlayGamesPlatform.Scores.Clear();
-		PlayGamesPlatform.UIShown.Clear();
-		PlayGamesPlatform.SavedGames.Clear();
-		GooglePlayCtl.isOnOff = false;
-	}
-
-	static int[] Popups()
-	{
-		return Engine.AllGameObjects.Select(g => g.GetComponent<Popup>()).Where(p => p != null).Select(p => p.idx).ToArray();
-	}
-
 	static JsonObject ServerData()
 	{
 		return JsonNode.Parse(File.ReadAllText(App42Server.DataFile)).AsObject();
@@ -57,8 +41,6 @@ public class MenuProfileTests : GameTest
 		StartGame(3);
 		Assert.Equal(new[] { 0, 0, 2 }, new[] { TableMgr.bgm, TableMgr.vivration, TableMgr.graphicsSetUp });
 		Assert.Equal(TableMgr.Language.Spanish, TableMgr.language);
-		TableMgr.language = TableMgr.Language.English;
-		TableMgr.bgm = TableMgr.vivration = TableMgr.graphicsSetUp = 1;
 	}
 
 	[Fact]
@@ -98,19 +80,6 @@ public class MenuProfileTests : GameTest
 		Assert.Equal(new[] { 15 }, Popups());
 		Assert.Equal(2, Constant.Instance.saveData1[21]);
 		Assert.Contains("infantryKilled: 1,234", shown);
-		NPCMgr.InfantryKilled = 0;
-	}
-
-	[Fact]
-	public void SaveAfterACloudSaveStaysReadable()
-	{
-		NPCMgr.BuildingsDestroyed = 7;
-		TableMgr.SaveForEncrypt(false);
-		TableMgr.SaveForEncrypt(true);
-		NPCMgr.BuildingsDestroyed = 0;
-		TableMgr.LoadForDecrypt(false);
-		Assert.Equal(7, NPCMgr.BuildingsDestroyed);
-		NPCMgr.BuildingsDestroyed = 0;
 	}
 
 	/// <summary>A finished battle's score, as Landing sends it.</summary>
@@ -164,7 +133,6 @@ public class MenuProfileTests : GameTest
 		Type("send main GoogleLeaderboardBtn", "wait 0.1", "send main GoogleAchievementBtn");
 		Assert.Equal(321, PlayGamesPlatform.Scores.Single().score);
 		Assert.Equal(new[] { "leaderboard " + PlayGamesPlatform.Scores[0].board, "achievements" }, PlayGamesPlatform.UIShown);
-		Constant.Instance.userBP = 0;
 	}
 
 	[Fact]

@@ -1,6 +1,5 @@
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using AssemblyCSharp;
 using com.shephertz.app42.paas.sdk.csharp;
 using P31;
@@ -10,11 +9,6 @@ using Xunit;
 /// <summary>The lobby's hangar, camp choice, fighter store, gold and M packs and the free-gold video.</summary>
 public class MenuStoreTests : GameTest
 {
-	/// <summary>The ids of the popups on screen.</summary>
-	static int[] Popups()
-	{
-		return Engine.AllGameObjects.Select(g => g.GetComponent<Popup>()).Where(p => p != null).Select(p => p.idx).ToArray();
-	}
 
 	/// <summary>The server's data (the Users document's fields read as "key":"value").</summary>
 	static string Server()
@@ -71,8 +65,7 @@ public class MenuStoreTests : GameTest
 		Assert.Equal(LoadingMgr.SCENE_C_TUTORIAL, LoadingMgr.sceneName);
 		Assert.Equal(1, Saved().userGroup);
 
-		Engine.Reset();
-		typeof(Constant).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+		Restart();
 		StartGame();
 		Assert.False(TagMgr.MainUIMgr.campChoice.activeSelf);
 		Type("send MainUIMgr Main_GoCampChoice", "send campChoice TheCentralPowers", "send campChoice SelectCampChoice", "wait 0.2", "send MainUIMgr Main_GoStore");

@@ -19,6 +19,8 @@ public class SaveTests : GameTest
 		c.UdateUserAir(9, true);
 		string owned = c.userAirplaneIdx;
 
+		// A cloud backup's save (false keeps the buffer) comes first: the next save must stay readable.
+		TableMgr.SaveForEncrypt(false);
 		TableMgr.SaveForEncrypt(true);
 
 		c.saveData1[3] = 0;

@@ -30,8 +30,7 @@ public class StartTests : GameTest
 		StartGame();
 		Constant.Instance.userGold = 123;
 		TableMgr.SaveForEncrypt(true);
-		Engine.Reset();
-		typeof(Constant).GetField("instance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
+		Restart();
 		log.Clear();
 
 		StartGame();

@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
@@ -7,15 +6,8 @@ public class TableTests : GameTest
 	[Fact]
 	public void LoadAllFillsEveryShippedTableAndTextsFollowTheLanguage()
 	{
-		List<string> log = new List<string>();
-		System.Action<string> keep = Engine.Log;
-		Engine.Log = log.Add;
 		TableMgr.loaded = false;
-		try {
-			TableMgr.LoadAll();
-		} finally {
-			Engine.Log = keep;
-		}
+		TableMgr.LoadAll();
 
 		Assert.DoesNotContain(log, l => l.Contains("Loading Error"));
 		Assert.Equal(16, TableMgr.fighter.Length);

@@ -7,29 +7,18 @@ using Xunit;
 
 public class TestScreenTests : GameTest
 {
-	static void Load(string scene)
-	{
-		Scenes.RegisterAll();
-		Application.LoadLevel(scene);
-		Engine.Frame();
-	}
-
 	/// <summary>Clicks each OnGUI button by caption (the answer comes a frame later), then what the screen shows.</summary>
-	static string Click(params string[] captions)
+	string Click(params string[] captions)
 	{
-		foreach (string caption in captions) {
-			Program.Run("gui " + caption, TextWriter.Null);
-			Program.Run("wait 0.1", TextWriter.Null);
-		}
-		StringWriter screen = new StringWriter();
-		Program.Run("screen", screen);
-		return screen.ToString();
+		foreach (string caption in captions)
+			Type("gui " + caption, "wait 0.1");
+		return Type("screen");
 	}
 
 	[Fact]
 	public void GiftScreenShowsSentRequestsAndCounts()
 	{
-		Load("GiftTest");
+		StartGame(0.02f, "GiftTest");
 		string shown = Click("Create Gift", "Distribute Gifts", "Send Gift", "Get Gift Request");
 		Assert.Contains("\"sender\":\"Nick\",\"recipient\":\"Air Battle\",\"message\":\"Keep going\"", shown);
 		Assert.Contains("\"userName\":\"John\",\"count\":2", Click("Get Gift Count"));
@@ -39,7 +28,7 @@ public class TestScreenTests : GameTest
 	[Fact]
 	public void FacebookScreenAnswersFromTheRecordedLink()
 	{
-		Load("FacebookTest");
+		StartGame(0.02f, "FacebookTest");
 		Assert.Contains("\"appErrorCode\":3700", Click("Update Facebook Status"));
 		Assert.Contains("\"posted\":\"facebook status: FacebookStatus Update\"", Click("Link User Facebook Account", "Update Facebook Status"));
 		Assert.Contains("\"profile\":{\"id\":\"Air Battle\"", Click("Get Facebook Profile"));
@@ -48,7 +37,7 @@ public class TestScreenTests : GameTest
 	[Fact]
 	public void QueueScreenSendsReceivesAndEmpties()
 	{
-		Load("MessageQueueTest");
+		StartGame(0.02f, "MessageQueueTest");
 		Assert.Contains("\"payLoad\":\"Its a Real Message. 한글은 될까?\"", Click("Create Message Queue", "Send Message", "Pending Messages"));
 		Assert.Contains("\"appErrorCode\":2402", Click("Receive Message", "Receive Message"));
 	}
