@@ -13,8 +13,8 @@ public static partial class Scenes
 		Wire.Runtime(typeof(Spot), "movePosition");
 		Wire.Runtime(typeof(MovePosition), "next");
 		Wire.Runtime(typeof(DropItemCtl), "mark");
-		PoolScene<TerrainMgr>("TerrainMgr", 1, i => Template(Terrain()));
-		PoolScene<SpotMgr>("SpotMgr", 14, i => Template(SpotSet(i)));
+		PoolScene<TerrainMgr>("TerrainMgr", 1, i => Wire.Template(Terrain()));
+		PoolScene<SpotMgr>("SpotMgr", 14, i => Wire.Template(SpotSet(i)));
 		PoolScene<SkyBoxMgr>("SkyBoxMgr", 1, i => Wire.Prefab("skybox" + i));
 		PoolScene<NPCMgr>("NPCMgr", 35, Npc);
 		PoolScene<EtcMgr>("EtcMgr", 2, i => Wire.Prefab(i == 1 ? "bombBar" : "etc" + i));
@@ -34,15 +34,6 @@ public static partial class Scenes
 			typeof(T).GetField("Objects").SetValue(mgr, objects);
 			Wire.Show(mgr.gameObject);
 		});
-	}
-
-	/// <summary>A prefab from a tree built here: its children active as in the asset, placeholders filled.</summary>
-	static GameObject Template(GameObject root)
-	{
-		foreach (Transform t in root.GetComponentsInChildren<Transform>(true))
-			if (t != root.transform)
-				t.gameObject.SetActive(true);
-		return Engine.MakePrefab(Wire.Fill(root));
 	}
 
 	/// <summary>The battle camera rig (tag aniPosCam) with the main camera and aim bar, the game manager and the FPS readout.</summary>
@@ -129,7 +120,7 @@ public static partial class Scenes
 		GameObject popup = Wire.Obj("PopupIngame");
 		PopupIngame ingame = popup.AddComponent<PopupIngame>();
 		ingame.icons = new GameObject[4];
-		Template(Wire.Fill(popup));
+		Wire.Template(popup);
 		foreach (GameObject icon in ingame.icons)
 			icon.SetActive(false);
 		ui._PopupIngame = popup;
@@ -216,7 +207,7 @@ public static partial class Scenes
 		SphereCollider c = n.AddComponent<SphereCollider>();
 		c.center = new Vector3(0, 6, 0);
 		c.radius = 5f;
-		return Template(n);
+		return Wire.Template(n);
 	}
 
 	/// <summary>Bullet i (0 gun, 1-2 NPC weapons, 3 rocket, 4 bomb): BulletCtl adds its flight script.</summary>

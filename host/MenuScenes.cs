@@ -77,9 +77,7 @@ public static partial class Scenes
 		Func<string, GameObject> customButton = n => {
 			CustomOnClick b = Wire.Script<CustomOnClick>(n);
 			b.stars = new UISprite[3];
-			foreach (Transform t in Wire.Fill(b.gameObject).GetComponentsInChildren<Transform>(true))
-				t.gameObject.SetActive(t != b.transform);
-			return Engine.MakePrefab(b.gameObject);
+			return Wire.Template(b.gameObject);
 		};
 		custom.mission_01 = customButton("mission_01");
 		custom.mission_02 = customButton("mission_02");

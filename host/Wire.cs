@@ -64,8 +64,14 @@ public static class Wire
 		GameObject go = Obj(name);
 		foreach (Type t in scripts)
 			go.AddComponent(t);
-		Activate(Fill(go), new GameObject[0]);
-		return Engine.MakePrefab(go);
+		return Template(go);
+	}
+
+	/// <summary>A prefab from an inactive tree built by hand: placeholders filled, its children active as in the asset.</summary>
+	public static GameObject Template(GameObject root)
+	{
+		Activate(Fill(root), new GameObject[0]);
+		return Engine.MakePrefab(root);
 	}
 
 	/// <summary>Every null Unity-object field of the game's scripts in the tree gets a blank placeholder.</summary>
