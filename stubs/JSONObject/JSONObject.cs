@@ -98,25 +98,7 @@ public class JSONObject
 
 	static void WriteString(StringBuilder sb, string s)
 	{
-		sb.Append('"');
-		foreach (char c in s ?? "")
-		{
-			switch (c)
-			{
-				case '"': sb.Append("\\\""); break;
-				case '\\': sb.Append("\\\\"); break;
-				case '\n': sb.Append("\\n"); break;
-				case '\r': sb.Append("\\r"); break;
-				case '\t': sb.Append("\\t"); break;
-				case '\b': sb.Append("\\b"); break;
-				case '\f': sb.Append("\\f"); break;
-				default:
-					if (c < 0x20) sb.Append("\\u").Append(((int)c).ToString("x4"));
-					else sb.Append(c);
-					break;
-			}
-		}
-		sb.Append('"');
+		sb.Append('"').Append(SimpleJSON.JObject.Escape(s ?? "")).Append('"');
 	}
 
 	/// <summary>A small recursive-descent JSON reader; returns null on bad input.</summary>

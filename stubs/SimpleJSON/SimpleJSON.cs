@@ -28,7 +28,10 @@ namespace SimpleJSON
 					case '\t': sb.Append("\\t"); break;
 					case '\b': sb.Append("\\b"); break;
 					case '\f': sb.Append("\\f"); break;
-					default: sb.Append(c); break;
+					default:
+						if (c < 0x20) sb.Append("\\u").Append(((int)c).ToString("x4"));
+						else sb.Append(c);
+						break;
 				}
 			}
 			return sb.ToString();
