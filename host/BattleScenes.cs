@@ -127,14 +127,16 @@ public static partial class Scenes
 		ui.store_02 = GoldStore(ui.transform, out ui.UIGrid_G, out ui.UIGrid_M);
 	}
 
-	/// <summary>The gold and M store (store_02): gold packs 0-5 in UIGrid_G, and UIGrid_M for the M packs.</summary>
+	/// <summary>The gold and M store (store_02): gold packs 0-5 in UIGrid_G, M packs 0-5 in UIGrid_M.</summary>
 	static GameObject GoldStore(Transform parent, out GameObject grid_G, out GameObject grid_M)
 	{
 		GameObject store = Panel("store_02", parent, typeof(Store02));
 		grid_G = Panel("UIGrid_G", store.transform);
 		grid_M = Panel("UIGrid_M", store.transform);
-		for (int i = 0; i < 6; i++)
+		for (int i = 0; i < 6; i++) {
 			Panel("gold" + i, grid_G.transform, typeof(GoldOnClick)).GetComponent<GoldOnClick>().idx = i;
+			Panel("mpack" + i, grid_M.transform, typeof(MMoneyOnClick)).GetComponent<MMoneyOnClick>().idx = i;
+		}
 		return store;
 	}
 

@@ -193,7 +193,7 @@ public class Profile : MonoBehaviour {
 				uploadServic = null;
 				callBackUpload = null;
 				System.GC.Collect();
-				// On failure the cached save bytes are dropped so a stale buffer is not reused.
+				// On failure the cached save bytes are dropped.
 				TableMgr.saveData = null;
 				GameObject pop = (GameObject)TagMgr.MainUIMgr.waitPopup.Pop();
 				DestroyObject(pop);

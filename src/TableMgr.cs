@@ -426,10 +426,7 @@ public class TableMgr {
             int offset = 0;
             if (!isServer)
             {
-                if (saveData == null)
-                {
-                    saveData = new byte[FILE_LEN+16];
-                }
+                saveData = new byte[FILE_LEN+16];
                 FileStream fs = File.Open(Application.persistentDataPath+AssemblyCSharp.Constant.Instance.GET_LOCAL_SAVE_FILENAME(), FileMode.Open, FileAccess.ReadWrite, FileShare.ReadWrite );
                 fs.Read(saveData, 0, saveData.Length);
                 fs.Close();

@@ -89,7 +89,7 @@ public class BattleExtrasTests : GameTest
 		Assert.Equal(1200, c.userGold);
 		Assert.Equal(20, ClosePopup());
 
-		Type("send GameUIMgr CoinCash_GoPause", "send GameUIMgr Pause_GoCoin", "send GameUIMgr GetMMoney", "wait 0.1");
+		Type("send GameUIMgr CoinCash_GoPause", "send GameUIMgr Pause_GoCoin", "click mpack2", "wait 0.1");
 		Assert.Equal(1200 - TableMgr.shop_exchange[8].Price_Gold, c.userGold);
 		Assert.Equal(500 + TableMgr.item_consumable[TableMgr.shop_exchange[8].ItemIndex].Mmoney, c.userM);
 		Type("send Popup(Clone) PopupOK", "send GameUIMgr CoinCash_GoPause");

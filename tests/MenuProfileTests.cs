@@ -65,12 +65,20 @@ public class MenuProfileTests : GameTest
 	public void CloudBackupRestoresProgressAndCountersAndAMissingOneShowsPopup14()
 	{
 		StartGame(3);
+		byte[] progress = (byte[])Constant.Instance.saveData1.Clone();
 		Type("send MainUIMgr Main_GoProfile", "send Profile ImportBackupData", "wait 0.1", "send Profile ImportBackupData", "wait 16");
 		Assert.Equal(new[] { 14 }, Popups());
+		Type("send Popup(Clone) PopupOK", "send MainUIMgr Statr_GameScene_Tutorial", "wait 3");
+		Assert.Equal(LoadingMgr.sceneName, Application.loadedLevelName);
+		Assert.Equal(progress, Constant.Instance.saveData1);
+
+		Restart();
+		StartGame(3);
+		Type("send MainUIMgr Main_GoProfile");
 
 		Constant.Instance.saveData1[21] = 2;
 		NPCMgr.InfantryKilled = 1234;
-		Type("send Popup(Clone) PopupOK", "send Profile BackupDataToServer", "wait 0.1");
+		Type("send Profile BackupDataToServer", "wait 0.1");
 		Assert.Equal(new[] { 12 }, Popups());
 		Assert.Equal(3088, PlayGamesPlatform.SavedGames[Constant.Instance.GET_SERVER_SAVE_FILENAME()].Length);
 

@@ -124,20 +124,29 @@ public class MenuStoreTests : GameTest
 	}
 
 	[Fact]
-	public void GoldBuysTheMPackAtSelectidxPlusSixAndTooLittleGoldShowsPopup6()
+	public void EachMPackButtonBuysItsOwnPackInBothCampsAndTooLittleGoldShowsPopup6()
 	{
 		StartGame();
-		Constant c = Allies(40);
-		StoreCtl.selectidx = 1;
+		Constant c = Allies(60);
+		c.userGroup = 2;
+		Application.LoadLevel("MainUIScene");
+		Engine.Run(0.5f);
 
-		Type("send MainUIMgr Main_GoCoin", "send MainUIMgr GetMMoney", "wait 0.1");
-
-		Assert.Equal(10, c.userGold);
-		Assert.Equal(500 + TableMgr.item_consumable[TableMgr.shop_exchange[7].ItemIndex].Mmoney, c.userM);
+		Type("send MainUIMgr Main_GoCoin", "click mpack1", "wait 0.1");
+		Assert.Equal(30, c.userGold);
+		int m = 500 + TableMgr.item_consumable[TableMgr.shop_exchange[7].ItemIndex].Mmoney;
+		Assert.Equal(m, c.userM);
 		Assert.Equal(new[] { 20 }, Popups());
-		Type("send Popup(Clone) PopupOK", "send MainUIMgr GetMMoney");
+
+		c.userGroup = 1;
+		Application.LoadLevel("MainUIScene");
+		Engine.Run(0.5f);
+		Type("send MainUIMgr Main_GoCash", "click gold3", "send MainUIMgr Cash_GoMain", "send MainUIMgr Main_GoCoin", "click mpack0", "wait 0.1");
+		Assert.Equal(20, c.userGold);
+		Assert.Equal(m + TableMgr.item_consumable[TableMgr.shop_exchange[6].ItemIndex].Mmoney, c.userM);
+		Type("send Popup(Clone) PopupOK", "click mpack2");
 		Assert.Equal(new[] { 6 }, Popups());
-		Assert.Equal(10, c.userGold);
+		Assert.Equal(20, c.userGold);
 	}
 
 	[Fact]
