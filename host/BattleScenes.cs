@@ -154,7 +154,7 @@ public static partial class Scenes
 		return tutorial.gameObject;
 	}
 
-	/// <summary>The mission list's three slots: a title each, with its "Locked" and "Cleared" marks.</summary>
+	/// <summary>The mission list's three slots: a title each, with its "Locked" and "Cleared" marks; and its start button.</summary>
 	static void MissionSlots(MissionInfoCtl info)
 	{
 		info.missionTitle = new UILabel[3];
@@ -165,6 +165,7 @@ public static partial class Scenes
 			(info.missionLock[i] = Label("locked" + i, info.missionTitle[i].transform).gameObject).GetComponent<UILabel>().text = "Locked";
 			(info.missionClear[i] = Label("cleared" + i, info.missionTitle[i].transform).gameObject).GetComponent<UILabel>().text = "Cleared";
 		}
+		(info.missionStart = Wire.Obj("start", info.transform)).AddComponent<UILabel>().text = "Start";
 	}
 
 	static UILabel Label(string name, Transform parent)
@@ -311,7 +312,7 @@ public static partial class Scenes
 		Wire.Show(mgr.gameObject);
 	}
 
-	/// <summary>Fighters 0-15: AirplaneCtl for table row i, with the model's child transforms it names.</summary>
+	/// <summary>Fighters 0-15: AirplaneCtl for table row i in a fighter-sized collider (5 m, as the NPCs), with the model's child transforms it names.</summary>
 	static void AirplaneMgrScene()
 	{
 		Wire.Runtime(typeof(AirplaneCtl), "bombTargetBackup", "bombBar", "hideWall", "BWF_ef_cha01", "BWF_ef_cha02", "BWF_ef_cha07");
@@ -319,6 +320,7 @@ public static partial class Scenes
 		mgr.Objects = new GameObject[16];
 		for (int i = 0; i < mgr.Objects.Length; i++) {
 			GameObject plane = Wire.Prefab("fighter" + i, typeof(AirplaneCtl), typeof(Animation), typeof(Rigidbody), typeof(SphereCollider));
+			plane.GetComponent<SphereCollider>().radius = 5f;
 			plane.tag = "AirplaneCtl";
 			plane.layer = LayerMask.NameToLayer("AIRPLANE");
 			plane.GetComponent<AirplaneCtl>().tableIndex = i;

@@ -128,5 +128,7 @@ public static partial class Scenes
 		mgr.choice_camp_pop = Panel("choice_camp_pop", root, typeof(choice_camp_pop));
 		Wire.Show(mgr.gameObject, mgr.mission, mgr.mission_info, mgr.custom_mission, mgr.store_01, store.store_info_popup, mgr.storepivot, mgr.store_02, mgr.option, mgr.Profile, mgr.Rank,
 			mgr.campChoice, mgr.choice_camp_pop, mgr.PleaseUpdateNewVersion);
+		// The signed-in player's heart timers (userName, docId).
+		Wire.Show(Wire.Script<HeartTimerMgr>("HeartTimerMgr").gameObject);
 	}
 }

@@ -100,11 +100,12 @@ public static class Program
 		return true;
 	}
 
-	/// <summary>A typed argument: true or false is a bool (OnApplicationFocus, OnApplicationPause), anything else text.</summary>
+	/// <summary>A typed argument: true or false is a bool (OnApplicationFocus, OnApplicationPause), a whole number an int (CheckHeart), anything else text.</summary>
 	static object Arg(string s)
 	{
 		bool b;
-		return bool.TryParse(s, out b) ? (object)b : s;
+		int i;
+		return bool.TryParse(s, out b) ? b : int.TryParse(s, NumberStyles.Integer, CultureInfo.InvariantCulture, out i) ? i : (object)s;
 	}
 
 	static float F(string s)
@@ -127,13 +128,17 @@ public static class Program
 		Engine.Frame();
 	}
 
-	/// <summary>Each active label's object and text, then what the last OnGUI pass drew.</summary>
+	/// <summary>Each active label's object and text, each partly filled bar's fill, then what the last OnGUI pass drew.</summary>
 	static void Screen(TextWriter output)
 	{
-		foreach (GameObject go in Engine.AllGameObjects.Where(g => g.activeInHierarchy))
+		foreach (GameObject go in Engine.AllGameObjects.Where(g => g.activeInHierarchy)) {
 			foreach (UILabel label in go.GetComponents<UILabel>())
 				if (label.enabled && !string.IsNullOrEmpty(label.text))
 					output.WriteLine(go.name + ": " + label.text);
+			foreach (UIBasicSprite bar in go.GetComponents<UIBasicSprite>())
+				if (bar.enabled && 0 < bar.fillAmount && bar.fillAmount < 1)
+					output.WriteLine(go.name + ": " + bar.fillAmount.ToString("0%", CultureInfo.InvariantCulture));
+		}
 		foreach (string text in Engine.GuiText)
 			output.WriteLine("gui: " + text);
 	}

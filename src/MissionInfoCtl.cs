@@ -4,7 +4,8 @@ using AssemblyCSharp;
 /// <summary>
 /// Mission list of the chosen episode; mSelectIdx is the mission picked in it. Each slot shows the
 /// mission's title and whether it is locked or cleared at the chosen difficulty; Left and Right
-/// move the pick between the open missions, whose order, story and description are shown.
+/// move the pick between the open missions, whose order, story and description are shown. The start
+/// button shows only while the pick is open.
 /// </summary>
 public class MissionInfoCtl : MonoBehaviour
 {
@@ -17,6 +18,7 @@ public class MissionInfoCtl : MonoBehaviour
 	public UILabel[] missionTitle;
 	public GameObject[] missionLock;
 	public GameObject[] missionClear;
+	public GameObject missionStart;
 
 	void Awake()
 	{
@@ -51,6 +53,7 @@ public class MissionInfoCtl : MonoBehaviour
 				mSelectIdx = i;
 			}
 		}
+		missionStart.SetActive(0 != GetState(mSelectIdx));
 
 		int text = TableMgr.mission[EpisodeCtl.CurrentMissionIdx()].Mission_Text;
 		missionOrder.text = TableMgr.MissionText_MissOrder(text);

@@ -12,7 +12,7 @@ public class BattleTests : GameTest
 	static AirplaneCtl Plane => TagMgr.AirplaneCtl;
 
 	[Fact]
-	public void MissionListShowsLocksByDifficultyAndStartsThePickedMission()
+	public void MissionListShowsLocksByDifficultyOffersAStartOnlyForAnOpenPickAndStartsIt()
 	{
 		StartGame();
 		string easy = Type("send MainUIMgr Main_GoMissionEp", "click episode0", "screen");
@@ -20,7 +20,9 @@ public class BattleTests : GameTest
 		Assert.Contains("mission0: Ground Attack", easy);
 		Assert.DoesNotContain("locked0", easy);
 		Assert.Contains("locked1: Locked", easy);
+		Assert.Contains("start: Start", easy);
 		Assert.Contains("locked0: Locked", hard);
+		Assert.DoesNotContain("start: Start", hard);
 
 		Type("send difficulty0 Select", "send MainUIMgr MissionInfo_StartMission", "wait 3");
 		Assert.Equal("GameScene", Application.loadedLevelName);
@@ -86,7 +88,7 @@ public class BattleTests : GameTest
 	}
 
 	[Fact]
-	public void OwnBulletsDoNotHurtThePlayerButEnemyBulletsDo()
+	public void OwnBulletsDoNotHurtThePlayerButEnemyFireDoesInLevelFlight()
 	{
 		Battle(0);
 		int hp = Plane.hp;
@@ -99,14 +101,17 @@ public class BattleTests : GameTest
 		Type("wait 0.05");
 		Assert.Equal(hp - 30, Plane.hp);
 		Assert.Equal((hp - 30) / (float)hp, TagMgr.AirPlaneHP.fBar.fillAmount, 3);
+
+		Type("wait 5"); // level at 60 m over the first group, whose infantry fire
+		Assert.True(Plane.hp < hp - 30);
 	}
 
 	[Fact]
-	public void HudShowsTimerObjectivesMapMarksAndTheTouchPrompt()
+	public void HudShowsTheObjectivesAndClearingStoresRewardsOpensTheNextMissionAndRanksTheScore()
 	{
-		Battle(0);
-		Type("wait 6", "send GameUIMgr InGame_BombPress", "send GameUIMgr InGame_BombRelease", "wait 2");
-		string hud = Type("screen");
+		PlayerPrefs.SetInt("authenticated", 1);
+		StartMission();
+		string hud = Type("wait 6.1", "send GameUIMgr InGame_BombPress", "send GameUIMgr InGame_BombRelease", "wait 2", "screen");
 		Assert.Contains("Timer: 04 : 51", hud);
 		Assert.Contains("clear1: Infantry destroyed 4/6", hud);
 		Assert.Contains("clear2: Trucks destroyed 1/2", hud);
@@ -114,15 +119,7 @@ public class BattleTests : GameTest
 
 		Type("wait 9", "send GameUIMgr InGame_BombPress", "send GameUIMgr InGame_BombRelease", "wait 2");
 		Assert.Contains("label: Mission complete! Touch the screen to land.", Type("screen"));
-	}
-
-	[Fact]
-	public void ClearingStoresRewardsOpensTheNextMissionAndRanksTheScore()
-	{
-		PlayerPrefs.SetInt("authenticated", 1);
-		StartMission();
-		Type("wait 6.1", "send GameUIMgr InGame_BombPress", "send GameUIMgr InGame_BombRelease", "wait 11",
-			"send GameUIMgr InGame_BombPress", "send GameUIMgr InGame_BombRelease", "wait 2", "send GameUIMgr InGame_TouchMe", "wait 1");
+		Type("send GameUIMgr InGame_TouchMe", "wait 1");
 		Constant c = Constant.Instance;
 		Assert.Equal(2, c.saveData1[20]);
 		Assert.Equal(1, c.saveData1[21]);

@@ -1,7 +1,6 @@
 using System.IO;
 using System.Reflection;
 using AssemblyCSharp;
-using com.shephertz.app42.paas.sdk.csharp.storage;
 using UnityEngine;
 using Xunit;
 
@@ -50,33 +49,22 @@ public class TestScreenTests : GameTest
 	[Fact]
 	public void HeartTimersAreStartedAskedAndHeartAddSavesThePlayerDocument()
 	{
-		Constant c = Constant.Instance;
-		HeartTimerMgr hearts = Wire.Script<HeartTimerMgr>("HeartTimerMgr");
-		Wire.Show(hearts.gameObject);
-		hearts.HeartTimerStart1();
-		Engine.Run(1f);
+		StartGame();
+		HeartTimerMgr hearts = Engine.Find("HeartTimerMgr").GetComponent<HeartTimerMgr>();
+		Type("send HeartTimerMgr HeartTimerStart1", "wait 1");
 		TimerResponseTimer1 timer1 = Private<TimerResponseTimer1>(hearts, "callBack1");
 		string started = timer1.getResult();
 
-		hearts.CheckHeart(4);
-		Engine.Run(0.1f);
+		Type("send HeartTimerMgr CheckHeart 4", "wait 0.1");
 		Assert.True(hearts.timeCheck1 > System.DateTime.Now.AddSeconds(10));
 		Assert.NotEqual(started, timer1.getResult());
 		Assert.Contains("\"isTimerActive\":true", timer1.getResult());
-		Engine.Run(120f);
-		hearts.HeartTimerIsActive1();
-		Engine.Run(0.1f);
+		Type("wait 120", "send HeartTimerMgr HeartTimerIsActive1", "wait 0.1");
 		Assert.Contains("\"isTimerActive\":false", timer1.getResult());
 
-		new StorageService().InsertJSONDocument(c.dbName, c.USER_COLLECTION, c.GetUserStr(), new StorageResponseInsert());
-		Engine.Run(0.1f);
-		c.userGold = 77;
-		hearts.HeartTimerAdd();
-		Engine.Run(0.1f);
-		c.userGold = 0;
-		new StorageService().FindDocumentById(c.dbName, c.USER_COLLECTION, c.docId, new StorageResponseFindDocumentById());
-		Engine.Run(0.1f);
-		Assert.Equal(77, c.userGold);
+		Constant.Instance.userGold = 77;
+		Type("send HeartTimerMgr HeartTimerAdd", "wait 0.1");
+		Assert.Contains("\"gold\":\"77\"", File.ReadAllText(com.shephertz.app42.paas.sdk.csharp.App42Server.DataFile).Replace("\\\"", "\""));
 	}
 
 	[Fact]
