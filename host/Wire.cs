@@ -87,7 +87,7 @@ public static class Wire
 	{
 		for (Type t = script.GetType(); t != typeof(MonoBehaviour); t = t.BaseType)
 			foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)) {
-				if (f.IsInitOnly || f.IsNotSerialized || !(f.IsPublic || f.IsDefined(typeof(SerializeField), false)) || runtime.Contains(t.Name + "." + f.Name))
+				if (!Engine.Serialized(f) || runtime.Contains(t.Name + "." + f.Name))
 					continue;
 				if (typeof(UnityEngine.Object).IsAssignableFrom(f.FieldType)) {
 					if (f.GetValue(script) as UnityEngine.Object == null)

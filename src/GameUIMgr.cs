@@ -952,7 +952,6 @@ public class GameUIMgr : MonoBehaviour
         	case TableMgr.ITEMTYPE_REPAIR_SERVISE :
         	case TableMgr.ITEMTYPE_UNIVERSAL_SHIELD :
 			case TableMgr.ITEMTYPE_TIME_TESTING :
-			case TableMgr.ITEMTYPE_FRESH :
 
 				if(gold > 0) {
 					if(Constant.Instance.userGold >= gold) {
@@ -1026,6 +1025,8 @@ public class GameUIMgr : MonoBehaviour
 				}
 				break;
 				
+        	case TableMgr.ITEMTYPE_FRESH :
+				break;
         	case TableMgr.ITEMTYPE_AMMO :
 				break;
         	case TableMgr.ITEMTYPE_BOMB :

@@ -275,7 +275,7 @@ public class NPCMgr : MonoBehaviour
 	//"17,18" -> {17, 18}, padded with -1 to at least n entries
 	static int[] Ids(string s, int n)
 	{
-		string[] w = (s ?? string.Empty).Split(new char[] { ',' }, System.StringSplitOptions.RemoveEmptyEntries);
+		string[] w = s.Split(new char[] { ',' }, System.StringSplitOptions.RemoveEmptyEntries);
 		int[] ret = new int[System.Math.Max(n, w.Length)];
 		for (int i = 0; i < ret.Length; i++)
 		{

@@ -3,8 +3,7 @@
 /// </summary>
 public enum enGesture
 {
-	enGesture_NONE = 0,
-	enGesture_LEFT_LINE,
+	enGesture_LEFT_LINE = 1,
 	enGesture_RIGHT_LINE,
 	enGesture_LEFT_ANGLE,
 	enGesture_RIGHT_ANGLE,

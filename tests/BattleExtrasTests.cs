@@ -58,7 +58,7 @@ public class BattleExtrasTests : GameTest
 		Battle(0);
 		Constant c = Constant.Instance;
 		c.userGold = 10;
-		c.userM = 1000;
+		c.userM = 800;
 		Plane.bombCnt = Plane.missileCnt = Plane.dummyCnt = 0;
 		Plane.hp = 100;
 		Type("send GameUIMgr InGame_Pause");
@@ -66,8 +66,10 @@ public class BattleExtrasTests : GameTest
 
 		Assert.Equal(new[] { 20, 20, 3 }, new[] { Buy(3), Buy(5), Buy(3) });
 		Assert.Equal(new[] { 4, 6, 500 }, new[] { Plane.bombCnt, Plane.missileCnt, Plane.hp });
-		Assert.Equal(new[] { 20, 20, 20, 4 }, new[] { Buy(7), Buy(6), Buy(4), Buy(7) });
-		Assert.Equal(2, Plane.dummyCnt);
+		Assert.Equal(new[] { 20, 20, 4 }, new[] { Buy(6), Buy(4), Buy(6) });
+		Type("click zone7", "send GameUIMgr Pause_ItemGet", "wait 0.1"); // flechettes are not sold here
+		Assert.Empty(Popups());
+		Assert.Equal(0, Plane.dummyCnt);
 		Assert.Equal(left + 60, TagMgr.SpotCtl.LimitedTime);
 		Assert.True(Plane.isAvoidabilityTime);
 		Assert.Equal(0, c.userGold + c.userM);

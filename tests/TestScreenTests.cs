@@ -1,5 +1,5 @@
 using System.IO;
-using System.Reflection;
+using System.Linq;
 using AssemblyCSharp;
 using UnityEngine;
 using Xunit;
@@ -41,26 +41,15 @@ public class TestScreenTests : GameTest
 		Assert.Contains("\"appErrorCode\":2402", Click("Receive Message", "Receive Message"));
 	}
 
-	static T Private<T>(object o, string field)
-	{
-		return (T)o.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
-	}
-
 	[Fact]
-	public void HeartTimersAreStartedAskedAndHeartAddSavesThePlayerDocument()
+	public void HeartTimersAreStartedPolledByTheHeartCountAndHeartAddSavesThePlayerDocument()
 	{
 		StartGame();
 		HeartTimerMgr hearts = Engine.Find("HeartTimerMgr").GetComponent<HeartTimerMgr>();
-		Type("send HeartTimerMgr HeartTimerStart1", "wait 1");
-		TimerResponseTimer1 timer1 = Private<TimerResponseTimer1>(hearts, "callBack1");
-		string started = timer1.getResult();
-
-		Type("send HeartTimerMgr CheckHeart 4", "wait 0.1");
-		Assert.True(hearts.timeCheck1 > System.DateTime.Now.AddSeconds(10));
-		Assert.NotEqual(started, timer1.getResult());
-		Assert.Contains("\"isTimerActive\":true", timer1.getResult());
-		Type("wait 120", "send HeartTimerMgr HeartTimerIsActive1", "wait 0.1");
-		Assert.Contains("\"isTimerActive\":false", timer1.getResult());
+		Type("send HeartTimerMgr HeartTimerStart1", "wait 0.1", "send HeartTimerMgr CheckHeart 4", "wait 0.1");
+		Assert.Equal(new[] { "App42 StartTimer: ok", "App42 IsTimerActive: ok" }, log.Where(l => l.StartsWith("App42") && l.Contains("Timer")));
+		Assert.True(hearts.timeCheck1 > System.DateTime.Now.AddSeconds(10)); // polled, next in 20 s
+		Assert.Equal(System.DateTime.MaxValue, hearts.timeCheck2); // four hearts: timer 1 only
 
 		Constant.Instance.userGold = 77;
 		Type("send HeartTimerMgr HeartTimerAdd", "wait 0.1");

@@ -10,7 +10,6 @@ namespace AssemblyCSharp
  /// </summary>
  public class ScoreBoardResponseNationMyRank : App42CallBack
         {
-                private int httpErrorCode;
                 string result = string.Empty;
                 private int appErrorCode = Constant.STATUS_WATEING;
 
@@ -41,18 +40,12 @@ namespace AssemblyCSharp
                 {
                         result = e.ToString();
                         App42Exception ex =(App42Exception)e;
-                        httpErrorCode = ex.GetHttpErrorCode();
                         appErrorCode=ex.GetAppErrorCode();
                 }
 
                 public string getResult()
                 {
                         return result;
-                }
-
-                public int getHttpErrorCode()
-                {
-                        return httpErrorCode;
                 }
 
                 public int getAttErrorCode()

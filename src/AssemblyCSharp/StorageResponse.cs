@@ -8,8 +8,6 @@ namespace AssemblyCSharp
 		/// </summary>
 		public class StorageResponse : App42CallBack
 		{
-				private int httpErrorCode;
-				private string result = string.Empty;
 				private int appErrorCode = Constant.STATUS_WATEING;
 
 				public StorageResponse ()
@@ -18,26 +16,13 @@ namespace AssemblyCSharp
 
 				public void OnSuccess (object obj)
 				{
-						result = obj.ToString ();
 						appErrorCode = Constant.STATUS_SUCCESS;
 				}
 
 				public void OnException (Exception e)
 				{
-						result = e.ToString ();
 						App42Exception ex = (App42Exception)e;
-						httpErrorCode = ex.GetHttpErrorCode ();
 						appErrorCode = ex.GetAppErrorCode ();
-				}
-
-				public string getResult ()
-				{
-						return result;
-				}
-
-				public int getHttpErrorCode ()
-				{
-						return httpErrorCode;
 				}
 
 				public int getAttErrorCode ()

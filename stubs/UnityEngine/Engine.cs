@@ -519,7 +519,8 @@ namespace UnityEngine
             }
         }
 
-        static bool Serialized(FieldInfo f, int depth) =>
+        /// <summary>Unity's rule: a field it serializes (and Instantiate copies).</summary>
+        public static bool Serialized(FieldInfo f, int depth = 0) =>
             !f.IsStatic && !f.IsInitOnly && !f.IsLiteral && !f.IsNotSerialized &&
             (f.IsPublic || f.IsDefined(typeof(SerializeField), false)) && Serializable(f.FieldType, depth);
 
