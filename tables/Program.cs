@@ -1,6 +1,7 @@
 // Table writer: turns each data sheet tables/<name>.tsv (a header row of the loader's field names in
-// loader order, then one row per table row) into Resources/11_table/<name>.bytes in the layout
-// TableMgr's loaders read, encrypted with TableMgr.Encrypt(..., TableMgr.KeyData()).
+// loader order, then one row per table row; an empty language cell stands for the row's English text)
+// into Resources/11_table/<name>.bytes in the layout TableMgr's loaders read, encrypted with
+// TableMgr.Encrypt(..., TableMgr.KeyData()).
 using System;
 using System.Globalization;
 using System.IO;
@@ -55,6 +56,14 @@ static class Program
 				Check(f.FieldType == want || (f.FieldType == typeof(float) && types[c] != 'S'), name, "column " + header[c] + " type");
 			}
 
+			// A language column (Korean, or MissTitle_Korean) left empty is written as the row's English text.
+			int[] english = new int[header.Length];
+			for (int c = 0; c < header.Length; c++)
+			{
+				int u = header[c].LastIndexOf('_');
+				english[c] = types[c] == 'S' ? Array.IndexOf(header, header[c].Substring(0, u + 1) + "English") : -1;
+			}
+
 			var ms = new MemoryStream();
 			var w = new BinaryWriter(ms); // little-endian, as the loaders read
 			w.Write((short)0); // the row count, set below
@@ -65,6 +74,9 @@ static class Program
 					continue;
 				string[] cells = lines[r].Split('\t');
 				Check(cells.Length == types.Length, name, "row " + r + " has " + cells.Length + " cells");
+				for (int c = 0; c < cells.Length; c++)
+					if (cells[c].Length == 0 && english[c] >= 0)
+						cells[c] = cells[english[c]];
 				w.Write((short)count); // the per-row short the loaders skip
 				for (int c = 0; c < cells.Length; c++)
 				{
