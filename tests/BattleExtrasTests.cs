@@ -99,7 +99,6 @@ public class BattleExtrasTests : GameTest
 	[Fact]
 	public void LowHpOffersARewardedVideoOnceAndTheFinishedVideoRepairsHalf()
 	{
-		AdColony.Shown.Clear();
 		Battle(0);
 		Plane.hp = 90;
 		Type("wait 0.1");
@@ -109,7 +108,7 @@ public class BattleExtrasTests : GameTest
 		Assert.Contains("itemDes: Watch a video to repair half of your plane's HP.", popup);
 		Assert.Equal(0, Time.timeScale);
 		Type("send PopupIngame(Clone) PopupSelectOK", "wait 0.1");
-		Assert.Single(AdColony.Shown);
+		Assert.Single(log, l => l.StartsWith("AdColony: rewarded video shown "));
 		Assert.Equal(250, Plane.hp);
 		Assert.False(Ui.advertise.activeSelf);
 

@@ -132,7 +132,7 @@ public class BattleTests : GameTest
 		Assert.Contains("ww1-global-all", server);
 		Assert.Contains(c.userBP.ToString(), server);
 		Assert.True(TagMgr.Landing.lobby.activeSelf);
-		Assert.Contains(GooglePlayGames.PlayGamesPlatform.Scores, s => s.score == c.userBP);
+		Assert.Contains(log, l => l.StartsWith("GPGS: reports score " + c.userBP + " to ") && !l.EndsWith(": not signed in"));
 
 		Type("send GameUIMgr Landing_ReStart", "wait 3", "send TouchScreen TouchScreen_CountStart", "wait 4.2");
 		int bp = c.userBP;

@@ -2,7 +2,6 @@ using System.IO;
 using System.Linq;
 using AssemblyCSharp;
 using com.shephertz.app42.paas.sdk.csharp;
-using GoogleMobileAds.Api;
 using UnityEngine;
 using Xunit;
 
@@ -46,14 +45,13 @@ public class BattleTutorialTests : GameTest
 	[Fact]
 	public void CustomMissionsShowFeeAndRewardTakeTheFeeAndAClearPaysTheReward()
 	{
-		InterstitialAd.Shown.Clear();
 		StartGame();
 		string list = Type("send MainUIMgr MissionEp_GoCustomMission", "screen");
 		Assert.Contains("title: Convoy Raid\nAccessFee_M: -300\nMission_Start: Start\nClearRewardM1: 1,500", list.Replace("\r", ""));
 		Assert.Contains("title: Sky Patrol\nAccessFee_M: -1,000\nMission_Start: Start\nClearRewardG1: 5", list.Replace("\r", ""));
 
 		Type("send mission_02(Clone) MissionStart");
-		Assert.Contains(TagMgr.MainUIMgr.GetComponentsInChildren<Popup>(), p => p.idx == 1);
+		Assert.Contains(1, Popups());
 		Type("send Popup(Clone) PopupOK", "send mission_01(Clone) MissionStart", "wait 3");
 		Constant c = Constant.Instance;
 		Assert.Equal(200, c.userM);
@@ -65,7 +63,7 @@ public class BattleTutorialTests : GameTest
 			"send GameUIMgr InGame_BombPress", "send GameUIMgr InGame_BombRelease", "wait 2", "send GameUIMgr InGame_TouchMe", "wait 1");
 		Assert.Equal("1,500", TagMgr.Landing.mission.text);
 		Assert.Equal(200 + 1500 + Npcs.DScore + TagMgr.DropItemMgr.Mmoney - TagMgr.AirplaneCtl.GetCost(), c.userM);
-		Assert.Single(InterstitialAd.Shown);
+		Assert.Single(log, l => l.StartsWith("AdMob: interstitial shown "));
 	}
 
 	[Fact]

@@ -23,12 +23,8 @@ public abstract class GameTest : IDisposable
 		// A device with the stand-ins' defaults, as at a fresh start of the app.
 		AndroidDevice.MobileCountryCode = "310";
 		AndroidDevice.Online = true;
-		AndroidDevice.Opened.Clear();
 		com.shephertz.app42.paas.sdk.csharp.App42Server.AppVersion = 10;
 		GooglePlayGames.PlayGamesPlatform.Instance.SignOut();
-		GooglePlayGames.PlayGamesPlatform.Scores.Clear();
-		GooglePlayGames.PlayGamesPlatform.Achievements.Clear();
-		GooglePlayGames.PlayGamesPlatform.UIShown.Clear();
 		GooglePlayGames.PlayGamesPlatform.SavedGames.Clear();
 		GooglePlayCtl.isOnOff = false;
 		// The game's own statics, as a new start of the app has them.

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Text.Json.Nodes;
 using AssemblyCSharp;
 using com.shephertz.app42.paas.sdk.csharp;
-using GooglePlayGames;
 using SimpleJSON;
 using UnityEngine;
 using Xunit;
@@ -72,7 +71,7 @@ public class MenuProfileTests : GameTest
 		NPCMgr.InfantryKilled = 1234;
 		Type("send Popup(Clone) PopupOK", "send Profile BackupDataToServer", "wait 0.1");
 		Assert.Equal(new[] { 12 }, Popups());
-		Assert.Equal(3088, PlayGamesPlatform.SavedGames[Constant.Instance.GET_SERVER_SAVE_FILENAME()].Length);
+		Assert.Contains("GPGS: saved game " + Constant.Instance.GET_SERVER_SAVE_FILENAME() + " committed (3088 bytes)", log);
 
 		Constant.Instance.saveData1[21] = 0;
 		NPCMgr.InfantryKilled = 0;
@@ -131,8 +130,10 @@ public class MenuProfileTests : GameTest
 		Type("send main GooglePlayBtn", "wait 0.1", "send main GooglePlayBtn");
 		Assert.True(play.googleLeaderboardBtn.activeSelf && play.googleAchievementBtn.activeSelf);
 		Type("send main GoogleLeaderboardBtn", "wait 0.1", "send main GoogleAchievementBtn");
-		Assert.Equal(321, PlayGamesPlatform.Scores.Single().score);
-		Assert.Equal(new[] { "leaderboard " + PlayGamesPlatform.Scores[0].board, "achievements" }, PlayGamesPlatform.UIShown);
+		string board = Assert.Single(log, l => l.StartsWith("GPGS: reports score ")).Substring("GPGS: reports score ".Length);
+		Assert.StartsWith("321 to ", board);
+		board = board.Substring("321 to ".Length);
+		Assert.Equal(new[] { "GPGS: shows leaderboard " + board, "GPGS: shows achievements" }, log.Where(l => l.StartsWith("GPGS: shows ")));
 	}
 
 	[Fact]
@@ -143,11 +144,12 @@ public class MenuProfileTests : GameTest
 			"send MainUIMgr GoFacebook");
 		TagMgr.MainUIMgr.CreatePopup(21);
 		Type("send Popup(Clone) PopupOK");
-		Assert.Equal(5, AndroidDevice.Opened.Count);
-		Assert.Contains("action=android.intent.action.SEND", AndroidDevice.Opened[0]);
-		Assert.Contains(Constant.Instance.playGoogleURL, AndroidDevice.Opened[0]);
-		Assert.Equal(new[] { "shopDeveloperSiteGoogle", "marketVelrovo", "facebook " + TableMgr.Text_UIGetText(102) }, AndroidDevice.Opened.Skip(1).Take(3));
-		Assert.StartsWith("playGoogleURL", AndroidDevice.Opened[4]);
+		string[] opened = log.Where(l => l.StartsWith("Android opens: ")).Select(l => l.Substring("Android opens: ".Length)).ToArray();
+		Assert.Equal(5, opened.Length);
+		Assert.Contains("action=android.intent.action.SEND", opened[0]);
+		Assert.Contains(Constant.Instance.playGoogleURL, opened[0]);
+		Assert.Equal(new[] { "shopDeveloperSiteGoogle", "marketVelrovo", "facebook " + TableMgr.Text_UIGetText(102) }, opened.Skip(1).Take(3));
+		Assert.StartsWith("playGoogleURL", opened[4]);
 	}
 
 	[Fact]

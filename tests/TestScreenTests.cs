@@ -1,6 +1,9 @@
 using System.IO;
+using System.Linq;
 using System.Reflection;
+using System.Text.Json.Nodes;
 using AssemblyCSharp;
+using com.shephertz.app42.paas.sdk.csharp;
 using com.shephertz.app42.paas.sdk.csharp.storage;
 using UnityEngine;
 using Xunit;
@@ -73,10 +76,9 @@ public class TestScreenTests : GameTest
 		c.userGold = 77;
 		hearts.HeartTimerAdd();
 		Engine.Run(0.1f);
-		c.userGold = 0;
-		new StorageService().FindDocumentById(c.dbName, c.USER_COLLECTION, c.docId, new StorageResponseFindDocumentById());
-		Engine.Run(0.1f);
-		Assert.Equal(77, c.userGold);
+		JsonNode doc = JsonNode.Parse(File.ReadAllText(App42Server.DataFile))["Docs"][c.dbName + "/" + c.USER_COLLECTION].AsArray()
+			.Single(d => d["Id"].GetValue<string>() == c.docId);
+		Assert.Equal("77", JsonNode.Parse(doc["Json"].GetValue<string>())["gold"].GetValue<string>());
 	}
 
 	[Fact]

@@ -1,5 +1,4 @@
 // Stand-in for the AdColony plugin (global AdColony class, V4VC era): a rewarded video is always ready and always finishes.
-using System.Collections.Generic;
 using UnityEngine;
 
 public class AdColony
@@ -13,8 +12,6 @@ public class AdColony
     // The reward a finished video reports.
     const string RewardName = "gold";
     const int RewardAmount = 1;
-    /// <summary>Zone ids of the rewarded videos shown, in order.</summary>
-    public static readonly List<string> Shown = new List<string>();
 
     public static void Configure(string app_version, string app_id, params string[] zone_ids) { }
 
@@ -28,7 +25,6 @@ public class AdColony
 
     public static bool ShowV4VC(bool popup_result, string zone_id)
     {
-        Shown.Add(zone_id);
         Debug.Log("AdColony: rewarded video shown " + zone_id);
         // The video ends on the next frame; the handlers assigned at that time are called.
         DeviceCallbacks.Later(() =>

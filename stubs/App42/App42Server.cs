@@ -15,7 +15,7 @@ namespace com.shephertz.app42.paas.sdk.csharp
 {
 	/// <summary>
 	/// The server. Every call is done at once; its answer reaches the callback at the start of the frame after next
-	/// (UnityEngine.Engine.FrameStart). Users, documents, scores, device tokens, uploads, gifts and social links
+	/// (UnityEngine.Engine.FrameStart). Users, documents, scores, device tokens, gifts and social links
 	/// are kept in DataFile (loaded lazily, reloaded when the path changes or the engine was reset);
 	/// timers and message queues live for the run only.
 	/// </summary>
@@ -24,24 +24,20 @@ namespace com.shephertz.app42.paas.sdk.csharp
 		// ---- settings and hooks for the host and tests ----
 		/// <summary>Latest version AppVersionCheck reports (the game's own is 10, so no update by default).</summary>
 		public static int AppVersion = 10;
-		const string StoreUrl = "https://play.google.com/store/apps/details?id=com.velrovo.fenvalin";
+		const string StoreUrl = "<store-url>";
 		const string GoogleAdId = "<ad-unit-id-ad>";
 		const string GoogleAdResultId = "<ad-unit-id-result>";
 		const string UnityAdId = "<unity-ads-game-id>";
 		/// <summary>Set by the billing stand-in: is this purchase token/order paid? InAppCheckGoogle asks it.</summary>
-		public static Func<string, bool> IsPurchasePaid = token => false;
+		internal static Func<string, bool> IsPurchasePaid = token => false;
 		/// <summary>Length of a timer the game starts without defining it first.</summary>
 		internal const float TimerSeconds = 120f;
 		public static string DataFile { get { return Path.Combine(Engine.PersistentDataPath, "app42.json"); } }
-
-		/// <summary>Forget the in-memory data; the next call reads DataFile again.</summary>
-		public static void Reload() { data = null; }
 
 		// ---- stored data ----
 		internal sealed class UserRec { public string Password; public string Email; }
 		internal sealed class DocRec { public string Id; public string Json; }
 		internal sealed class ScoreRec { public double Value; public string Nick; public string Lan; }
-		internal sealed class FileRec { public string Url; public string Type; public string Description; }
 		internal sealed class GiftRec
 		{
 			public string Name, Icon, DisplayName, Description, Tag;
@@ -49,19 +45,13 @@ namespace com.shephertz.app42.paas.sdk.csharp
 			public Dictionary<string, int> Counts = new Dictionary<string, int>();
 		}
 		internal sealed class GiftReq { public string Id, Gift, Sender, Recipient, Message, Type; }
-		internal sealed class SocialRec
-		{
-			public string Facebook, Twitter, TwitterSecret, LinkedIn, LinkedInSecret;
-			public List<string> Posts = new List<string>();
-		}
+		internal sealed class SocialRec { public string Facebook, Twitter, LinkedIn; }
 		internal sealed class Data
 		{
 			public Dictionary<string, UserRec> Users = new Dictionary<string, UserRec>();
 			public Dictionary<string, List<DocRec>> Docs = new Dictionary<string, List<DocRec>>();   // "db/collection"
 			public Dictionary<string, Dictionary<string, ScoreRec>> Boards = new Dictionary<string, Dictionary<string, ScoreRec>>();
 			public Dictionary<string, string[]> Devices = new Dictionary<string, string[]>();       // user -> token, type
-			public List<string[]> Pushes = new List<string[]>();                                     // user, message
-			public Dictionary<string, FileRec> Files = new Dictionary<string, FileRec>();           // "user/name"
 			public Dictionary<string, GiftRec> Gifts = new Dictionary<string, GiftRec>();
 			public List<GiftReq> GiftRequests = new List<GiftReq>();
 			public Dictionary<string, SocialRec> Social = new Dictionary<string, SocialRec>();
@@ -279,7 +269,7 @@ namespace com.shephertz.app42.paas.sdk.csharp
 					answer = RankUpdate(req);
 					break;
 				case "InAppCheckGoogle":
-					bool paid = IsPurchasePaid != null && IsPurchasePaid(Text(req["purchaseToken"]));
+					bool paid = IsPurchasePaid(Text(req["purchaseToken"]));
 					answer = new JsonObject { ["resultCode"] = paid ? "1" : "0" };
 					break;
 				default:

@@ -30,15 +30,6 @@ namespace com.shephertz.app42.paas.sdk.csharp.storage
 			});
 		}
 
-		public void FindDocumentById(string dbName, string collectionName, string docId, App42CallBack callBack)
-		{
-			App42Server.Call(callBack, () =>
-			{
-				App42Server.Need(dbName, collectionName, docId);
-				return new Storage(dbName, collectionName, Found(App42Server.Collection(dbName, collectionName).Where(d => d.Id == docId).ToList()));
-			});
-		}
-
 		/// <summary>Replaces every document whose key has that value.</summary>
 		public void UpdateDocumentByKeyValue(string dbName, string collectionName, string key, string value, string newJsonDoc, App42CallBack callBack)
 		{
@@ -139,29 +130,25 @@ namespace com.shephertz.app42.paas.sdk.csharp.game
 	/// <summary>Score-board answer: the board name and its scores.</summary>
 	public class Game : App42Response
 	{
-		readonly string name;
 		readonly List<Score> scoreList;
 
 		internal Game(string name, IEnumerable<Score> scores)
 		{
-			this.name = name;
 			scoreList = scores.ToList();
 			var arr = new JsonArray();
 			foreach (Score s in scoreList) arr.Add(JsonNode.Parse(s.ToString()));
 			json = App42Server.Js(new JsonObject { ["game"] = new JsonObject { ["name"] = name, ["scores"] = arr } });
 		}
 
-		public string GetName() { return name; }
 		public IList<Score> GetScoreList() { return scoreList; }
 
 		public class Score : MetaResponse
 		{
-			readonly string userName, rank;
+			readonly string rank;
 			readonly double value;
 
 			internal Score(string userName, double value, string rank, string jsonDoc)
 			{
-				this.userName = userName;
 				this.value = value;
 				this.rank = rank;
 				jsonDocList.Add(new JSONDocument { jsonDoc = jsonDoc });
@@ -171,7 +158,6 @@ namespace com.shephertz.app42.paas.sdk.csharp.game
 				});
 			}
 
-			public string GetUserName() { return userName; }
 			public double GetValue() { return value; }
 			public string GetRank() { return rank; }
 		}
@@ -210,15 +196,10 @@ namespace com.shephertz.app42.paas.sdk.csharp.user
 
 	public class User : App42Response
 	{
-		readonly string userName;
-
 		internal User(string userName, string email, string sessionId)
 		{
-			this.userName = userName;
 			json = App42Server.Js(new JsonObject { ["user"] = new JsonObject { ["userName"] = userName, ["email"] = email, ["sessionId"] = sessionId } });
 		}
-
-		public string GetUserName() { return userName; }
 	}
 }
 
@@ -230,7 +211,7 @@ namespace com.shephertz.app42.paas.sdk.csharp.pushNotification
 		public static readonly string iOS = "iOS";
 	}
 
-	/// <summary>Device tokens per user; pushes to a user are recorded (1703 when the user has no device).</summary>
+	/// <summary>Device tokens per user; a push needs the user's device (1703 when the user has no device).</summary>
 	public class PushNotificationService
 	{
 		public void StoreDeviceToken(string Username, string deviceToken, string deviceType, App42CallBack callBack)
@@ -251,7 +232,6 @@ namespace com.shephertz.app42.paas.sdk.csharp.pushNotification
 				string[] device;
 				if (!App42Server.D.Devices.TryGetValue(userName, out device))
 					throw App42Server.Fail(404, 1703, "No device token is stored for the user '" + userName + "'.");
-				App42Server.D.Pushes.Add(new[] { userName, message });
 				return new PushNotification(userName, device[0], device[1], message);
 			});
 		}
@@ -330,9 +310,8 @@ namespace com.shephertz.app42.paas.sdk.csharp.upload
 				System.IO.Directory.CreateDirectory(dir);
 				string stored = System.IO.Path.Combine(dir, Safe(name));
 				System.IO.File.Copy(filePath, stored, true);
-				var rec = new App42Server.FileRec { Url = new Uri(System.IO.Path.GetFullPath(stored)).AbsoluteUri, Type = fileType, Description = description };
-				App42Server.D.Files[userName + "/" + name] = rec;
-				return new Upload(new[] { new Upload.File(name, userName, rec.Url, description) });
+				string url = new Uri(System.IO.Path.GetFullPath(stored)).AbsoluteUri;
+				return new Upload(new[] { new Upload.File(name, userName, url, description) });
 			});
 		}
 

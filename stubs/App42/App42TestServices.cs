@@ -346,8 +346,9 @@ namespace com.shephertz.app42.paas.sdk.csharp.message
 namespace com.shephertz.app42.paas.sdk.csharp.social
 {
 	/// <summary>
-	/// A sign-in service that only records: links (Facebook, Twitter, LinkedIn tokens per user), statuses and posts,
-	/// and answers from those records. Friends are the other users linked to Facebook. 3700: not linked / unknown token.
+	/// A sign-in service that only records links (Facebook, Twitter, LinkedIn tokens per user) and answers from
+	/// those records; statuses and posts are answered, not kept. Friends are the other users linked to Facebook.
+	/// 3700: not linked / unknown token.
 	/// </summary>
 	public class SocialService
 	{
@@ -385,9 +386,8 @@ namespace com.shephertz.app42.paas.sdk.csharp.social
 			return new JsonObject { ["friends"] = arr };
 		}
 
-		static JsonObject Post(string userName, string network, string text)
+		static JsonObject Post(string network, string text)
 		{
-			Rec(userName).Posts.Add(network + ": " + text);
 			return new JsonObject { ["posted"] = network + ": " + text };
 		}
 
@@ -412,7 +412,6 @@ namespace com.shephertz.app42.paas.sdk.csharp.social
 			{
 				App42Server.Need(userName, accessToken, accessTokenSecret);
 				Rec(userName).Twitter = accessToken;
-				Rec(userName).TwitterSecret = accessTokenSecret;
 				return Answer(userName, new JsonObject { ["twitter"] = "linked" });
 			});
 		}
@@ -428,7 +427,6 @@ namespace com.shephertz.app42.paas.sdk.csharp.social
 			{
 				App42Server.Need(userName, accessToken, accessTokenSecret);
 				Rec(userName).LinkedIn = accessToken;
-				Rec(userName).LinkedInSecret = accessTokenSecret;
 				return Answer(userName, new JsonObject { ["linkedin"] = "linked" });
 			});
 		}
@@ -443,7 +441,7 @@ namespace com.shephertz.app42.paas.sdk.csharp.social
 			App42Server.Call(callBack, () =>
 			{
 				Linked(userName, r => r.Facebook, "Facebook");
-				return Answer(userName, Post(userName, "facebook status", status));
+				return Answer(userName, Post("facebook status", status));
 			});
 		}
 
@@ -452,7 +450,7 @@ namespace com.shephertz.app42.paas.sdk.csharp.social
 			App42Server.Call(callBack, () =>
 			{
 				Linked(userName, r => r.Twitter, "Twitter");
-				return Answer(userName, Post(userName, "twitter status", status));
+				return Answer(userName, Post("twitter status", status));
 			});
 		}
 
@@ -461,7 +459,7 @@ namespace com.shephertz.app42.paas.sdk.csharp.social
 			App42Server.Call(callBack, () =>
 			{
 				Linked(userName, r => r.LinkedIn, "LinkedIn");
-				return Answer(userName, Post(userName, "linkedin status", status));
+				return Answer(userName, Post("linkedin status", status));
 			});
 		}
 
@@ -512,7 +510,7 @@ namespace com.shephertz.app42.paas.sdk.csharp.social
 			App42Server.Call(callBack, () =>
 			{
 				string user = ByToken(accessToken);
-				return Answer(user, Post(user, "facebook link", link + " " + message));
+				return Answer(user, Post("facebook link", link + " " + message));
 			});
 		}
 
@@ -521,7 +519,7 @@ namespace com.shephertz.app42.paas.sdk.csharp.social
 			App42Server.Call(callBack, () =>
 			{
 				string user = ByToken(accessToken);
-				return Answer(user, Post(user, "facebook link", link + " " + name + " " + message + " " + description + " " + thumbnail));
+				return Answer(user, Post("facebook link", link + " " + name + " " + message + " " + description + " " + thumbnail));
 			});
 		}
 
@@ -530,7 +528,7 @@ namespace com.shephertz.app42.paas.sdk.csharp.social
 			App42Server.Call(callBack, () =>
 			{
 				string user = ByToken(accessToken);
-				return Answer(user, Post(user, "facebook stream", name + " " + filePath + " " + message));
+				return Answer(user, Post("facebook stream", name + " " + filePath + " " + message));
 			});
 		}
 	}

@@ -1,12 +1,10 @@
-// Stand-in for the Google Mobile Ads plugin (GoogleMobileAds.Api): ads always load; shows are recorded.
-using System.Collections.Generic;
+// Stand-in for the Google Mobile Ads plugin (GoogleMobileAds.Api): ads always load; shows are printed.
 using UnityEngine;
 
 namespace GoogleMobileAds.Api
 {
     public enum AdPosition
     {
-        Top,
         Bottom
     }
 
@@ -38,9 +36,6 @@ namespace GoogleMobileAds.Api
 
     public class InterstitialAd
     {
-        /// <summary>Ad unit ids of the interstitials shown, in order.</summary>
-        public static readonly List<string> Shown = new List<string>();
-
         readonly string adUnitId;
         bool requested;
 
@@ -52,7 +47,6 @@ namespace GoogleMobileAds.Api
         public void Show()
         {
             if (!requested) return;
-            Shown.Add(adUnitId);
             Debug.Log("AdMob: interstitial shown " + adUnitId);
         }
     }

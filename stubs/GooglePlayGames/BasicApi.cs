@@ -3,32 +3,17 @@ namespace GooglePlayGames.BasicApi
 {
     public enum DataSource
     {
-        ReadCacheOrNetwork,
-        ReadNetworkOnly
+        ReadCacheOrNetwork
     }
 
+    // The settings are not kept: saved games always work.
     public struct PlayGamesClientConfiguration
     {
-        readonly bool savedGames;
-        readonly bool deprecatedCloudSave;
-
-        PlayGamesClientConfiguration(Builder builder)
-        {
-            savedGames = builder.savedGames;
-            deprecatedCloudSave = builder.deprecatedCloudSave;
-        }
-
-        public bool EnableSavedGames { get { return savedGames; } }
-        public bool EnableDeprecatedCloudSave { get { return deprecatedCloudSave; } }
-
         public class Builder
         {
-            internal bool savedGames;
-            internal bool deprecatedCloudSave;
-
-            public Builder EnableSavedGames() { savedGames = true; return this; }
-            public Builder EnableDeprecatedCloudSave() { deprecatedCloudSave = true; return this; }
-            public PlayGamesClientConfiguration Build() { return new PlayGamesClientConfiguration(this); }
+            public Builder EnableSavedGames() { return this; }
+            public Builder EnableDeprecatedCloudSave() { return this; }
+            public PlayGamesClientConfiguration Build() { return new PlayGamesClientConfiguration(); }
         }
     }
 }

@@ -1,4 +1,4 @@
-// Stand-in for the Google Play Games plugin's PlayGamesPlatform: sign-in succeeds, achievements and scores are recorded.
+// Stand-in for the Google Play Games plugin's PlayGamesPlatform: sign-in succeeds, achievement and score reports are printed.
 using System;
 using System.Collections.Generic;
 using GooglePlayGames.BasicApi;
@@ -12,32 +12,26 @@ namespace GooglePlayGames
     {
         static PlayGamesPlatform instance;
 
-        // Records for the run (tests read and may clear them).
-        public static readonly List<(string id, double progress)> Achievements = new List<(string id, double progress)>();
-        public static readonly List<(string board, long score)> Scores = new List<(string board, long score)>();
-        /// <summary>"leaderboard &lt;id&gt;" or "achievements" each time such a UI was opened.</summary>
-        public static readonly List<string> UIShown = new List<string>();
-        /// <summary>Saved-game blobs by file name.</summary>
+        /// <summary>Saved-game blobs by file name, for the run (tests clear them).</summary>
         public static readonly Dictionary<string, byte[]> SavedGames = new Dictionary<string, byte[]>();
-        internal static readonly Dictionary<string, string> SavedGameDescriptions = new Dictionary<string, string>();
 
         readonly PlayGamesLocalUser user = new PlayGamesLocalUser();
         readonly ISavedGameClient savedGame;
 
-        PlayGamesPlatform(PlayGamesClientConfiguration configuration)
+        PlayGamesPlatform()
         {
             savedGame = new SavedGameClient(this);
         }
 
         public static PlayGamesPlatform Instance
         {
-            get { if (instance == null) instance = new PlayGamesPlatform(new PlayGamesClientConfiguration.Builder().Build()); return instance; }
+            get { if (instance == null) instance = new PlayGamesPlatform(); return instance; }
         }
 
         public static void InitializeInstance(PlayGamesClientConfiguration configuration)
         {
             // As the plugin does, a second initialization is ignored.
-            if (instance == null) instance = new PlayGamesPlatform(configuration);
+            if (instance == null) instance = new PlayGamesPlatform();
         }
 
         public static PlayGamesPlatform Activate()
@@ -53,16 +47,19 @@ namespace GooglePlayGames
 
         public void ReportProgress(string achievementID, double progress, Action<bool> callback)
         {
-            bool ok = user.authenticated;
-            if (ok) Achievements.Add((achievementID, progress));
-            Later(callback, ok);
+            Later(callback, Reports("achievement " + achievementID + " " + progress));
         }
 
         public void ReportScore(long score, string board, Action<bool> callback)
         {
-            bool ok = user.authenticated;
-            if (ok) Scores.Add((board, score));
-            Later(callback, ok);
+            Later(callback, Reports("score " + score + " to " + board));
+        }
+
+        // A report is accepted only when signed in.
+        bool Reports(string what)
+        {
+            Debug.Log("GPGS: reports " + what + (user.authenticated ? "" : ": not signed in"));
+            return user.authenticated;
         }
 
         public void ShowAchievementsUI() { Shown("achievements"); }
@@ -70,7 +67,6 @@ namespace GooglePlayGames
 
         static void Shown(string what)
         {
-            UIShown.Add(what);
             Debug.Log("GPGS: shows " + what);
         }
 
@@ -82,8 +78,6 @@ namespace GooglePlayGames
         class PlayGamesLocalUser : ILocalUser
         {
             public bool authenticated { get; set; }
-            public string userName { get { return authenticated ? "Player" : string.Empty; } }
-            public string id { get { return authenticated ? "g0000000000000000001" : string.Empty; } }
             public Texture2D image { get { return null; } }
 
             public void Authenticate(Action<bool> callback)

@@ -1,6 +1,5 @@
 // Stand-in for the Google Play Games plugin's saved games (GooglePlayGames.BasicApi.SavedGame): blobs kept in memory for the run.
 using System;
-using System.Collections.Generic;
 using UnityEngine;
 
 namespace GooglePlayGames.BasicApi.SavedGame
@@ -13,34 +12,22 @@ namespace GooglePlayGames.BasicApi.SavedGame
 
     public enum ConflictResolutionStrategy
     {
-        UseLongestPlaytime,
-        UseOriginal,
-        UseUnmerged
+        UseLongestPlaytime
     }
 
     public interface ISavedGameMetadata
     {
-        bool IsOpen { get; }
         string Filename { get; }
-        string Description { get; }
     }
 
+    // The description and cover image are not kept: nothing reads them back.
     public struct SavedGameMetadataUpdate
     {
-        internal string description;
-        internal byte[] pngCoverImage;
-
         public struct Builder
         {
-            string description;
-            byte[] pngCoverImage;
-
-            public Builder WithUpdatedDescription(string description) { this.description = description; return this; }
-            public Builder WithUpdatedPngCoverImage(byte[] newPngCoverImage) { pngCoverImage = newPngCoverImage; return this; }
-            public SavedGameMetadataUpdate Build()
-            {
-                return new SavedGameMetadataUpdate { description = description, pngCoverImage = pngCoverImage };
-            }
+            public Builder WithUpdatedDescription(string description) { return this; }
+            public Builder WithUpdatedPngCoverImage(byte[] newPngCoverImage) { return this; }
+            public SavedGameMetadataUpdate Build() { return new SavedGameMetadataUpdate(); }
         }
     }
 
@@ -55,9 +42,7 @@ namespace GooglePlayGames.BasicApi.SavedGame
 
     class SavedGameMetadata : ISavedGameMetadata
     {
-        public bool IsOpen { get; set; }
         public string Filename { get; set; }
-        public string Description { get; set; }
     }
 
     /// <summary>The cloud: each named blob is kept in PlayGamesPlatform.SavedGames; answers come on the next frame.</summary>
@@ -71,9 +56,7 @@ namespace GooglePlayGames.BasicApi.SavedGame
             Action<SavedGameRequestStatus, ISavedGameMetadata> callback)
         {
             bool ok = platform.IsAuthenticated();
-            string description;
-            PlayGamesPlatform.SavedGameDescriptions.TryGetValue(filename, out description);
-            ISavedGameMetadata meta = ok ? new SavedGameMetadata { IsOpen = true, Filename = filename, Description = description } : null;
+            ISavedGameMetadata meta = ok ? new SavedGameMetadata { Filename = filename } : null;
             DeviceCallbacks.Later(() => callback(ok ? SavedGameRequestStatus.Success : SavedGameRequestStatus.AuthenticationError, meta));
         }
 
@@ -82,11 +65,8 @@ namespace GooglePlayGames.BasicApi.SavedGame
         {
             string name = metadata.Filename;
             PlayGamesPlatform.SavedGames[name] = updatedBinaryData == null ? new byte[0] : (byte[])updatedBinaryData.Clone();
-            if (updateForMetadata.description != null) PlayGamesPlatform.SavedGameDescriptions[name] = updateForMetadata.description;
-            string description;
-            PlayGamesPlatform.SavedGameDescriptions.TryGetValue(name, out description);
             Debug.Log("GPGS: saved game " + name + " committed (" + PlayGamesPlatform.SavedGames[name].Length + " bytes)");
-            ISavedGameMetadata closed = new SavedGameMetadata { IsOpen = false, Filename = name, Description = description };
+            ISavedGameMetadata closed = new SavedGameMetadata { Filename = name };
             DeviceCallbacks.Later(() => callback(SavedGameRequestStatus.Success, closed));
         }
 

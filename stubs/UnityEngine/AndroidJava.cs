@@ -4,19 +4,16 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    /// <summary>What the stand-in device answers (tests may change these) and what it was asked to open.</summary>
+    /// <summary>What the stand-in device answers (tests may change these); what it is asked to open is printed.</summary>
     public static class AndroidDevice
     {
         public static string MobileCountryCode = "310";
         public static string Country = "US";
         public static string Account = "player@example.com";
         public static bool Online = true;
-        /// <summary>Links, market pages and shares the game asked the device to open, in order.</summary>
-        public static List<string> Opened = new List<string>();
 
         internal static void Open(string what)
         {
-            Opened.Add(what);
             Debug.Log("Android opens: " + what);
         }
     }

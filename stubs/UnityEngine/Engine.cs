@@ -28,9 +28,7 @@ namespace UnityEngine
 
         // ---- input set by the host ----
         public static Vector3 Acceleration { get; set; }
-        public static Vector3 MousePosition { get; set; }
         public static void PressKey(KeyCode k) { Input.pendingTaps.Add(k); }
-        public static void SetMouseButton(int button, bool down) { if (button >= 0 && button < 3) Input.mouseHeld[button] = down; }
         public static void ClickGui(string caption) { GUI.pendingClick = caption; }
         public static List<string> GuiText { get; } = new List<string>();
 
@@ -87,7 +85,7 @@ namespace UnityEngine
             objects.Clear(); unstarted.Clear(); coroutines.Clear(); invokes.Clear(); destroys.Clear(); loads.Clear();
             Time.scaledTotal = 0; Time.realTotal = 0; Time.frameCount = 0; Time.timeScale = 1f;
             Time.scaledDelta = 0; Time.fixedStep = 0.02f; Time.inFixedStep = false; fixedAccumulator = 0;
-            Input.Clear(); Acceleration = Vector3.zero; MousePosition = Vector3.zero;
+            Input.Clear(); Acceleration = Vector3.zero;
             GuiText.Clear(); GUI.pendingClick = null;
             Application.loadedLevelName = "";
             PlayerPrefs.Reload();

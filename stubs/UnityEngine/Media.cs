@@ -76,49 +76,37 @@ namespace UnityEngine
 
     public class Material : Object
     {
-        readonly Dictionary<string, Color> colors = new Dictionary<string, Color>();
-
         internal Renderer owner;
 
         public Material() { }
-        public Material(Material source)
-        {
-            name = source.name;
-            colors = new Dictionary<string, Color>(source.colors);
-        }
+        public Material(Material source) { name = source.name; }
 
-        public Color color { get => GetColor("_Color"); set => SetColor("_Color", value); }
-
-        public void SetColor(string propertyName, Color color) { colors[propertyName] = color; }
-        public Color GetColor(string propertyName) => colors.TryGetValue(propertyName, out var c) ? c : Color.white;
-        // Float properties are never read back, so they are not kept.
+        // Properties are never read back, so they are not kept.
+        public void SetColor(string propertyName, Color color) { }
         public void SetFloat(string propertyName, float value) { }
     }
 
     public class Texture : Object
     {
-        public virtual int width { get; set; }
-        public virtual int height { get; set; }
     }
 
+    // The size is not kept: nothing reads it.
     public class Texture2D : Texture
     {
-        public Texture2D() { }
-        public Texture2D(int width, int height) { this.width = width; this.height = height; }
+        public Texture2D(int width, int height) { }
     }
 
-    public enum PlayMode { StopSameLayer = 0, StopAll = 4 }
-    public enum QueueMode { CompleteOthers = 0, PlayNow = 2 }
-    public enum WrapMode { Default = 0, Once = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
+    public enum PlayMode { StopSameLayer = 0 }
+    public enum QueueMode { CompleteOthers = 0 }
+    public enum WrapMode { Default = 0, Loop = 2 }
 
     // A clip's settings: every clip lasts 1 s unless set; looping clips play until replaced or stopped.
     public class AnimationState
     {
-        internal AnimationState(string name) { this.name = name; }
-        public string name { get; }
+        internal AnimationState() { }
         public float length { get; set; } = 1f;
         public WrapMode wrapMode { get; set; } = WrapMode.Default;
-        internal bool Ends => wrapMode == WrapMode.Default || wrapMode == WrapMode.Once;
+        internal bool Ends => wrapMode == WrapMode.Default;
     }
 
     // One clip plays at a time (by Time.time); queued clips follow it in order.
@@ -133,7 +121,7 @@ namespace UnityEngine
         {
             get
             {
-                if (!states.TryGetValue(name, out var s)) states[name] = s = new AnimationState(name);
+                if (!states.TryGetValue(name, out var s)) states[name] = s = new AnimationState();
                 return s;
             }
         }
@@ -153,8 +141,6 @@ namespace UnityEngine
                 }
             }
         }
-
-        public bool isPlaying { get { Advance(); return current != null; } }
 
         public bool IsPlaying(string name) { Advance(); return current == name; }
 
@@ -177,7 +163,7 @@ namespace UnityEngine
         public AnimationState CrossFadeQueued(string animation, float fadeLength, QueueMode queue, PlayMode mode)
         {
             Advance();
-            if (queue == QueueMode.PlayNow || current == null)
+            if (current == null)
             {
                 this.queue.Clear();
                 current = animation;
@@ -257,7 +243,6 @@ namespace UnityEngine
 
         public AudioClip clip { get; set; }
         public bool loop { get; set; }
-        public float volume { get; set; } = 1f;
 
         public bool isPlaying
         {

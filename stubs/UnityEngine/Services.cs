@@ -22,31 +22,28 @@ namespace UnityEngine
 
     public enum KeyCode
     {
-        None = 0, Escape = 27,
+        Escape = 27,
         Alpha1 = 49, Alpha2 = 50, Alpha3 = 51, Alpha4 = 52,
         UpArrow = 273, DownArrow = 274, RightArrow = 275, LeftArrow = 276,
         Mouse0 = 323,
     }
 
-    // Values set by the host through Engine (PressKey, SetMouseButton, MousePosition, Acceleration).
+    // Values set by the host through Engine (PressKey, Acceleration).
     public static class Input
     {
         internal static readonly HashSet<KeyCode> pendingTaps = new HashSet<KeyCode>(), taps = new HashSet<KeyCode>();
-        internal static readonly bool[] mouseHeld = new bool[3], mouseNow = new bool[3], mouseBefore = new bool[3];
 
-        // At the start of a frame: queued taps become this frame's, mouse buttons are sampled.
+        // At the start of a frame: queued taps become this frame's.
         internal static void NextFrame()
         {
             taps.Clear();
             taps.UnionWith(pendingTaps);
             pendingTaps.Clear();
-            for (int i = 0; i < 3; i++) { mouseBefore[i] = mouseNow[i]; mouseNow[i] = mouseHeld[i]; }
         }
 
         internal static void Clear()
         {
             pendingTaps.Clear(); taps.Clear();
-            Array.Clear(mouseHeld); Array.Clear(mouseNow); Array.Clear(mouseBefore);
         }
 
         // A tap is down, held and released within one frame.
@@ -67,13 +64,12 @@ namespace UnityEngine
             return false;
         }
 
-        // A tap of KeyCode.Mouse0 is button 0's click within one frame (a touch on the screen).
-        static bool Valid(int b) => b >= 0 && b < 3;
+        // A tap of KeyCode.Mouse0 is button 0's click within one frame (a touch on the screen), at no position.
         static bool Tapped(int b) => b == 0 && taps.Contains(KeyCode.Mouse0);
-        public static bool GetMouseButton(int button) => Tapped(button) || Valid(button) && mouseNow[button];
-        public static bool GetMouseButtonDown(int button) => Tapped(button) || Valid(button) && mouseNow[button] && !mouseBefore[button];
-        public static bool GetMouseButtonUp(int button) => Tapped(button) || Valid(button) && !mouseNow[button] && mouseBefore[button];
-        public static Vector3 mousePosition => Engine.MousePosition;
+        public static bool GetMouseButton(int button) => Tapped(button);
+        public static bool GetMouseButtonDown(int button) => Tapped(button);
+        public static bool GetMouseButtonUp(int button) => Tapped(button);
+        public static Vector3 mousePosition => Vector3.zero;
         public static Vector3 acceleration => Engine.Acceleration;
     }
 
@@ -138,7 +134,6 @@ namespace UnityEngine
         readonly byte[] data;
         public TextAsset(byte[] data) { this.data = data; }
         public byte[] bytes => data;
-        public string text => Encoding.UTF8.GetString(data);
     }
 
     public static class Resources
@@ -168,13 +163,12 @@ namespace UnityEngine
     {
         public static int width { get; set; } = 1280;
         public static int height { get; set; } = 720;
-        public static int sleepTimeout { get; set; } = SleepTimeout.SystemSetting;
+        public static int sleepTimeout { get; set; }
     }
 
     public static class SleepTimeout
     {
         public const int NeverSleep = -1;
-        public const int SystemSetting = -2;
     }
 
     // Immediate-mode GUI: what is drawn goes to Engine.GuiText; Engine.ClickGui makes a Button return true once.

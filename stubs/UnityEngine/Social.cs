@@ -6,8 +6,6 @@ namespace UnityEngine.SocialPlatforms
 {
     public interface IUserProfile
     {
-        string userName { get; }
-        string id { get; }
         Texture2D image { get; }
     }
 
@@ -30,8 +28,6 @@ namespace UnityEngine.SocialPlatforms
     {
         bool signedIn;
         public ILocalUser localUser { get { return this; } }
-        public string userName { get { return "Local"; } }
-        public string id { get { return "0"; } }
         public Texture2D image { get { return null; } }
         public bool authenticated { get { return signedIn; } }
         public void Authenticate(Action<bool> callback) { signedIn = true; if (callback != null) callback(true); }
