@@ -111,6 +111,7 @@ public class BattleTests : GameTest
 	{
 		PlayerPrefs.SetInt("authenticated", 1);
 		StartMission();
+		NPCMgr.InfantryKilled = 44; // six more make the 50 of the first infantry achievement
 		string hud = Type("wait 6.1", "send GameUIMgr InGame_BombPress", "send GameUIMgr InGame_BombRelease", "wait 2", "screen");
 		Assert.Contains("Timer: 04 : 51", hud);
 		Assert.Contains("clear1: Infantry destroyed 4/6", hud);
@@ -130,6 +131,7 @@ public class BattleTests : GameTest
 		Assert.Contains(c.userBP.ToString(), server);
 		Assert.True(TagMgr.Landing.lobby.activeSelf);
 		Assert.Contains(log, l => l.StartsWith("GPGS: reports score " + c.userBP + " to ") && !l.EndsWith(": not signed in"));
+		Assert.Equal(new[] { "GPGS: reports achievement ACHIEVEMENT_ID_INFANTRY_FRESHER 2000" }, log.Where(l => l.StartsWith("GPGS: reports achievement")));
 
 		Type("send GameUIMgr Landing_ReStart", "wait 3", "send TouchScreen TouchScreen_CountStart", "wait 4.2");
 		int bp = c.userBP;
