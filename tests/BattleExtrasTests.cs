@@ -9,7 +9,6 @@ using Xunit;
 public class BattleExtrasTests : GameTest
 {
 	static GameUIMgr Ui => TagMgr.GameUIMgr;
-	static AirplaneCtl Plane => TagMgr.AirplaneCtl;
 
 	/// <summary>The id of the popup on screen, which is then closed with OK.</summary>
 	int ClosePopup()

@@ -8,9 +8,6 @@ using Xunit;
 /// <summary>The battle: mission choice, load, flight, weapons, NPCs, HUD, the end and its rewards.</summary>
 public class BattleTests : GameTest
 {
-	static NPCMgr Npcs => TagMgr.NPCMgr;
-	static AirplaneCtl Plane => TagMgr.AirplaneCtl;
-
 	[Fact]
 	public void MissionListShowsLocksByDifficultyOffersAStartOnlyForAnOpenPickAndStartsIt()
 	{

@@ -8,8 +8,6 @@ using Xunit;
 /// <summary>The tutorial and the custom missions from the start; an escort mission cleared.</summary>
 public class BattleTutorialTests : GameTest
 {
-	static NPCMgr Npcs => TagMgr.NPCMgr;
-
 	[Fact]
 	public void TutorialTipsFollowTheCheckpointsShotDownAndItsLandingGivesTheFixedReward()
 	{

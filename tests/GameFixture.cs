@@ -45,6 +45,9 @@ public abstract class GameTest : IDisposable
 		Engine.Log = log.Add;
 	}
 
+	protected static NPCMgr Npcs => TagMgr.NPCMgr;
+	protected static AirplaneCtl Plane => TagMgr.AirplaneCtl;
+
 	/// <summary>The ids of the popups on screen.</summary>
 	protected static int[] Popups()
 	{
