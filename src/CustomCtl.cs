@@ -52,12 +52,10 @@ public class CustomCtl : MonoBehaviour {
         }
       }
 
-      // Buttons are created only on the first build; later builds reuse them, so a longer list
-      // than the first would index past objs.
-      bool first = objs.Count == 0 ? true : false;
-
+      // Buttons are created as the list first needs them; later builds reuse them and hide the
+      // ones a shorter list leaves over.
       for(int i = 0; i < idxs.Count; i ++){
-        if (first) {
+        if (i >= objs.Count) {
           // Mision CustomMussion GameObject만큼 생성
           if(i % 2 == 0){
             objs.Add (Instantiate(mission_01, Vector3.zero, Quaternion.identity) as GameObject);
@@ -75,12 +73,15 @@ public class CustomCtl : MonoBehaviour {
           }
         }
 
+        objs[i].SetActive(true);
         // temp 버튼에 mission index와 값들을 적용
         CustomOnClick temp = objs[i].GetComponent<CustomOnClick> ();
         temp.missionIdx = idxs[i];
         temp.SetCustom(temp.missionIdx);
         if(Debug.isDebugBuild) Debug.Log("CUSTOM IDX : " + idxs[i]);
       }
+      for(int i = idxs.Count; i < objs.Count; i ++)
+        objs[i].SetActive(false);
 
       title.text = TableMgr.Text_UIGetText(95);
       level.text = TableMgr.Text_UIGetText(96);

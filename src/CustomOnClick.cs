@@ -34,9 +34,9 @@ public class CustomOnClick : MonoBehaviour {
   }
 
   public void SetStar(int cnt){
-    // Only sets the first cnt stars; stars set earlier keep their sprite if cnt drops.
-    for (int i = 0; i < cnt; i++)
-      stars [i].spriteName = starSpriteName;
+    // Lights the first cnt stars and blanks the rest, so a reused button shows only its own.
+    for (int i = 0; i < stars.Length; i++)
+      stars [i].spriteName = i < cnt ? starSpriteName : string.Empty;
   }
 
   public void SetCustom(int midx){
@@ -75,8 +75,8 @@ public class CustomOnClick : MonoBehaviour {
     EpisodeCtl.missionIdx[MissionInfoCtl.mSelectIdx] = missionIdx;
 
     if (EpisodeCtl.missionIdx[MissionInfoCtl.mSelectIdx] > -1) {
-      // The balance must strictly exceed the fee; an equal balance opens the shortage popup.
-      if(accessFee_M < Constant.Instance.userM){
+      // The balance must cover the fee; a smaller one opens the shortage popup.
+      if(accessFee_M <= Constant.Instance.userM){
         TagMgr.MainUIMgr.CreateWaitPopup();
         WaitPopup.state = WaitPopup.STATE.CustomMissionStart;
 

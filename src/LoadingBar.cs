@@ -10,10 +10,9 @@ public class LoadingBar : MonoBehaviour {
 	
 	// Update is called once per frame
 	void LateUpdate () {
-		// The step grows every frame, so the spin speeds up. After 10 frames it turns 5 degrees
-		// per frame.
-		m_fElapsedTimer	+= 0.5f;
-		transform.Rotate(0.0f, 0.0f, m_fElapsedTimer);
+		// A steady 30 degrees a second of real time.
+		m_fElapsedTimer	+= Time.unscaledDeltaTime;
+		transform.localEulerAngles = new Vector3(0.0f, 0.0f, 30.0f * m_fElapsedTimer);
 	}
 
 

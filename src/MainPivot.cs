@@ -40,7 +40,8 @@ public class MainPivot : MonoBehaviour {
 	
 	public void SetLeft() {
 		rot.y = -130.0f;
-		airplanes[pivotCur].transform.localEulerAngles = new Vector3(rot.x, rot.y, rot.z);
+		if(airplanes[pivotCur]!=null)
+			airplanes[pivotCur].transform.localEulerAngles = new Vector3(rot.x, rot.y, rot.z);
 		// Clamped to 0, so pressing left at the first plane keeps it.
 		pivotCur--;
 		if(0 > pivotCur) pivotCur = 0;
@@ -48,7 +49,8 @@ public class MainPivot : MonoBehaviour {
 	}	
 	public void SetRight() {
 		rot.y = -130.0f;
-		airplanes[pivotCur].transform.localEulerAngles = new Vector3(rot.x, rot.y, rot.z);
+		if(airplanes[pivotCur]!=null)
+			airplanes[pivotCur].transform.localEulerAngles = new Vector3(rot.x, rot.y, rot.z);
 		pivotCur++;
 		// Clamped to the last slot; modelIdx has the same length as idxs after ReSet.
 		if((modelIdx.Length-1) < pivotCur) pivotCur = modelIdx.Length-1;
@@ -86,9 +88,9 @@ public class MainPivot : MonoBehaviour {
 			}
 		}
 		modelIdx = new int[idxs.Count];
+		// Keeps the previous selection if it is still in the list; otherwise the first plane.
+		pivotCur = 0;
 		for(int i=0; i<idxs.Count; i++) {
-			// Keeps the previous selection if it is still in the list; otherwise pivotCur keeps
-			// its old value.
 			if(idxs[i]==selectIdx) {
 				pivotCur = i;
 			}

@@ -457,12 +457,19 @@ public class Profile : MonoBehaviour {
 	// load file
     void LoadGameData(SavedGameRequestStatus status, ISavedGameMetadata game) {
         ISavedGameClient savedGameClient = PlayGamesPlatform.Instance.SavedGame;
-        // The open status is not checked; failures surface through OnSavedGameDataRead.
+        // A failed open has no game to read and goes straight to OnSavedGameDataRead's failure.
+        if (status != SavedGameRequestStatus.Success) {
+            OnSavedGameDataRead(status, null);
+            return;
+        }
         savedGameClient.ReadBinaryData(game, OnSavedGameDataRead);
     }
 	
 	// load file
     public void OnSavedGameDataRead(SavedGameRequestStatus status, byte[] data) {
+        // An answer after the timeout has already shown popup 14 is dropped.
+        if (WaitPopup.state != WaitPopup.STATE.GoogleCloudDownload)
+            return;
         if (status == SavedGameRequestStatus.Success) {
 			TableMgr.saveData = null;
 			TableMgr.saveData = data;

@@ -54,7 +54,7 @@ public class RankNationOnClick : MonoBehaviour {
 			nationLable.text = nation;
 		// The sprite name is the nation text, so a nation string must match a sprite in the atlas.
 		if(null != nationSprite)
-			nationSprite.spriteName = nationLable.text;
+			nationSprite.spriteName = nation;
 		
 		return;
 	}

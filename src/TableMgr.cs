@@ -1125,8 +1125,8 @@ public class TableMgr {
         text = null;
     }
     public static string EpisodeGetText(int idx) {
-        if (text_ui == null)
-            LoadTexUI(Resources.Load(PATH_TEXT_UI) as TextAsset);
+        if (episode == null)
+            LoadEpisode(Resources.Load(PATH_EPISODE) as TextAsset);
         switch (language) {
             case Language.Korean:   return episode[idx].EpiTitle_Korean;
             case Language.English:   return episode[idx].EpiTitle_English;
@@ -1583,8 +1583,8 @@ public class TableMgr {
         text = null;
     }
     public static string MissionText_MissOrder(int idx) {
-        if (text_ui == null)
-            LoadTexUI(Resources.Load(PATH_TEXT_UI) as TextAsset);
+        if (mission_text == null)
+            LoadMissionText(Resources.Load(PATH_MISSION_TEXT) as TextAsset);
         if ( -1 < idx && idx < mission_text.Length)
         {
             switch (language) {
@@ -1608,8 +1608,8 @@ public class TableMgr {
         return string.Empty;
     }
     public static string MissionText_MissTitle(int idx) {
-        if (text_ui == null)
-            LoadTexUI(Resources.Load(PATH_TEXT_UI) as TextAsset);
+        if (mission_text == null)
+            LoadMissionText(Resources.Load(PATH_MISSION_TEXT) as TextAsset);
         if ( -1 < idx && idx < mission_text.Length)
         {
             switch (language) {
@@ -1633,8 +1633,8 @@ public class TableMgr {
         return string.Empty;
     }
     public static string MissionText_MissStory(int idx) {
-        if (text_ui == null)
-            LoadTexUI(Resources.Load(PATH_TEXT_UI) as TextAsset);
+        if (mission_text == null)
+            LoadMissionText(Resources.Load(PATH_MISSION_TEXT) as TextAsset);
         if ( -1 < idx && idx < mission_text.Length)
         {
             switch (language) {
@@ -1658,8 +1658,8 @@ public class TableMgr {
         return string.Empty;
     }
     public static string MissionText_MissDesc(int idx) {
-        if (text_ui == null)
-            LoadTexUI(Resources.Load(PATH_TEXT_UI) as TextAsset);
+        if (mission_text == null)
+            LoadMissionText(Resources.Load(PATH_MISSION_TEXT) as TextAsset);
         if ( -1 < idx && idx < mission_text.Length)
         {
             switch (language) {
@@ -1683,8 +1683,8 @@ public class TableMgr {
         return string.Empty;
     }
     public static string MissionText_MissClear1(int idx) {
-        if (text_ui == null)
-            LoadTexUI(Resources.Load(PATH_TEXT_UI) as TextAsset);
+        if (mission_text == null)
+            LoadMissionText(Resources.Load(PATH_MISSION_TEXT) as TextAsset);
         if ( -1 < idx && idx < mission_text.Length)
         {
             switch (language) {
@@ -1708,8 +1708,8 @@ public class TableMgr {
         return string.Empty;
     }
     public static string MissionText_MissClear2(int idx) {
-        if (text_ui == null)
-            LoadTexUI(Resources.Load(PATH_TEXT_UI) as TextAsset);
+        if (mission_text == null)
+            LoadMissionText(Resources.Load(PATH_MISSION_TEXT) as TextAsset);
         if ( -1 < idx && idx < mission_text.Length)
         {
             switch (language) {
@@ -1733,8 +1733,8 @@ public class TableMgr {
         return string.Empty;
     }
     public static string MissionText_MissClear3(int idx) {
-        if (text_ui == null)
-            LoadTexUI(Resources.Load(PATH_TEXT_UI) as TextAsset);
+        if (mission_text == null)
+            LoadMissionText(Resources.Load(PATH_MISSION_TEXT) as TextAsset);
         if ( -1 < idx && idx < mission_text.Length)
         {
             switch (language) {
@@ -1758,8 +1758,8 @@ public class TableMgr {
         return string.Empty;
     }
     public static string MissionText_MissClear4(int idx) {
-        if (text_ui == null)
-            LoadTexUI(Resources.Load(PATH_TEXT_UI) as TextAsset);
+        if (mission_text == null)
+            LoadMissionText(Resources.Load(PATH_MISSION_TEXT) as TextAsset);
         if ( -1 < idx && idx < mission_text.Length)
         {
             switch (language) {
@@ -1783,8 +1783,8 @@ public class TableMgr {
         return string.Empty;
     }
     public static string MissionText_MissClear5(int idx) {
-        if (text_ui == null)
-            LoadTexUI(Resources.Load(PATH_TEXT_UI) as TextAsset);
+        if (mission_text == null)
+            LoadMissionText(Resources.Load(PATH_MISSION_TEXT) as TextAsset);
         if ( -1 < idx && idx < mission_text.Length)
         {
             switch (language) {

@@ -45,11 +45,11 @@ public class WaitPopup : MonoBehaviour
     }
 
     /// <summary>
-    /// Adds 2 to the step each frame, so the spinner speeds up the longer it is shown.
+    /// Turns the spinner a steady 120 degrees a second of real time, also while the game is paused.
     /// </summary>
     void LateUpdate()
     {
-        m_fElapsedTimer += 2.0f;
-        loadingBar.Rotate(0, 0, m_fElapsedTimer);
+        m_fElapsedTimer += Time.unscaledDeltaTime;
+        loadingBar.localEulerAngles = new Vector3(0, 0, 120.0f * m_fElapsedTimer);
     }
 }

@@ -43,12 +43,10 @@ public class storeinfo_popup : MonoBehaviour
 		Plane_Texture.mainTexture 	= TagMgr.Store.GetPlaneImg(StoreCtl.selectidx);
 		plane_name.text				= TableMgr.fighter[idx].Model;
 		
-		// Lights one star per Grade point; p_Grande needs at least Grade entries. Stars beyond
-		// Grade are never reset, so a lower-grade plane shown after a higher one keeps the extra
-		// stars.
-		for (int cnt = 0; cnt < TableMgr.fighter[idx].Grade; cnt++)
+		// Lights one star per Grade point and blanks the rest; p_Grande needs at least Grade entries.
+		for (int cnt = 0; cnt < p_Grande.Length; cnt++)
 		{
-			p_Grande[cnt].spriteName = "CM_img_diff_star";
+			p_Grande[cnt].spriteName = cnt < TableMgr.fighter[idx].Grade ? "CM_img_diff_star" : string.Empty;
 		}
 		// "#,###" shows zero values as blank text.
 		p_hp.text					= TableMgr.fighter[idx].HP.ToString("#,###");
@@ -67,12 +65,14 @@ public class storeinfo_popup : MonoBehaviour
 		b_Bomb.text					= TableMgr.fighter[idx].BombLoad.ToString("#,###");
 		b_BreachingRadius.text		= TableMgr.fighter[idx].BombDRadius.ToString("#,###");
 		b_Power.text				= TableMgr.fighter[idx].BombDPower.ToString("#,###");
+		b_Reload.text				= TableMgr.fighter[idx].BombCoolTime.ToString("0.#");
 
 		Rocket_model_name.text		= TableMgr.fighter[idx].RocketModel;
 		r_Accuracy.text				= TableMgr.fighter[idx].RocketAccuracy.ToString("#,###");
 		r_Bullet.text				= TableMgr.fighter[idx].RocketLoad.ToString("#,###");
 		r_BreachingRadius.text		= TableMgr.fighter[idx].RocketDRadius.ToString("#,###");
 		r_Power.text				= TableMgr.fighter[idx].RocketDPower.ToString("#,###");
+		r_Reload.text				= TableMgr.fighter[idx].RocketCoolTime.ToString("0.#");
 	}
 
 	void LateUpdate()

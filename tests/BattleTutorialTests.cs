@@ -50,17 +50,19 @@ public class BattleTutorialTests : GameTest
 
 		Type("send mission_02(Clone) MissionStart");
 		Assert.Contains(1, Popups());
-		Type("send Popup(Clone) PopupOK", "send mission_01(Clone) MissionStart", "wait 3");
+		// A balance equal to the fee pays it.
 		Constant c = Constant.Instance;
-		Assert.Equal(200, c.userM);
-		Assert.Contains("\\\"m\\\":\\\"200\\\"", File.ReadAllText(App42Server.DataFile));
+		c.userM = 300;
+		Type("send Popup(Clone) PopupOK", "send mission_01(Clone) MissionStart", "wait 3");
+		Assert.Equal(0, c.userM);
+		Assert.Contains("\\\"m\\\":\\\"0\\\"", File.ReadAllText(App42Server.DataFile));
 		Assert.Equal("GameScene", Application.loadedLevelName);
 		Assert.Equal(36, EpisodeCtl.CurrentMissionIdx());
 
 		Type("send TouchScreen TouchScreen_CountStart", "wait 10.3", "send GameUIMgr InGame_BombPress", "send GameUIMgr InGame_BombRelease", "wait 11",
 			"send GameUIMgr InGame_BombPress", "send GameUIMgr InGame_BombRelease", "wait 2", "send GameUIMgr InGame_TouchMe", "wait 1");
 		Assert.Equal("1,500", TagMgr.Landing.mission.text);
-		Assert.Equal(200 + 1500 + Npcs.DScore + TagMgr.DropItemMgr.Mmoney - TagMgr.AirplaneCtl.GetCost(), c.userM);
+		Assert.Equal(1500 + Npcs.DScore + TagMgr.DropItemMgr.Mmoney - TagMgr.AirplaneCtl.GetCost(), c.userM);
 		Assert.Single(log, l => l.StartsWith("AdMob: interstitial shown "));
 	}
 

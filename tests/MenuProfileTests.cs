@@ -65,7 +65,13 @@ public class MenuProfileTests : GameTest
 	{
 		StartGame(3);
 		byte[] progress = (byte[])Constant.Instance.saveData1.Clone();
-		Type("send MainUIMgr Main_GoProfile", "send Profile ImportBackupData", "wait 0.1", "send Profile ImportBackupData", "wait 16");
+		Type("send MainUIMgr Main_GoProfile", "send Profile ImportBackupData", "wait 0.1", "send Profile ImportBackupData", "wait 5");
+		// The wait popup's spinner still turns 2 degrees a frame.
+		Transform bar = Engine.AllGameObjects.Select(g => g.GetComponent<WaitPopup>()).Single(w => w != null).loadingBar;
+		float angle = bar.localEulerAngles.z;
+		Type("wait 0.0167");
+		Assert.Equal(2f, (bar.localEulerAngles.z - angle + 360f) % 360f, 2);
+		Type("wait 11");
 		Assert.Equal(new[] { 14 }, Popups());
 		Type("send Popup(Clone) PopupOK", "send MainUIMgr Statr_GameScene_Tutorial", "wait 3");
 		Assert.Equal(LoadingMgr.sceneName, Application.loadedLevelName);

@@ -95,7 +95,10 @@ public class MenuStoreTests : GameTest
 		Assert.Equal(new[] { 3 }, Popups());
 		Type("send Popup(Clone) PopupOK", "click storeSlot1", "send MainUIMgr AirplaneBuy");
 		Assert.Equal(new[] { 4 }, Popups());
+		Type("click storeSlot6", "send store_01 GoInfo", "wait 0.1", "send store_01 GoStore", "click storeSlot1");
 		Assert.Contains("r_BreachingRadius: " + TableMgr.fighter[1].RocketDRadius + "\n", Type("send store_01 GoInfo", "screen"));
+		// Fighter 1 has one star; fighter 6's other three are gone.
+		Assert.Single(TagMgr.Store.store_info_popup.GetComponent<storeinfo_popup>().p_Grande, s => s.spriteName == "CM_img_diff_star");
 		Assert.Equal('O', Saved().userAirplaneIdx[4]);
 	}
 

@@ -338,6 +338,7 @@ public class Constant
 	/// </summary>
 	public void UserSetAirplaneIdx(string airplaneIdx)
 	{
+		userAirplaneIdx = airplaneIdx;
 		userDataMgr.SetField(userAirplaneIdxKey, JSONObject.StringObject(airplaneIdx));
 	}
 	public string UserGetAirplaneIdx()
@@ -347,6 +348,7 @@ public class Constant
 	
 	public void UserSetUp(string userUp)
 	{
+		this.userUp = userUp;
 		userDataMgr.SetField(userUpKey, JSONObject.StringObject(userUp));
 	}
 	public string UserGetUp()
@@ -356,6 +358,7 @@ public class Constant
 	
 	public void UserSetLan(string userLan)
 	{
+		this.userLan = userLan;
 		userDataMgr.SetField(userLanKey, JSONObject.StringObject(userLan));
 	}
 	public string UserGetLan()
@@ -365,6 +368,7 @@ public class Constant
 	
 	public void UserSetFreeAD(int ad)
 	{
+		userFreeAD = ad;
 		userDataMgr.SetField(userFreeADKey, ad);
 	}
 	public int UserGetFreeAD()
@@ -374,6 +378,7 @@ public class Constant
 	
 	public void UserSetGoldCS(int goldcs)
 	{
+		userGlodCS = goldcs;
 		userDataMgr.SetField(userGoldCSKey, goldcs);
 	}
 	public int UserGetGoldCS()
@@ -383,6 +388,7 @@ public class Constant
 	
 	public void UserSetName(string name)
 	{
+		userName = name;
 		userDataMgr.SetField(userNameKey, JSONObject.StringObject(name));
 	}
 	public string UserGetName()
@@ -392,6 +398,7 @@ public class Constant
 	
 	public void UserSetBP(int bp)
 	{
+		userBP = bp;
 		userDataMgr.SetField(userBPKey, bp);
 	}
 	public int UserGetBP()
@@ -401,6 +408,7 @@ public class Constant
 	
 	public void UserSetGroup(int group)
 	{
+		userGroup = group;
 		userDataMgr.SetField(userGroupKey, group);
 	}
 	public int UserGetGroup()
@@ -410,6 +418,7 @@ public class Constant
 
 	public void UserSetM(int bp)
 	{
+		userM = bp;
 		userDataMgr.SetField(userMKey, bp);
 	}
 	public int UserGetM()
@@ -419,6 +428,7 @@ public class Constant
 
 	public void UserSetGold(int gold)
 	{
+		userGold = gold;
 		userDataMgr.SetField(userGoldKey, gold);
 	}
 	public int UserGetGold()
@@ -428,6 +438,7 @@ public class Constant
 
 	public void UserSetNick(string nick)
 	{
+		userNick = nick;
 		userDataMgr.SetField(userNickKey, JSONObject.StringObject(nick));
 	}
 	public string UserGetNick()

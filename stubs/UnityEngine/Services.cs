@@ -15,6 +15,7 @@ namespace UnityEngine
         internal static double scaledTotal, realTotal; // summed in double so long runs do not drift
         public static float time => (float)scaledTotal;
         public static float realtimeSinceStartup => (float)realTotal;
+        public static float unscaledDeltaTime => Engine.FrameSeconds;
         public static int frameCount { get; internal set; }
         public static float timeScale { get; set; } = 1f;
         public static float fixedDeltaTime { get => fixedStep; set => fixedStep = value; }
