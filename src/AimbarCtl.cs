@@ -18,7 +18,7 @@ public class AimbarCtl : MonoBehaviour
 		// original and never compounds.
 		s = transform.localScale.x;
 		rend = gameObject.GetComponentsInChildren<Renderer>();
-		SetAimColor(true);
+		SetAimColor(false);
 	}
 	
 	public void SetAimColor(bool isActive)

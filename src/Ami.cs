@@ -15,9 +15,9 @@ public class Ami : MonoBehaviour
 	{
 		Vector3 vecPos = TagMgr.GameUICam.WorldToViewportPoint(TagMgr.AirplaneCtl.w1_plane_dy_fire01.position);
 		Debug.Log(vecPos);
-		// The viewport coordinate is flipped against the screen height to match the UI's downward
-		// local axis.
-		vecPos = new Vector3(vecPos.x, -(Screen.height - vecPos.y), 0);
+		// The viewport coordinate is scaled to pixels and flipped against the screen height to match
+		// the UI's downward local axis.
+		vecPos = new Vector3(vecPos.x * Screen.width, -(Screen.height - vecPos.y * Screen.height), 0);
 		
 		// With damping 1 the marker covers about deltaTime of the remaining distance per frame, so
 		// it trails behind.

@@ -55,7 +55,7 @@ public class FPS : MonoBehaviour {
 		timeleft -= Time.deltaTime;
         // Adds instantaneous fps per frame; averaging these handles intervals holding fractional
         // frames. timeScale 0 adds zero.
-        accum += Time.timeScale / Time.deltaTime;
+        accum += Time.deltaTime > 0 ? Time.timeScale / Time.deltaTime : 0;
 		++frames;
 		// Interval ended - update GUI text and start new interval
 		if( timeleft <= 0.0 )

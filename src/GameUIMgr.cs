@@ -238,7 +238,7 @@ public class GameUIMgr : MonoBehaviour
 
 	public void OnVideoFinished( bool ad_shown )
     {
-		if(addItemConsumableInofIdx != -1){
+		if(ad_shown && addItemConsumableInofIdx != -1){
 			Pause_ItemAdd(false);
 		}		
         addItemConsumableInofIdx = -1;
@@ -393,6 +393,9 @@ public class GameUIMgr : MonoBehaviour
     			BuyResult();
 		    }else if(Constant.STATUS_WATEING == callBackCustomCodeResponseUpdateDocumentByKeyValue.getAttErrorCode()){
 				
+			}else{
+				callBackCustomCodeResponseUpdateDocumentByKeyValue = null;
+				BuyResult();
 			}
 		}
 		

@@ -34,10 +34,10 @@ public class MissionTimer : MonoBehaviour {
   }
 
   public void Init() {
-    // Shows minutes and seconds of the start value, e.g. 125 seconds gives "02 : 05"; hours are
-    // dropped.
-    label.text = ((int)(TagMgr.SpotCtl.LimitedTime % 3600 / 60)).ToString ("00")
-      + " : " + ((int)(TagMgr.SpotCtl.LimitedTime % 3600 % 60)).ToString ("00");
+    // Shows whole minutes and seconds of the start value, as LateUpdate does, e.g. 125 seconds
+    // gives "02 : 05".
+    label.text = ((int)(TagMgr.SpotCtl.LimitedTime / 60)).ToString ("00")
+      + " : " + ((int)(TagMgr.SpotCtl.LimitedTime % 60)).ToString ("00");
   }
 
   void LateUpdate() {

@@ -163,10 +163,10 @@ public class NPCCtl : MonoBehaviour
 		//tableIndex 관리
 		if(tableIndex < 0 || tableIndex > (TableMgr.npc.Length-1) )
 		{
-			// Destroy removes only this component, and only at the end of the frame, so the rest
-			// of Start still runs with the bad index. That run can throw on the table lookups
-			// below.
+			// Destroy removes only this component, and only at the end of the frame, so Start
+			// returns here rather than reach the table lookups below with the bad index.
 			Destroy (this);
+			return;
 		}
 
 		//높낮이를	위한 리지드바디 획득 및 생성하기.
@@ -477,11 +477,9 @@ public class NPCCtl : MonoBehaviour
 			if (0 < TableMgr.npc[tableIndex].DScore && icon == null)
 			{
 				icon = TagMgr.EffectMgr.CreateDontDelete (27, transform.position);
+				icon.transform.parent = this.transform;
 				icon.transform.localPosition = Vector3.up * c.radius * 2f;
 				icon.transform.localRotation = Quaternion.identity;
-				// The local position is set while the icon is still unparented, so it is applied
-				// in world space before it is parented, unlike the other branches.
-				icon.transform.parent = this.transform;
 			}
 		}
 		else if (TagMgr.NPCMgr.Protect_OnOff)
@@ -754,13 +752,13 @@ public class NPCCtl : MonoBehaviour
 					}
 				}
 
-				// Units are scanned only when neither target is set. The first unit in list order
-				// that is in range and allowed by the direction rule wins.
+				// Units are scanned only when neither target is set. The first living unit in list
+				// order that is in range and allowed by the direction rule wins.
 				if ((null == npcTarget) && (null == airplaneTarget))
 				{					
 					foreach (NPCCtl obj in TagMgr.NPCMgr.npc2)
 					{
-						if (null == obj)
+						if (null == obj || obj.IsState(STATE.DIE))
 						{
 							continue;
 						}
@@ -812,7 +810,7 @@ public class NPCCtl : MonoBehaviour
 				{					
 					foreach (NPCCtl obj in TagMgr.NPCMgr.npc1)
 					{
-						if (null == obj)
+						if (null == obj || obj.IsState(STATE.DIE))
 						{
 							continue;
 						}
@@ -865,9 +863,8 @@ public class NPCCtl : MonoBehaviour
 	public void LookInverse (Vector3 pos, float speed)
 	{	
 		Vector3 targetDir = pos - transform.position;
-		// Inverse of the look rotation is used as the facing. It matches a true 180-degree turn
-		// only when there is no pitch or roll.
-		Quaternion q = Quaternion.Inverse (Quaternion.LookRotation (targetDir));	
+		// Looks along the reversed direction: a true 180-degree turn from the target.
+		Quaternion q = Quaternion.LookRotation (-targetDir);	
 
 		transform.rotation = Quaternion.Slerp (transform.rotation, q, Time.deltaTime * speed);
 	}
@@ -2066,7 +2063,7 @@ public class NPCCtl : MonoBehaviour
 			//참조 테이블: 미션 1 ~ 미션 3 - 이 아닌 일상 공격 콜럼 처리
 			//대상 : 일반유닛 처리 
 			//처리 : 일반유닛 처리
-			if (0 <= TableMgr.npc [tableIndex].Class && 1 >= TableMgr.npc [tableIndex].Class)
+			if (0 <= TableMgr.npc [tableIndex].Class && 2 >= TableMgr.npc [tableIndex].Class)
 			{
 				//보병
 				NPCMgr.InfantryKilled ++;

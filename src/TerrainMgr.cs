@@ -28,8 +28,8 @@ public class TerrainMgr : MonoBehaviour
 	
 	public GameObject Create (int objectIdx)
 	{
-		// This overload does not check for an empty slot, so a null entry reaches Instantiate.
-		if(objectIdx < Objects.Length && objectIdx > -1)
+		// Same rule as the overload above: an empty slot logs and returns null.
+		if(objectIdx < Objects.Length && objectIdx > -1 && Objects[objectIdx] != null)
 		{
 			GameObject go = Instantiate (Objects[objectIdx]);
 			return go;

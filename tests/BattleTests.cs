@@ -40,6 +40,20 @@ public class BattleTests : GameTest
 	}
 
 	[Fact]
+	public void ScoreMissionIconsStandAboveTheirUnitsAndABackingOffUnitTurnsAwayFromThePlayerAhead()
+	{
+		Battle(9);
+		Assert.True(Npcs.Score_OnOff);
+		Assert.NotEmpty(Npcs.npc2.Where(n => n.icon != null));
+		Assert.All(Npcs.npc2.Where(n => n.icon != null), n => Assert.InRange(Vector3.Distance(n.icon.transform.position, n.transform.position), 0.1f, 20f));
+
+		NPCCtl unit = Npcs.npc2[0];
+		unit.transform.rotation = Quaternion.identity;
+		unit.LookInverse(unit.transform.position + new Vector3(1, 0, 20), 60);
+		Assert.True(unit.transform.forward.z < -0.9f);
+	}
+
+	[Fact]
 	public void CountdownCalibratesTheTiltWhichSteersWithinTheAltitudeBandAndTheFenceShowsItsWallAndTurnsThePlaneBack()
 	{
 		Engine.Acceleration = new Vector3(0, 0.3f, -1);
