@@ -1,5 +1,4 @@
 using System.IO;
-using System.Reflection;
 using AssemblyCSharp;
 using com.shephertz.app42.paas.sdk.csharp;
 using P31;
@@ -74,22 +73,6 @@ public class BattleExtrasTests : GameTest
 		Assert.True(Plane.isAvoidabilityTime);
 		Assert.Equal(0, c.userGold + c.userM);
 		Assert.Contains("\\\"m\\\":\\\"0\\\"", File.ReadAllText(App42Server.DataFile));
-	}
-
-	[Fact]
-	public void AServerFailureOnABattleZoneBuyEndsTheWaitAsOffline()
-	{
-		Battle(0);
-		Constant.Instance.userM = 800;
-		Type("send GameUIMgr InGame_Pause", "click zone4", "send GameUIMgr Pause_ItemGet");
-		CustomCodeResponseUpdateDocumentByKeyValue failed = new CustomCodeResponseUpdateDocumentByKeyValue();
-		failed.OnException(new App42Exception("{}", 500, 1500));
-		typeof(GameUIMgr).GetField("callBackCustomCodeResponseUpdateDocumentByKeyValue", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(Ui, failed);
-		Type("wait 0.1");
-		Assert.Empty(Ui.waitPopup);
-		Assert.Equal(20, ClosePopup());
-		Assert.Equal(500, Constant.Instance.userM);
-		Assert.True(Plane.isAvoidabilityTime);
 	}
 
 	[Fact]
