@@ -10,6 +10,6 @@ public class NpcHpBar : MonoBehaviour {
 
   public void SetBar(float curhp, float maxhp) {
     // Expects maxhp above zero; curhp 30 of 120 gives a fill of 0.25.
-    f.fillAmount = (curhp / maxhp) * 1.0f;
+    f.fillAmount = curhp / maxhp;
   }
 }

@@ -38,7 +38,7 @@ public class Spot : MonoBehaviour {
 				GameObject Obj = TagMgr.NPCMgr.Create(index, transform.position, transform.rotation);
 				if(Obj!=null)
 				{
-					NPCCtl npcCtl = Obj.GetComponent<NPCCtl>() as NPCCtl;
+					NPCCtl npcCtl = Obj.GetComponent<NPCCtl>();
 					if(npcCtl!=null)
 					{
 						npcCtl.nextMovePos = movePosition;
