@@ -30,7 +30,7 @@ public class SpotCtl : MonoBehaviour {
 			Spot[] Spots = gameObject.GetComponentsInChildren<Spot>();
 			for(int i=0;i<Spots.Length;++i)
 			{
-				if(missionMode==0)
+				if(missionMode==MISSIONMODE.normal)
 				{
 					if(Spots[i].normal==false)
 					{
@@ -54,7 +54,7 @@ public class SpotCtl : MonoBehaviour {
 			}
 		}
 		
-		if(missionMode==0)
+		if(missionMode==MISSIONMODE.normal)
 		{
 			LimitedTime = NormalLimitedTime;
 		}
