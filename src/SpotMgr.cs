@@ -15,8 +15,7 @@ public class SpotMgr : MonoBehaviour {
 	{
 		if(objectIdx<Objects.Length && objectIdx>-1 && Objects[objectIdx]!=null)
 		{
-			GameObject Obj = Instantiate(Objects[objectIdx], pos, rot) as GameObject;
-			return Obj;
+			return Instantiate(Objects[objectIdx], pos, rot) as GameObject;
 		}
 		Debug.Log("SpotMgr Create Idx Error!:: "+objectIdx);
 		return null;
@@ -26,8 +25,7 @@ public class SpotMgr : MonoBehaviour {
 	{
 		if(objectIdx<Objects.Length && objectIdx>-1 && null!=Objects[objectIdx])
 		{
-			GameObject Obj = Instantiate(Objects[objectIdx]) as GameObject;
-			return Obj;
+			return Instantiate(Objects[objectIdx]);
 		}
 		Debug.Log("SpotMgr Create Idx Error!:: "+objectIdx);
 		return null;

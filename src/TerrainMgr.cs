@@ -18,8 +18,7 @@ public class TerrainMgr : MonoBehaviour
 		// returns null.
 		if(objectIdx < Objects.Length && objectIdx > -1 && Objects[objectIdx] != null)
 		{
-			GameObject go = Instantiate (Objects[objectIdx],pos,rot) as GameObject;
-			return go;
+			return Instantiate (Objects[objectIdx],pos,rot) as GameObject;
 		}
 		
 		Debug.Log("TerrainMgr Create Idx Error!:: "+objectIdx);
@@ -31,8 +30,7 @@ public class TerrainMgr : MonoBehaviour
 		// Same rule as the overload above: an empty slot logs and returns null.
 		if(objectIdx < Objects.Length && objectIdx > -1 && Objects[objectIdx] != null)
 		{
-			GameObject go = Instantiate (Objects[objectIdx]);
-			return go;
+			return Instantiate (Objects[objectIdx]);
 		}
 		
 		Debug.Log("TerrainMgr Create Idx Error!:: "+objectIdx);
