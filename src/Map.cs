@@ -12,7 +12,7 @@ public class Map : MonoBehaviour {
 	
 	public GameObject missionTarget;
 
-	private GameObject m;
+	private GameObject playerMark;
 	
 	int i=0;
 			
@@ -30,10 +30,10 @@ public class Map : MonoBehaviour {
 	{
 		// Every mark is created inactive and parented to the map background, so LateUpdate decides
 		// when it is shown.
-		m = Instantiate(mark, Vector3.zero, Quaternion.identity) as GameObject;	
-		m.transform.parent = mapbg.transform;
-		m.transform.localScale = Vector3.one;
-		m.SetActive(false);
+		playerMark = Instantiate(mark, Vector3.zero, Quaternion.identity) as GameObject;	
+		playerMark.transform.parent = mapbg.transform;
+		playerMark.transform.localScale = Vector3.one;
+		playerMark.SetActive(false);
 		
 		for(i=0;i<TagMgr.DropItemMgr.dropItem.Count;i++)
 		{
@@ -210,11 +210,11 @@ public class Map : MonoBehaviour {
 			}
 		}
         // The player mark is turned on only here, since Init creates it hidden. Init must have run
-        // before the first refresh, or m is null.
-        m.SetActive(true);
+        // before the first refresh, or playerMark is null.
+        playerMark.SetActive(true);
         // The player icon turns with the aircraft's yaw; the -180 offset matches the sprite's base
         // orientation.
-        m.transform.localRotation = Quaternion.Euler(new Vector3(0f, 0f, TagMgr.AirplaneCtl.transform.localEulerAngles.y - 180f));
-        m.transform.localPosition = new Vector3(TagMgr.AirplaneCtl.transform.position.x / 10f, -(TagMgr.AirplaneCtl.transform.position.z / 10f), 0f);
+        playerMark.transform.localRotation = Quaternion.Euler(new Vector3(0f, 0f, TagMgr.AirplaneCtl.transform.localEulerAngles.y - 180f));
+        playerMark.transform.localPosition = new Vector3(TagMgr.AirplaneCtl.transform.position.x / 10f, -(TagMgr.AirplaneCtl.transform.position.z / 10f), 0f);
 	}
 }
