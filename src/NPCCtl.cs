@@ -1369,8 +1369,8 @@ public class NPCCtl : MonoBehaviour
 							Vector3 playerPos = TagMgr.AirplaneCtl.transform.position;
 							// Two independent offsets of 60 to 110 along opposite x directions, so
 							// the net x shift ranges from -50 to +50.
-							playerPos += Vector3.left * (float)Random.Range(60, 110);
-							playerPos += Vector3.right * (float)Random.Range(60, 110);
+							playerPos += Vector3.left * Random.Range(60, 110);
+							playerPos += Vector3.right * Random.Range(60, 110);
 							TagMgr.EffectMgr.Create (8, playerPos);
 						}
 					}
