@@ -1944,10 +1944,10 @@ public class NPCCtl : MonoBehaviour
 				// group can touch it.
 				gameObject.layer = LayerMask.NameToLayer("Default");
 
-				SphereCollider Q;
-				Q = gameObject.GetComponent <SphereCollider>();
-				Q.isTrigger = true;
-				Q.radius = TableMgr.npc [tableIndex].SplashRadius;
+				SphereCollider splashCollider;
+				splashCollider = gameObject.GetComponent <SphereCollider>();
+				splashCollider.isTrigger = true;
+				splashCollider.radius = TableMgr.npc [tableIndex].SplashRadius;
 
 				gameObject.name = Jackpot;
 
@@ -1957,7 +1957,7 @@ public class NPCCtl : MonoBehaviour
 
 				// Collider and body last 0.2 s. Units touched in that window start their own
 				// SplashTime countdown, not instant damage.
-				Destroy (Q, 0.2f);					//000.2 동안만 충돌처리 (폭팔이 있을경우에만 Destroy 한다)
+				Destroy (splashCollider, 0.2f);					//000.2 동안만 충돌처리 (폭팔이 있을경우에만 Destroy 한다)
 				Destroy (r, 0.2f);					//000.2 동안만 충돌처리 (폭팔이 있을경우에만 Destroy 한다)
 			}
 
@@ -2087,13 +2087,13 @@ public class NPCCtl : MonoBehaviour
 		else
 		{		
 			//타격 이펙트 	
-			int eft = 18;
-			int eeft = 10;
+			int infantryHitEffect = 18;
+			int machineHitEffect = 10;
 			// Bullet table index 3 uses effect 13 for both hit kinds.
 			if (bulletidx == 3) 
 			{  	
-				eft = 13;
-				eeft = 13;
+				infantryHitEffect = 13;
+				machineHitEffect = 13;
 			}
 			
 			//참조 테이블 : C00  	보병				: 0
@@ -2104,14 +2104,14 @@ public class NPCCtl : MonoBehaviour
 			{	
 				if (null != effect1)
 				{
-					GameObject go = TagMgr.EffectMgr.Create (eft, effect1.position);
+					GameObject go = TagMgr.EffectMgr.Create (infantryHitEffect, effect1.position);
 					go.transform.parent = effect1;
 					go.transform.localPosition = Vector3.zero;
 					go.transform.localRotation = Quaternion.identity;
 				}
 				else
 				{
-					TagMgr.EffectMgr.Create (eft, transform.position);
+					TagMgr.EffectMgr.Create (infantryHitEffect, transform.position);
 				}
 			}
 			/// 타격시 이펙트 기계처리
@@ -2133,14 +2133,14 @@ public class NPCCtl : MonoBehaviour
 			{
 				if (null != effect1)
 				{
-					GameObject go = TagMgr.EffectMgr.Create (eeft, effect1.position);
+					GameObject go = TagMgr.EffectMgr.Create (machineHitEffect, effect1.position);
 					go.transform.parent = effect1;
 					go.transform.localPosition = Vector3.zero;
 					go.transform.localRotation = Quaternion.identity;
 				}
 				else
 				{
-					TagMgr.EffectMgr.Create (eeft, transform.position);
+					TagMgr.EffectMgr.Create (machineHitEffect, transform.position);
 				}
 			}
 
