@@ -487,7 +487,7 @@ public class GameUIMgr : MonoBehaviour
 	}
 	
 	public void CreatePopup(int popupidx) {
-		GameObject newObj_popup = (GameObject)Instantiate(_Popup);
+		GameObject newObj_popup = Instantiate(_Popup);
 		newObj_popup.transform.parent = Anchor;
 		newObj_popup.transform.localPosition = Vector3.zero;
 		newObj_popup.transform.localRotation = Quaternion.identity;
@@ -502,7 +502,7 @@ public class GameUIMgr : MonoBehaviour
 
     public  void CreateDropItemText(string s)
     {
-        GameObject newObj_popup = (GameObject)Instantiate(_DropItemText);
+        GameObject newObj_popup = Instantiate(_DropItemText);
         newObj_popup.transform.parent = Anchor;
         newObj_popup.transform.localPosition = Vector3.zero;
         newObj_popup.transform.localRotation = Quaternion.identity;
@@ -516,7 +516,7 @@ public class GameUIMgr : MonoBehaviour
 
     public void CreatePopupIngame(int popupidx)
     {
-		GameObject newObj_popup = (GameObject) Instantiate(_PopupIngame);
+		GameObject newObj_popup = Instantiate(_PopupIngame);
 		newObj_popup.transform.parent = Anchor;
 		newObj_popup.transform.localPosition = Vector3.zero;
 		newObj_popup.transform.localRotation = Quaternion.identity;
@@ -565,7 +565,7 @@ public class GameUIMgr : MonoBehaviour
 	}
     
     public void CreateWaitPopup() {
-		GameObject newObj_popup = (GameObject)Instantiate(_WaitPopup);
+		GameObject newObj_popup = Instantiate(_WaitPopup);
 		newObj_popup.transform.parent = Anchor;
 		newObj_popup.transform.localPosition = Vector3.zero;
 		newObj_popup.transform.localRotation = Quaternion.identity;
@@ -581,9 +581,9 @@ public class GameUIMgr : MonoBehaviour
     	GameObject newObj_npchp;
     	
     	if(isGreen) {
-    		newObj_npchp = (GameObject)Instantiate(npcHpGreenBar);
+    		newObj_npchp = Instantiate(npcHpGreenBar);
     	} else {
-    		newObj_npchp = (GameObject)Instantiate(npcHpRedBar);
+    		newObj_npchp = Instantiate(npcHpRedBar);
     	}
     	
     	
