@@ -37,8 +37,7 @@ public class Global
     /// </summary>
     public static int GetPercentToValue(int max, int per)
     {
-        int num = (max * per) / 100;
-        return num;
+        return (max * per) / 100;
     }
     public static Quaternion ToQ(Vector3 v)
     {
@@ -49,9 +48,9 @@ public class Global
     /// </summary>
     public static Quaternion ToQ(float yaw, float pitch, float roll)
     {
-        yaw *= 0.017453292f;
-        pitch *= 0.017453292f;
-        roll *= 0.017453292f;
+        yaw *= Mathf.Deg2Rad;
+        pitch *= Mathf.Deg2Rad;
+        roll *= Mathf.Deg2Rad;
         float halfRoll = roll * 0.5f;
         float sinRoll = Mathf.Sin(halfRoll);
         float cosRoll = Mathf.Cos(halfRoll);
