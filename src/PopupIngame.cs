@@ -161,8 +161,7 @@ public class PopupIngame : MonoBehaviour {
 	void SetText () {
 		// Casting any int to IDX always succeeds; values without a special case, including those
 		// past 99, use the default branch.
-		IDX idxa = (IDX)idx;
-		switch (idxa) {
+		switch ((IDX)idx) {
 		case IDX.IDX_016:
 			{
 				// The message text is a format string whose placeholder takes the consumable name,
