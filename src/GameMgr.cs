@@ -185,7 +185,7 @@ public class GameMgr : MonoBehaviour
                 if (spots[i].spawnTime != -1)//precreate만 깔아!
                     continue;
 
-                if (spots[i].type == 1) // npc
+                if (spots[i].type == (int)Global.SPOT_TYPE.NpcSpotP) // npc
                 {
                     GameObject obj = TagMgr.NPCMgr.Create(spots[i].index, spots[i].transform.position, spots[i].transform.rotation);
                     if (obj != null)
@@ -204,15 +204,15 @@ public class GameMgr : MonoBehaviour
                         Debug.Log("NPC CREATE ERRER!!");
                     }
                 }
-                else if (spots[i].type == 0) // player
+                else if (spots[i].type == (int)Global.SPOT_TYPE.StartPoint) // player
                 {
                     // When several player spots exist, the last one wins; with none, startPoint
                     // stays null for the aircraft and camera.
                     startPoint = spots[i].transform;
                    
-                } else if (spots[i].type == 3) //item
+                } else if (spots[i].type == (int)Global.SPOT_TYPE.DropItem) //item
                 {
-                    GameObject obj = TagMgr.DropItemMgr.Create(spots[i].index, spots[i].transform.position, spots[i].transform.rotation);
+                    TagMgr.DropItemMgr.Create(spots[i].index, spots[i].transform.position, spots[i].transform.rotation);
                 }
 
             } // for
