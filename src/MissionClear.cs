@@ -15,10 +15,10 @@ public class MissionClear : MonoBehaviour
 	[System.NonSerialized] public bool Score_OnOff;
 	[System.NonSerialized] public bool Protect_OnOff;
 	
-	Color color1 = new Color32(237, 93, 64, 255);
+	Color clearColor = new Color32(237, 93, 64, 255);
 	Color color;
 	
-	int[] cur2 = new int[10];
+	int[] prevCur = new int[10];
 	
 	public TweenScale scale1;
 	public TweenScale scale2;
@@ -93,7 +93,7 @@ public class MissionClear : MonoBehaviour
 		
 		int[] taget= new int[10];
 		int[] cur= new int[10];
-		bool[] isMove = new bool[10];
+		bool[] isClear = new bool[10];
 		
 		int k = 0;
 		
@@ -104,7 +104,7 @@ public class MissionClear : MonoBehaviour
 			if(TagMgr.NPCMgr.Move_SucCondition <= TagMgr.NPCMgr.Move_SucConditionCur)
 			{
 				TagMgr.NPCMgr.Move_SucConditionCur = TagMgr.NPCMgr.Move_SucCondition;
-				isMove[k] = true;
+				isClear[k] = true;
 			}
 			
 			taget[k] = TagMgr.NPCMgr.Move_SucCondition;
@@ -122,7 +122,7 @@ public class MissionClear : MonoBehaviour
 				if(TagMgr.NPCMgr.Kill_SucCondition1 <= TagMgr.NPCMgr.Kill_SucCondition1Cur)
 				{
 					TagMgr.NPCMgr.Kill_SucCondition1Cur = TagMgr.NPCMgr.Kill_SucCondition1;
-					isMove[k] = true;
+					isClear[k] = true;
 				}
 				
 				taget[k] = TagMgr.NPCMgr.Kill_SucCondition1;
@@ -135,7 +135,7 @@ public class MissionClear : MonoBehaviour
 				if(TagMgr.NPCMgr.Kill_SucCondition2 <= TagMgr.NPCMgr.Kill_SucCondition2Cur)
 				{
 					TagMgr.NPCMgr.Kill_SucCondition2Cur = TagMgr.NPCMgr.Kill_SucCondition2;
-					isMove[k] = true;
+					isClear[k] = true;
 				}
 				
 				taget[k] = TagMgr.NPCMgr.Kill_SucCondition2;
@@ -148,7 +148,7 @@ public class MissionClear : MonoBehaviour
 				if(TagMgr.NPCMgr.Kill_SucCondition3 <= TagMgr.NPCMgr.Kill_SucCondition3Cur)
 				{
 					TagMgr.NPCMgr.Kill_SucCondition3Cur = TagMgr.NPCMgr.Kill_SucCondition3;
-					isMove[k] = true;
+					isClear[k] = true;
 				}
 				
 				taget[k] = TagMgr.NPCMgr.Kill_SucCondition3;
@@ -163,7 +163,7 @@ public class MissionClear : MonoBehaviour
 			if(TagMgr.NPCMgr.Score_SucCondition <= TagMgr.NPCMgr.Score_SucConditionCur)
 			{
 				TagMgr.NPCMgr.Score_SucConditionCur = TagMgr.NPCMgr.Score_SucCondition;
-				isMove[k] = true;
+				isClear[k] = true;
 			}
 			
 			taget[k] = TagMgr.NPCMgr.Score_SucCondition;
@@ -179,7 +179,7 @@ public class MissionClear : MonoBehaviour
 				if(TagMgr.NPCMgr.Protect_SucCondition1 <= TagMgr.NPCMgr.Protect_SucCondition1Cur)
 				{
 					TagMgr.NPCMgr.Protect_SucCondition1Cur = TagMgr.NPCMgr.Protect_SucCondition1;
-					isMove[k] = true;
+					isClear[k] = true;
 				}
 				
 				taget[k] = TagMgr.NPCMgr.Protect_SucCondition1;
@@ -192,7 +192,7 @@ public class MissionClear : MonoBehaviour
 				if(TagMgr.NPCMgr.Protect_SucCondition2 <= TagMgr.NPCMgr.Protect_SucCondition2Cur)
 				{
 					TagMgr.NPCMgr.Protect_SucCondition2Cur = TagMgr.NPCMgr.Protect_SucCondition2;
-					isMove[k] = true;
+					isClear[k] = true;
 				}
 				
 				taget[k] = TagMgr.NPCMgr.Protect_SucCondition2;
@@ -205,7 +205,7 @@ public class MissionClear : MonoBehaviour
 				if(TagMgr.NPCMgr.Protect_SucCondition3 <= TagMgr.NPCMgr.Protect_SucCondition3Cur)
 				{
 					TagMgr.NPCMgr.Protect_SucCondition3Cur = TagMgr.NPCMgr.Protect_SucCondition3;
-					isMove[k] = true;
+					isClear[k] = true;
 				}
 				
 				taget[k] = TagMgr.NPCMgr.Protect_SucCondition3;
@@ -223,10 +223,10 @@ public class MissionClear : MonoBehaviour
 		}
 		else
 		{
-			if(isMove[0])
+			if(isClear[0])
 			{
 				check1.enabled = true;
-				clear1.color = color1;
+				clear1.color = clearColor;
 			}
 			else
 				clear1.color = color;
@@ -240,10 +240,10 @@ public class MissionClear : MonoBehaviour
 		}
 		else
 		{
-			if(isMove[1])
+			if(isClear[1])
 			{
 				check2.enabled = true;
-				clear2.color = color1;
+				clear2.color = clearColor;
 			}
 			else
 				clear2.color = color;
@@ -256,10 +256,10 @@ public class MissionClear : MonoBehaviour
 		}
 		else
 		{
-			if(isMove[2])
+			if(isClear[2])
 			{
 				check3.enabled = true;
-				clear3.color = color1;
+				clear3.color = clearColor;
 			}
 			else
 				clear3.color = color;
@@ -267,22 +267,22 @@ public class MissionClear : MonoBehaviour
 			clear3.text = string.Format(clear3.text, cur[2], taget[2]);
 		}
 
-        // cur2 keeps the last shown progress. The pulse plays only when progress changes and is
+        // prevCur keeps the last shown progress. The pulse plays only when progress changes and is
         // still unmet; the first change from 0 also counts as a change.
-        if(cur2[0] != cur[0])
+        if(prevCur[0] != cur[0])
         {
-            EnableMission(isMove[0], 0);
-            cur2[0] = cur[0];
+            EnableMission(isClear[0], 0);
+            prevCur[0] = cur[0];
         }
-        if(cur2[1] != cur[1])
+        if(prevCur[1] != cur[1])
         {
-            EnableMission(isMove[1], 1);
-            cur2[1] = cur[1];
+            EnableMission(isClear[1], 1);
+            prevCur[1] = cur[1];
         }
-        if(cur2[2] != cur[2])
+        if(prevCur[2] != cur[2])
         {
-            EnableMission(isMove[2], 2);
-            cur2[2] = cur[2];
+            EnableMission(isClear[2], 2);
+            prevCur[2] = cur[2];
         }
 	}
 	
