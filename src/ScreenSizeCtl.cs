@@ -11,8 +11,7 @@ public class ScreenSizeCtl : MonoBehaviour
 			uiCam 				= gameObject.GetComponentInChildren< Camera >();
 			TagMgr.GameUICam 	= uiCam;
 		}
-		// Equals (height/width)*16/9: 1.0 on a 16:9 screen, about 1.185 on 1080x1920 landscape?
-		// no, on 1920x1200 it is 1.067.
+		// Equals (height/width)*16/9: 1.0 on a 16:9 screen, about 1.111 on 1920x1200.
 		uiCam.orthographicSize = Screen.height / (Screen.width / 16.0f) / 9.0f;
 	}
 	void Awake()
