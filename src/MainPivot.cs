@@ -63,7 +63,7 @@ public class MainPivot : MonoBehaviour {
 	}
 	
 	float startx, updatex;
-	float roatey;
+	float rotateY;
 	
 	public void ReSet() {
 		// Needs AirplaneMgr to build the models; until then idxs and the arrays stay null.
@@ -173,16 +173,16 @@ public class MainPivot : MonoBehaviour {
 			updatex = Input.mousePosition.x;
 			// Drag distance in pixels is used directly as degrees of yaw and only added to rot.y
 			// on release.
-			roatey = startx - updatex;
+			rotateY = startx - updatex;
 		} else if(Input.GetMouseButtonUp(0)) {
-			rot.y += roatey;
-			startx = roatey = 0;
+			rot.y += rotateY;
+			startx = rotateY = 0;
 		}
 		
 		// Eases toward the selected pivot; for pivotCur 2 and range 12 the target x is -24.
 		transform.position = Vector3.Lerp(transform.position, -Vector3.right * pivotCur * range, Time.deltaTime * 3);
 		if(airplanes[pivotCur]!=null) {
-			airplanes[pivotCur].transform.localEulerAngles = new Vector3(rot.x, rot.y + roatey, rot.z);
+			airplanes[pivotCur].transform.localEulerAngles = new Vector3(rot.x, rot.y + rotateY, rot.z);
 		}
 	}
 }

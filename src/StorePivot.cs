@@ -12,7 +12,7 @@ public class StorePivot : MonoBehaviour
 	private Vector3 rot = new Vector3(-10, -130, 0);
 	private Vector3 pos = new Vector3(0, -0.5f, 3);
 	private float startx, updatex;
-	private float roatey;
+	private float rotateY;
 
 	void Start()
 	{
@@ -81,17 +81,17 @@ public class StorePivot : MonoBehaviour
 			else if (Input.GetMouseButton(0))
 			{
 				updatex = Input.mousePosition.x;
-				roatey = startx - updatex;
+				rotateY = startx - updatex;
 			}
 			else if (Input.GetMouseButtonUp(0))
 			{
 				// On release the offset is folded into rot.y so the next drag starts from the new
 				// angle.
-				rot.y += roatey;
-				startx = roatey = 0;
+				rot.y += rotateY;
+				startx = rotateY = 0;
 			}
 			// Assumes the selected slot's model exists; a null entry here would throw.
-			airplanes[StoreCtl.selectidx].transform.localEulerAngles = new Vector3(rot.x, rot.y + roatey, rot.z);
+			airplanes[StoreCtl.selectidx].transform.localEulerAngles = new Vector3(rot.x, rot.y + rotateY, rot.z);
 		}
 
 		for (int cnt = 0; cnt < airplanes.Length; cnt++)
