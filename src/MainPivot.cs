@@ -117,7 +117,7 @@ public class MainPivot : MonoBehaviour {
 		airPivot = new AirtPlanePivot[modelIdx.Length];
 		
 		for (int i=0; i<(modelIdx.Length); i++) {
-			pivots[i] = Instantiate(pivot) as GameObject;
+			pivots[i] = Instantiate(pivot);
 			pivots[i].transform.parent = this.transform;
 			pivots[i].transform.localPosition = Vector3.right * i * range;
 			pivots[i].transform.localScale = Vector3.one;

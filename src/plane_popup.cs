@@ -37,15 +37,15 @@ public class plane_popup : MonoBehaviour
 			{
 				// Bars fill against fixed maxima: HP 1200, TopSpeed 30, TurnRate 100; e.g. HP 600
 				// fills half.
-				hp.fillAmount = (((float)TableMgr.fighter[tableIdx].HP) / 1200f) * 1f;
+				hp.fillAmount = TableMgr.fighter[tableIdx].HP / 1200f;
 			}
 			if (null != speed) 
 			{
-				speed.fillAmount = (((float)TableMgr.fighter[tableIdx].TopSpeed) / 30) * 1;
+				speed.fillAmount = (float)TableMgr.fighter[tableIdx].TopSpeed / 30;
 			}
 			if (null != turnRate) 
 			{
-				turnRate.fillAmount = (((float)TableMgr.fighter[tableIdx].TurnRate) / 100) * 1;
+				turnRate.fillAmount = (float)TableMgr.fighter[tableIdx].TurnRate / 100;
 			}
 			if (null != bomb) 
 			{
