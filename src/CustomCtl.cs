@@ -34,10 +34,10 @@ public class CustomCtl : MonoBehaviour {
     if (selectGroup != group) {
       selectGroup = group;
 
-      int group2 = 0;
+      int episodeNo = 0;
       // Group 2 maps to episode number 1, every other group to episode 0.
       if (selectGroup == 2)
-        group2 = 1;
+        episodeNo = 1;
 
       for (int i = 0; i < idxs.Count; i++) {
         idxs.RemoveAt(i);
@@ -47,7 +47,7 @@ public class CustomCtl : MonoBehaviour {
       idxs = new List<int> ();
 
       for (int i = 0; i < TableMgr.mission.Length; i++) {
-        if (TableMgr.mission [i].EpisodeNo == group2) {
+        if (TableMgr.mission [i].EpisodeNo == episodeNo) {
           idxs.Add (i);
         }
       }

@@ -38,8 +38,8 @@ public class EpisodeCtl : MonoBehaviour {
 
     // The tutorial ignores the selection and uses fixed rows per group.
     if (MainUIMgr.isTutorial) {
-      int id = GetGroup ();
-      if (id == 1) {
+      int group = GetGroup ();
+      if (group == 1) {
         idx = 180;
       } else {
         idx = 181;
