@@ -8,7 +8,7 @@ public class CameraCtl : MonoBehaviour
 	// 追従位置の高さ
 	public float up			  = 2.2f;
 	private float addF;
-	private float f = -1f;
+	private float forward = -1f;
 	public float addForword	  = -3f;
 	// 回転時の滑らかさ
 	public float rotationDamping = 4.2f;
@@ -16,12 +16,12 @@ public class CameraCtl : MonoBehaviour
 	public float positionDamping = 2f;
 	public Vector3 rot							= new Vector3(0f,0f,0f);
 	
-	private GrayscaleEffect ge;
+	private GrayscaleEffect grayscaleEffect;
 	
-	private float u;
-	private float r;
-	private float p;
-	private Vector3 ro;
+	private float upBackup;
+	private float rotationDampingBackup;
+	private float positionDampingBackup;
+	private Vector3 rotBackup;
 	
 	public  GameObject accelEffect;
 	
@@ -55,21 +55,21 @@ public class CameraCtl : MonoBehaviour
 	// Use this for initialization
 	void Start ()
 	{
-		// u, r, p and ro keep the starting values so reset() can restore them. The animator stays
+		// The *Backup fields keep the starting values so reset() can restore them. The animator stays
 		// off until an animation is requested.
-		ge = mainCamers.GetComponent<GrayscaleEffect>();
+		grayscaleEffect = mainCamers.GetComponent<GrayscaleEffect>();
 		animator = camers.GetComponent<Animator>();
 		stateInfo = animator.GetCurrentAnimatorStateInfo(0);
 		animator.applyRootMotion = false;
 		animator.enabled = false;
-		u=up;
-		r=rotationDamping;
-		p=positionDamping;
-		ro=rot;
+		upBackup=up;
+		rotationDampingBackup=rotationDamping;
+		positionDampingBackup=positionDamping;
+		rotBackup=rot;
 		
 		if( TagMgr.AirplaneCtl != null )
 		{
-			this.f = TagMgr.AirplaneCtl.camForward;
+			this.forward = TagMgr.AirplaneCtl.camForward;
 		}
 	}
 	
@@ -188,11 +188,11 @@ public class CameraCtl : MonoBehaviour
 	
 	public void reset()
 	{
-		this.up				= u;
-		this.f = TagMgr.AirplaneCtl.camForward;
-		this.rotationDamping=r;
-		this.positionDamping=p;
-		this.rot			=ro;
+		this.up				= upBackup;
+		this.forward = TagMgr.AirplaneCtl.camForward;
+		this.rotationDamping=rotationDampingBackup;
+		this.positionDamping=positionDampingBackup;
+		this.rot			=rotBackup;
 		
 		
 	}
@@ -306,10 +306,10 @@ public class CameraCtl : MonoBehaviour
 	{
 		if( istrue )
 		{
-			ge.enabled = true;
+			grayscaleEffect.enabled = true;
 		}else
 		{
-			ge.enabled = false;
+			grayscaleEffect.enabled = false;
 		}
 	}
 }
