@@ -6,7 +6,7 @@ using UnityEngine;
 public class AimbarCtl : MonoBehaviour
 {
 	private Renderer[] rend; 
-	private float s;
+	private float baseScale;
 	
 	public Color startColor		= new Color32(255,255,255,196);
 	public Color endColor		= new Color32(255,0,0,196);
@@ -16,7 +16,7 @@ public class AimbarCtl : MonoBehaviour
 		TagMgr.AimbarCtl = this;
 		// Base scale is captured once at Start, so later scaling is always relative to the
 		// original and never compounds.
-		s = transform.localScale.x;
+		baseScale = transform.localScale.x;
 		rend = gameObject.GetComponentsInChildren<Renderer>();
 		SetAimColor(false);
 	}
@@ -35,11 +35,11 @@ public class AimbarCtl : MonoBehaviour
 		
 		if(isActive){
 			// Example: base scale 2 becomes 3 on every axis while active.
-			transform.localScale = new Vector3(s*1.5f,s*1.5f,s*1.5f);
+			transform.localScale = new Vector3(baseScale*1.5f,baseScale*1.5f,baseScale*1.5f);
 		}
 		else
 		{
-			transform.localScale = new Vector3(s,s,s);
+			transform.localScale = new Vector3(baseScale,baseScale,baseScale);
 		}
 		
 		
