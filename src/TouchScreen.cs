@@ -18,7 +18,7 @@ public class TouchScreen : MonoBehaviour {
   /// <summary>
   /// Real-time moment when the current count step ends.
   /// </summary>
-  float cs;
+  float stepEndTime;
   bool isStart;
   /// <summary>
   /// The start camera animation picked at random, replayed every frame while "3" is showing.
@@ -33,28 +33,28 @@ public class TouchScreen : MonoBehaviour {
         Time.timeScale = 1.0f;
         TagMgr.CameraCtl.PlayAniStart(aniName);
         // Real time is used because the step times must not depend on timeScale.
-        if(cs < Time.realtimeSinceStartup){
+        if(stepEndTime < Time.realtimeSinceStartup){
           count3.SetActive(false);
           count2.SetActive(true);
-          cs = Time.realtimeSinceStartup + 1.0f;
+          stepEndTime = Time.realtimeSinceStartup + 1.0f;
         }
       }
       else if(count2.activeSelf){
-        if(cs < Time.realtimeSinceStartup){
+        if(stepEndTime < Time.realtimeSinceStartup){
           count2.SetActive(false);
           count1.SetActive(true);
-          cs = Time.realtimeSinceStartup + 1.0f;
+          stepEndTime = Time.realtimeSinceStartup + 1.0f;
         }
       }
       else if(count1.activeSelf){
-        if(cs < Time.realtimeSinceStartup){
+        if(stepEndTime < Time.realtimeSinceStartup){
           count1.SetActive(false);
           countStart.SetActive(true);
-          cs = Time.realtimeSinceStartup + 1.0f;
+          stepEndTime = Time.realtimeSinceStartup + 1.0f;
         }
       }
       else if(countStart.activeSelf){
-        if(cs < Time.realtimeSinceStartup){
+        if(stepEndTime < Time.realtimeSinceStartup){
           countStart.SetActive(false);
           this.gameObject.SetActive(false);
           TagMgr.AirplaneCtl.InitAcceleration ();
@@ -84,7 +84,7 @@ public class TouchScreen : MonoBehaviour {
       touchScreen.SetActive(false);
       gyro_setting.SetActive(false);
       count3.SetActive(true);
-      cs = Time.realtimeSinceStartup + 1.0f;
+      stepEndTime = Time.realtimeSinceStartup + 1.0f;
 
       // Range(0,5) gives 0 to 4, so the fourth animation is picked for both 3 and 4.
       switch(UnityEngine.Random.Range(0,5)){
