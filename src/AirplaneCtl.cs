@@ -172,7 +172,7 @@ public class AirplaneCtl : MonoBehaviour {
 	// 여러개 미시일이 날라올 경우 계산
 	int addDamage = 0;
 
-	int layer = -1000;
+	int enemyLayer = -1000;
 
 	void Start () {
 		TagMgr.AirplaneCtl = this;
@@ -640,17 +640,17 @@ public class AirplaneCtl : MonoBehaviour {
 
 		// The enemy layer is found once, on the first aim check. Group 1 aims at GROUP_2 and group
 		// 2 at GROUP_1; any other group leaves it unset and checks again next time.
-		if (-1000 == layer)
+		if (-1000 == enemyLayer)
 		{
 			if (isGroup(1))
-				layer = LayerMask.NameToLayer("GROUP_2");
+				enemyLayer = LayerMask.NameToLayer("GROUP_2");
 			else if (isGroup(2))
-				layer = LayerMask.NameToLayer("GROUP_1");
+				enemyLayer = LayerMask.NameToLayer("GROUP_1");
 		}
 
 		for (int i = 0; i < hit.Length; i++)
 		{
-			if (hit[i].transform.gameObject.layer == layer)
+			if (hit[i].transform.gameObject.layer == enemyLayer)
 			{
 				isMatch = true;
 			}
@@ -674,18 +674,18 @@ public class AirplaneCtl : MonoBehaviour {
 		{
 			// 한번에 때렸냐, 연달아서 때렸냐 확인하기 위해 함
 			// 이 값과 아래 값으로 차이를 알 수 있음
-			BulletCtl a = o.GetComponent<BulletCtl>();
+			BulletCtl bullet = o.GetComponent<BulletCtl>();
 			// Hits that land within a second of the first hit of a burst add up in addDamage; a
 			// hit after the window starts a new burst and resets it to zero. hp is lowered in both
 			// cases.
 			if (damagetime >= Time.realtimeSinceStartup)
-				addDamage += a.subHp;
+				addDamage += bullet.subHp;
 			else
 			{
 				damagetime = Time.realtimeSinceStartup + 1.0f;
 				addDamage = 0;
 			}
-			hp -= a.subHp;	// 체력을 닳게하여 slideToCameraMovement의 값이 변하게 됨
+			hp -= bullet.subHp;	// 체력을 닳게하여 slideToCameraMovement의 값이 변하게 됨
 			TagMgr.AirPlaneHP.SetBar(hp, TableMgr.fighter[TagMgr.AirplaneCtl.tableIndex].HP);
 			if (0 < hp)
 			{
