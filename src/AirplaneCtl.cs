@@ -1110,7 +1110,7 @@ public class AirplaneCtl : MonoBehaviour {
 			// A roll can start only from idle, so it never cuts into another manoeuvre.
 			if (animation.IsPlaying(ANI_IDLE))
 			{
-				OnDelegateGestureEvent(4);
+				OnDelegateGestureEvent((int)enGesture.enGesture_RIGHT_ANGLE);
 				// The shield length is reset from the saved starting value before the shield
 				// begins.
 				AvoidabilityTimeBackup = btnAvoidabilityTimeBackup;

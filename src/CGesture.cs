@@ -38,15 +38,13 @@ internal class CGesture : Object
 		{
 			if( vDir.x > 0.5f && fDis > 100)
 			{
-				// 2 means a swipe to the right.
-				m_pDelegateGestureEvent(2);
+				m_pDelegateGestureEvent((int)enGesture.enGesture_RIGHT_LINE);
 				TagMgr.AirplaneCtl.StartAvoidability();
 				return true;
 			}
 			else if( vDir.x < -0.5f && fDis > 100)
 			{
-				// 1 means a swipe to the left.
-				m_pDelegateGestureEvent(1);
+				m_pDelegateGestureEvent((int)enGesture.enGesture_LEFT_LINE);
 				TagMgr.AirplaneCtl.StartAvoidability();
 				return true;
 			}
