@@ -59,7 +59,7 @@ public class BULLET_003 : BulletBase
 		{
 			// Widening the collider to the blast radius lets the 0.2 s before destruction catch
 			// nearby objects.
-			gameObject.GetComponent<SphereCollider>().radius = (float)TagMgr.AirplaneCtl.RocketDRadius();
+			gameObject.GetComponent<SphereCollider>().radius = TagMgr.AirplaneCtl.RocketDRadius();
 			TagMgr.EffectMgr.Create(13,transform.position);
 			
 			DestroyObject(gameObject,0.2f);
@@ -67,7 +67,7 @@ public class BULLET_003 : BulletBase
 		else if( TagMgr.isNPC(name) && this.gameObject.layer != o.layer )
 		{
 			// NPCs that share the rocket's layer do not set it off.
-			gameObject.GetComponent<SphereCollider>().radius = (float)TagMgr.AirplaneCtl.RocketDRadius();
+			gameObject.GetComponent<SphereCollider>().radius = TagMgr.AirplaneCtl.RocketDRadius();
 			TagMgr.EffectMgr.Create(13,transform.position);
 			
 			DestroyObject(this.gameObject,0.2f);

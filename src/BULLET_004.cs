@@ -35,7 +35,7 @@ public class BULLET_004 : BulletBase
 		{
 			isStart = false;
 			isEnd = true;
-			this.gameObject.GetComponent<SphereCollider>().radius = (float)TagMgr.AirplaneCtl.BombDRadius();
+			this.gameObject.GetComponent<SphereCollider>().radius = TagMgr.AirplaneCtl.BombDRadius();
 			TagMgr.CameraCtl.SetShakeUpDown(1f);
 		}
 		

@@ -27,6 +27,6 @@ public class SkyBoxMgr : MonoBehaviour
 		{
 			Destroy(sky);
 		}
-		sky = Instantiate(Objects[skyboxIdx]) as GameObject;
+		sky = Instantiate(Objects[skyboxIdx]);
 	}
 }

@@ -160,7 +160,7 @@ public class SoundMgr : MonoBehaviour {
 		// stacking copies.
 		if(gun == null)
 		{
-			GameObject Obj = Instantiate(Objects[(int)TYPE.TYPE_024]) as GameObject;
+			GameObject Obj = Instantiate(Objects[(int)TYPE.TYPE_024]);
 			gun = Obj.GetComponent<SoundCtl>();
 			gun.GetComponent<AudioSource>().loop=true;
 		}
@@ -197,7 +197,7 @@ public class SoundMgr : MonoBehaviour {
 		
 		if(boosterUp == null)
 		{
-			GameObject Obj = Instantiate(Objects[(int)TYPE.TYPE_055]) as GameObject;
+			GameObject Obj = Instantiate(Objects[(int)TYPE.TYPE_055]);
 			boosterUp = Obj.GetComponent<SoundCtl>();
 			boosterUp.GetComponent<AudioSource>().loop=true;
 		}
@@ -292,7 +292,7 @@ public class SoundMgr : MonoBehaviour {
 			
 			if(Objects[idx])
 			{
-				bgmLobbyObj = Instantiate(Objects[idx]) as GameObject;
+				bgmLobbyObj = Instantiate(Objects[idx]);
 			}
 			bgmLobbyIdxBackup = idx;
 		}
@@ -346,7 +346,7 @@ public class SoundMgr : MonoBehaviour {
 			
 			if(Objects[idx])
 			{
-				bgmIngameObj = Instantiate(Objects[idx]) as GameObject;
+				bgmIngameObj = Instantiate(Objects[idx]);
 			}
 			bgmIngameIdxBackup = idx;
 		}
