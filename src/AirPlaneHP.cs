@@ -25,6 +25,6 @@ public class AirPlaneHP : MonoBehaviour {
 	public void SetBar(float curhp,float maxhp)
 	{
 		// Fill is the ratio, e.g. 30 of 120 HP gives 0.25. A maxhp of zero yields infinity or NaN.
-		fBar.fillAmount = (curhp/maxhp) * (1.0f * 1);
+		fBar.fillAmount = curhp/maxhp;
 	}
 }
