@@ -11,7 +11,7 @@ public abstract class BulletBase : MonoBehaviour {
 
 	protected  void Start () {
 		this.bulletCtl = this.gameObject.GetComponent<BulletCtl>();
-		trans = TagMgr.AirplaneMgr.transform.forward;;
+		trans = TagMgr.AirplaneMgr.transform.forward;
 	}
 	
 	// Update is called once per frame
