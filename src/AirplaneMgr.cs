@@ -15,8 +15,7 @@ public class AirplaneMgr : MonoBehaviour {
 		// instantiating.
 		if(objectIdx < Objects.Length && objectIdx > -1 && Objects[objectIdx] != null)
 		{
-			GameObject go = Instantiate(Objects[objectIdx], pos, rot) as GameObject;
-			return go;
+			return Instantiate(Objects[objectIdx], pos, rot) as GameObject;
 		}
 		Debug.Log("AirplaneMgr Create Idx Error!:: "+objectIdx);
 		return null;
@@ -25,8 +24,7 @@ public class AirplaneMgr : MonoBehaviour {
 	{
 		if(objectIdx < Objects.Length && objectIdx > -1)
 		{
-			GameObject go = Instantiate(Objects[objectIdx]) as GameObject;
-			return go;
+			return Instantiate(Objects[objectIdx]);
 		}
 		Debug.Log("AirplaneMgr Create Idx Error!:: "+objectIdx);
 		return null;

@@ -19,8 +19,7 @@ public class BulletMgr : MonoBehaviour {
 		
 		if( objectIdx < Objects.Length && objectIdx > -1 && Objects[objectIdx] != null )
 		{
-			GameObject p = Instantiate(Objects[objectIdx] , pos , rot ) as GameObject;
-			return p;
+			return Instantiate(Objects[objectIdx] , pos , rot ) as GameObject;
 		}
 		
 		Debug.Log("BulletMgr Create Idx Error!:: " + objectIdx );
@@ -35,8 +34,7 @@ public class BulletMgr : MonoBehaviour {
 		
 		if( objectIdx < Objects.Length && objectIdx > -1 )
 		{
-			var p = Instantiate(Objects[objectIdx] );
-			return p;
+			return Instantiate(Objects[objectIdx] );
 		}
 		
 		Debug.Log("BulletMgr Create Idx Error!:: " + objectIdx );

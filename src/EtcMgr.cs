@@ -21,8 +21,7 @@ public class EtcMgr : MonoBehaviour
         // than an instantiate error.
         if (0 <= objectIdx && objectIdx < Objects.Length && Objects[objectIdx] != null)
         {
-            GameObject clone = Instantiate(Objects[objectIdx], pos, rot) as GameObject;
-            return clone;
+            return Instantiate(Objects[objectIdx], pos, rot) as GameObject;
         }
 
         Debug.Log("EtcMgr Create Idx Error!:: " + objectIdx);
@@ -34,8 +33,7 @@ public class EtcMgr : MonoBehaviour
         // Only the range is checked; a null slot in Objects reaches Instantiate unchecked.
         if (0 <= objectIdx && objectIdx < Objects.Length)
         {
-            GameObject clone = Instantiate(Objects[objectIdx]);
-            return clone;
+            return Instantiate(Objects[objectIdx]);
         }
 
         Debug.Log("EtcMgr Create Idx Error!:: " + objectIdx);
