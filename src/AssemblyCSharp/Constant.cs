@@ -58,7 +58,7 @@ public class Constant
 
 
 	public string googleADKey = "GoogleAD";
-	public string googleAdKey = "googleADResult";
+	public string googleADResultKey = "googleADResult";
 	public string unityADKey = "UnityAD";
 	
 	public string koreaMCC = "450";
@@ -416,10 +416,10 @@ public class Constant
 		return userGroup;
 	}
 
-	public void UserSetM(int bp)
+	public void UserSetM(int m)
 	{
-		userM = bp;
-		userDataMgr.SetField(userMKey, bp);
+		userM = m;
+		userDataMgr.SetField(userMKey, m);
 	}
 	public int UserGetM()
 	{

@@ -22,7 +22,7 @@ namespace AssemblyCSharp
 			int lastestVersion = int.Parse(json_object[Constant.Instance.APP_VERSION_KEY].str);
 			Constant.Instance.playGoogleURL = json_object[Constant.Instance.playGoogleURLKey].str;
 			Constant.Instance.GOOGLE_AD_ID_AD = json_object[Constant.Instance.googleADKey].str;
-			Constant.Instance.GOOGLE_AD_ID_RESULT = json_object[Constant.Instance.googleAdKey].str;
+			Constant.Instance.GOOGLE_AD_ID_RESULT = json_object[Constant.Instance.googleADResultKey].str;
 			Constant.Instance.unityAD = json_object[Constant.Instance.unityADKey].str;
 
 			if (lastestVersion > Constant.Instance.APP_VERSION) {
