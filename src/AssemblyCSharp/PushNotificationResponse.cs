@@ -18,7 +18,6 @@ public class PushNotificationResponse : App42CallBack
 		result = response.ToString();
 		if(response is com.shephertz.app42.paas.sdk.csharp.pushNotification.PushNotification)
 		{
-			com.shephertz.app42.paas.sdk.csharp.pushNotification.PushNotification push = (com.shephertz.app42.paas.sdk.csharp.pushNotification.PushNotification)response;
 			appErrorCode = Constant.STATUS_SUCCESS;
 		}
 	}

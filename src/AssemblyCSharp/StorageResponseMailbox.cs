@@ -36,8 +36,6 @@ namespace AssemblyCSharp
 										Debug.Log ("ObjectId is : " + jsonDocArrayList [i].GetDocId ());
 										Debug.Log ("jsonDoc is : " + jsonDocArrayList [i].GetJsonDoc ());
 
-										JSONObject history = new JSONObject (jsonDocArrayList [i].GetJsonDoc ());
-					
 										// If several mailbox documents are returned, the id of the
 										// last one is kept.
 										Constant.Instance.docidMailbox = jsonDocArrayList [i].GetDocId ();
