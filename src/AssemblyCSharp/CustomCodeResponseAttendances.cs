@@ -16,7 +16,7 @@ namespace AssemblyCSharp
 
 		public void OnSuccess(object response)
 		{
-			if (response is SimpleJSON.JObject) {
+			if (response is SimpleJSON.JSONNode) {
 				JSONObject json_object = new JSONObject(response.ToString());
 				int intCheckInDayCnt = int.Parse (json_object ["dayCnt"].str);
 				

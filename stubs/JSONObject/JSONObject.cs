@@ -98,7 +98,7 @@ public class JSONObject
 
 	static void WriteString(StringBuilder sb, string s)
 	{
-		sb.Append('"').Append(SimpleJSON.JObject.Escape(s ?? "")).Append('"');
+		sb.Append('"').Append(SimpleJSON.JSONNode.Escape(s ?? "")).Append('"');
 	}
 
 	/// <summary>A small recursive-descent JSON reader; returns null on bad input.</summary>

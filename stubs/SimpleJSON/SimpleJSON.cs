@@ -1,4 +1,4 @@
-// Stand-in for the SimpleJSON bundled with the App42 Unity SDK (JObject base node, JSONClass object node).
+// Stand-in for the SimpleJSON bundled with the App42 Unity SDK (JSONNode base node, JSONClass object node).
 using System.Collections;
 using System.Collections.Generic;
 using System.Globalization;
@@ -7,9 +7,9 @@ using System.Text;
 namespace SimpleJSON
 {
 	/// <summary>A JSON node. A plain string converts to a string node.</summary>
-	public class JObject
+	public class JSONNode
 	{
-		public static implicit operator JObject(string s)
+		public static implicit operator JSONNode(string s)
 		{
 			return new JSONData(s);
 		}
@@ -39,7 +39,7 @@ namespace SimpleJSON
 	}
 
 	/// <summary>A value node; like SimpleJSON, every value is kept and written as a quoted string.</summary>
-	internal class JSONData : JObject
+	internal class JSONData : JSONNode
 	{
 		readonly string data;
 		public JSONData(string s) { data = s; }
@@ -50,7 +50,7 @@ namespace SimpleJSON
 	}
 
 	/// <summary>JSON text kept as written (arrays from the in-process server's answers).</summary>
-	internal class JSONRaw : JObject
+	internal class JSONRaw : JSONNode
 	{
 		readonly string json;
 		public JSONRaw(string json) { this.json = json; }
@@ -58,21 +58,21 @@ namespace SimpleJSON
 	}
 
 	/// <summary>A JSON object: keys in insertion order; adding an existing key replaces its value.</summary>
-	public class JSONClass : JObject, IEnumerable
+	public class JSONClass : JSONNode, IEnumerable
 	{
-		readonly List<KeyValuePair<string, JObject>> items = new List<KeyValuePair<string, JObject>>();
+		readonly List<KeyValuePair<string, JSONNode>> items = new List<KeyValuePair<string, JSONNode>>();
 
-		public void Add(string aKey, JObject aItem)
+		public void Add(string aKey, JSONNode aItem)
 		{
 			if (aItem == null) aItem = new JSONData(null);
 			int i = items.FindIndex(p => p.Key == aKey);
-			if (i >= 0) items[i] = new KeyValuePair<string, JObject>(aKey, aItem);
-			else items.Add(new KeyValuePair<string, JObject>(aKey, aItem));
+			if (i >= 0) items[i] = new KeyValuePair<string, JSONNode>(aKey, aItem);
+			else items.Add(new KeyValuePair<string, JSONNode>(aKey, aItem));
 		}
 
 		public void Add(string aKey, object aItem)
 		{
-			if (aItem is JObject node) { Add(aKey, node); return; }
+			if (aItem is JSONNode node) { Add(aKey, node); return; }
 			Add(aKey, new JSONData(aItem == null ? null : System.Convert.ToString(aItem, CultureInfo.InvariantCulture)));
 		}
 
