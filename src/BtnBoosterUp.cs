@@ -39,7 +39,7 @@ public class BtnBoosterUp : MonoBehaviour {
 		if(0f < coolTimeCur)
 		{
 			coolTimeCur -= Time.deltaTime;
-			timer.fillAmount = (coolTimeCur/coolTimeMax) * 1f;
+			timer.fillAmount = coolTimeCur/coolTimeMax;
 			isTrue = false;
 			
 		}

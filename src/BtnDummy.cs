@@ -57,7 +57,7 @@ public class BtnDummy : MonoBehaviour {
 		if(0f < coolTimeCur)
 		{
 			coolTimeCur -= Time.deltaTime;
-			timer.fillAmount = (coolTimeCur/coolTimeMax) * 1f;
+			timer.fillAmount = coolTimeCur/coolTimeMax;
 			
 			// The enabled check avoids toggling the collider every frame.
 			if(GetComponent<Collider>().enabled)

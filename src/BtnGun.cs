@@ -95,7 +95,7 @@ public class BtnGun : MonoBehaviour {
 		if(0f < coolTimeCur)
 		{
 			coolTimeCur -= Time.deltaTime;
-			timer.fillAmount = (coolTimeCur/coolTimeMax) * 1f;
+			timer.fillAmount = coolTimeCur/coolTimeMax;
 			isTrue = false;
 			
 			

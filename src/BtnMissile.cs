@@ -48,7 +48,7 @@ public class BtnMissile : MonoBehaviour {
 		if(0f < coolTimeCur)
 		{
 			coolTimeCur -= Time.deltaTime;
-			timer.fillAmount = (coolTimeCur/coolTimeMax) * 1f;
+			timer.fillAmount = coolTimeCur/coolTimeMax;
 			isTrue = false;
 			
 		}
