@@ -16,9 +16,9 @@ public class Popup : MonoBehaviour {
 	
 	public bool isYesNo = false;
 	
-	private int i = 0;
-	private float t = 0.3f;
-	private float T = 0.3f;
+	private int moregameFrame = 0;
+	private float moregameTime = 0.3f;
+	private float moregameInterval = 0.3f;
 	
 	public enum IDX {
 		IDX_000 = 0,
@@ -158,7 +158,6 @@ public class Popup : MonoBehaviour {
 	}
 	
 	void SetText () {
-		IDX idxa = (IDX)idx;
 		this.text.text = TableMgr.Text_MessageGetText(idx);
 	}
 	
@@ -258,17 +257,17 @@ public class Popup : MonoBehaviour {
 	void LateUpdate () {
 		
 		if(idx == 19) {
-			t -= Time.deltaTime;
+			moregameTime -= Time.deltaTime;
 			if(!button_moregame.activeSelf) {
 				button_moregame.SetActive(true);
 			}
-			if(t<=0) {
-				i++;
-				if(i > 9) {
-					i = 0;
+			if(moregameTime<=0) {
+				moregameFrame++;
+				if(moregameFrame > 9) {
+					moregameFrame = 0;
 				}
-				t = T;
-				moregameSprite.spriteName = "button_more" + i.ToString("00");
+				moregameTime = moregameInterval;
+				moregameSprite.spriteName = "button_more" + moregameFrame.ToString("00");
 			}
 		}
 		
