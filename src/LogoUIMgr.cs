@@ -133,7 +133,7 @@ public class LogoUIMgr : MonoBehaviour {
 	}
 	
 	public void CreatePopup(int popupidx) {
-		GameObject obj = Instantiate(_Popup) as GameObject;
+		GameObject obj = Instantiate(_Popup);
 		obj.transform.parent = Anchor;
 		obj.transform.localPosition = Vector3.zero;
 		obj.transform.localRotation = Quaternion.identity;
@@ -144,7 +144,7 @@ public class LogoUIMgr : MonoBehaviour {
 	}
 	
 	public void CreateWaitPopup() {
-		GameObject obj = Instantiate(_WaitPopup) as GameObject;
+		GameObject obj = Instantiate(_WaitPopup);
 		obj.transform.parent = Anchor;
 		obj.transform.localPosition = Vector3.zero;
 		obj.transform.localRotation = Quaternion.identity;

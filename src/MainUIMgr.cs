@@ -212,7 +212,7 @@ public class MainUIMgr : MonoBehaviour {
 	}
 	
 	public GameObject CreatePopup(int popupidx) {
-		GameObject pop = (GameObject)Instantiate(_Popup);
+		GameObject pop = Instantiate(_Popup);
 		pop.transform.parent = Anchor;
 		pop.transform.localPosition = Vector3.zero;
 		pop.transform.localRotation = Quaternion.identity;
@@ -229,7 +229,7 @@ public class MainUIMgr : MonoBehaviour {
 	}
 	
 	public GameObject CreatePopup(string str) {
-		GameObject pop = (GameObject)Instantiate(_Popup);
+		GameObject pop = Instantiate(_Popup);
 		pop.transform.parent = Anchor;
 		pop.transform.localPosition = Vector3.zero;
 		pop.transform.localRotation = Quaternion.identity;
@@ -247,7 +247,7 @@ public class MainUIMgr : MonoBehaviour {
 	}
 	
 	public void CreateWaitPopup(){
-		GameObject pop = (GameObject)Instantiate(_WaitPopup);
+		GameObject pop = Instantiate(_WaitPopup);
 		pop.transform.parent = Anchor;
 		pop.transform.localPosition = Vector3.zero;
 		pop.transform.localRotation = Quaternion.identity;
