@@ -99,9 +99,9 @@ public class LogoUIMgr : MonoBehaviour {
 			
 			sp = new ServiceAPI( cons.apiKey, cons.secretKey );
 			
-			GameObject mc = new GameObject("pushObj");
-			TagMgr.pushAndroid = mc.AddComponent<PushNotificationAndroid>();
-			DontDestroyOnLoad(mc);
+			GameObject pushObj = new GameObject("pushObj");
+			TagMgr.pushAndroid = pushObj.AddComponent<PushNotificationAndroid>();
+			DontDestroyOnLoad(pushObj);
 			if(TagMgr.pushAndroid != null) {
 				TagMgr.pushAndroid.CallAndroidAPIGetCountry();
 				TagMgr.pushAndroid.CallAndroidAPIGetAccount();
@@ -366,8 +366,7 @@ public class LogoUIMgr : MonoBehaviour {
 				if(callBackFindDocumentByKeyValue.getAttErrorCode() == 2601) {
 					cons.UserInit();
 					storageService = sp.BuildStorageService();
-					string userStr = cons.GetUserStr();
-					storageService.InsertJSONDocument(cons.dbName, cons.USER_COLLECTION, userStr , callBackInsert = new StorageResponseInsert());
+					storageService.InsertJSONDocument(cons.dbName, cons.USER_COLLECTION, cons.GetUserStr(), callBackInsert = new StorageResponseInsert());
 					type = LOGO_TYPE.CNT_InsertUser;
 				} else {
 					LoadingMgr.sceneName = LoadingMgr.SCENE_MENU;
