@@ -56,7 +56,7 @@ public class Option : MonoBehaviour {
 	
 	public void Language () {
 		TableMgr.language = (TableMgr.Language)((int)TableMgr.language + 1);
-		if((int)TableMgr.language > 15) {
+		if(TableMgr.language > TableMgr.Language.Hindi) {
 			TableMgr.language = TableMgr.Language.Korean;
 		}
 	}
