@@ -85,15 +85,15 @@ public class PushNotificationiOS : MonoBehaviour {
 		PlayerPrefs.Save();
 		Debug.Log("registerDeviceTokenToApp42PushNotificationService   Called");	
 		ServiceAPI sp = new ServiceAPI(Constant.Instance.apiKey, Constant.Instance.secretKey);
-		PushNotificationService serviceAPI	=	sp.BuildPushNotificationService();
-		serviceAPI.StoreDeviceToken(Constant.Instance.userName, devToken, DeviceType.iOS,callBack);
+		PushNotificationService pushService	=	sp.BuildPushNotificationService();
+		pushService.StoreDeviceToken(Constant.Instance.userName, devToken, DeviceType.iOS,callBack);
 	}
 
 	private void SendPushToUser(string userName,string message){
 		Debug.Log("SendPushToUser Called");	
 		ServiceAPI sp = new ServiceAPI(Constant.Instance.apiKey, Constant.Instance.secretKey);
-		PushNotificationService serviceAPI	=	sp.BuildPushNotificationService();
-		serviceAPI.SendPushMessageToUser (userName, message, callBack);
+		PushNotificationService pushService	=	sp.BuildPushNotificationService();
+		pushService.SendPushMessageToUser (userName, message, callBack);
 	}
 
 	private void onDidRegisterUserNotificationSettings(string setting){
